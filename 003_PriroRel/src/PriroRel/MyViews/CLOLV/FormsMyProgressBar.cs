@@ -1,0 +1,16 @@
+using Xamarin.Forms;
+using PriroRel.MyViews.Helpers.API;
+
+namespace PriroRel.MyViews.CLOLV
+{
+    /// <summary>
+    /// Forms-side subclass that adds nothing to MyProgressBar.
+    /// </summary>
+    class FormsMyProgressBar : MyProgressBar
+    {
+        public FormsMyProgressBar()
+        {
+        }
+        
+    }
+}
