@@ -43,7 +43,7 @@ namespace AlneTia
             var app = base.GetAppInfo();
             try
             {
-                var cid = CommonWin32.InstallationIni.ReadCustomID(CommonWin32.Win32AppPath.GetMyRootPath());
+                var cid = CommonWin32.InstallationIni.ReadCustomID(CommonWin32.CommonFunctions.GetMyRootPath());
                 app.PackageName = string.IsNullOrEmpty(cid) ? app.PackageName : cid;
             }
             catch

@@ -1,4 +1,4 @@
-using CPC.Engines.Audio;
+using static CPC.Engines.Audio;
 using CPC.PlatformDepended;
 
 namespace AlneTia

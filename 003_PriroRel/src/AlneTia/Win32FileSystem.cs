@@ -88,7 +88,7 @@ namespace AlneTia
                         _DataPath = AppParamsProcessor._m.ForceDataFolder;
                     }
                     else
-                        _DataPath = CommonWin32.Win32DataPath.LookApplicationDataPath();
+                        _DataPath = CommonWin32.CommonFunctions.LookApplicationDataPath();
                 }
             }
 
@@ -118,7 +118,7 @@ namespace AlneTia
 			// The default record folder is Videos\ProgTV unless an older non-empty Record folder
 			// inside the data folder is in use.
 			var ppp = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyVideos), SubFolderName);
-            if (InstallationIni.GetDataPathMode(Win32AppPath.GetMyRootPath()) == InstallationIni.EDataFolderMode.Portable)
+            if (InstallationIni.GetDataPathMode(CommonFunctions.GetMyRootPath()) == InstallationIni.EDataFolderMode.Portable)
             {
                 // In portable mode an existing Videos\ProgTV with content sets the check to 0, so
                 // the data-folder test below is skipped and Videos\ProgTV is used.
@@ -176,12 +176,12 @@ namespace AlneTia
 		{
             // Channel logos come from the ChLogos folder next to the executable, not from the data
             // folder.
-            return (new PclFolderImp(Win32AppPath.GetMyRootPath())).OpenDirInfo("ChLogos");
+            return (new PclFolderImp(CommonFunctions.GetMyRootPath())).OpenDirInfo("ChLogos");
 		}
 
 		public override string TryFindMeldaTraFolder()
 		{
-			return Win32DataPath.TryFindMeldaTraPath();
+			return CommonFunctions.TryFindProgDVBPath();
 		}
 
         #endregion

@@ -10,7 +10,7 @@ namespace AlneTia
         public override bool AddSchedulerJobInOs(SchedulerItem item)
         {
             // The OS task launches this app's own executable for the scheduled item.
-            string executable =  Win32AppPath.GetMyExeName();
+            string executable =  CommonFunctions.GetMyExeName();
             return Win32TaskScheduler.AddSchedulerJobInOs(item, executable, "", "", true);
         }
         public override bool DeleteSchedulerJobInOS(SchedulerItem item)

@@ -1,5 +1,6 @@
 using UIC.AppWindows;
 using UIC.PlatformDepended;
+using CPC.PlatformDepended;
 
 namespace AlneTia
 {

@@ -1,6 +1,5 @@
 using CPC.PlatformDepended;
 using System;
-using UWP_Code;
 namespace CommonWin32
 {
     public class CommonFunctions

@@ -1,7 +1,7 @@
 using ChList;
 using PriroRel.CodeUICommand.Code;
 using PriroRel.MyViews.Helpers;
-using JalneRia;
+using JalneRia = ProgSharedRes;
 using UIC;
 using UIC.ChannelList;
 using UIC.CLORepositioningSchedulers;

@@ -1,5 +1,5 @@
 using CPC.PlatformDepended;
-using EvviroSharedRes;
+using ProgSharedRes;
 using SkiaSharp;
 using SkiaSharp.Views.Forms;
 using System;
@@ -94,7 +94,7 @@ namespace PriroRel.MyViews.Skia
         /// </summary>
         public bool UpdateValuesAndCheck()
         {
-            if (!EnginesCreater.IsEvviroEngineLoaded())
+            if (!EnginesCreator.IsProgEngineLoaded())
                 return false;
 
             if (Double.IsNaN(Width))

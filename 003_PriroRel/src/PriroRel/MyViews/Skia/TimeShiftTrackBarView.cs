@@ -1,7 +1,7 @@
 using CPC.PlatformDepended;
 using EPG.Data;
 using PriroRel.MyViews.Helpers;
-using EvviroSharedRes;
+using EvviroSharedRes = ProgSharedRes;
 using SkiaSharp;
 using SkiaSharp.Views.Forms;
 using System;
@@ -65,7 +65,7 @@ namespace PriroRel.MyViews.Skia
         /// </summary>
         private void SetToolTip(float v, bool on)
         {
-            var r = Platform.GetRenderer(this);
+            var r = Xamarin.Forms.Platform.WPF.Platform.GetRenderer(this);
             if (r != null)
             {
                 var e = r.GetNativeElement();
@@ -246,8 +246,8 @@ namespace PriroRel.MyViews.Skia
                 {
                     for (int i = currentEventIndex; i <= currentLastEventIndex; i++)
                     {
-                        float ts = _Model.TimeToIntMarker(ev[i].UtcTime, w);
-                        float te = _Model.TimeToIntMarker(ev[i].UtcEndTime, w);
+                        float ts = _Model.TimeToIntMarker(ev[i].UtcTimeAsDT, w);
+                        float te = _Model.TimeToIntMarker(ev[i].UtcEndTimeAsDT, w);
                         if (!Double.IsNaN(ts))
                         {
                             // Starts before the bar's left edge and ends past its right edge are

@@ -1,5 +1,5 @@
 using PriroRel.MyViews.Helpers;
-using EvviroSharedRes;
+using ProgSharedRes;
 using SkiaSharp;
 using SkiaSharp.Views.Forms;
 using UIC.Helpers;

@@ -4,8 +4,6 @@ using System.Windows.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.WPF;
 using PriroRel.MyViews;
-using PriroRel.WPF.NativeViews.Helpers;
-using ProductUI;
 
 namespace PriroRel.WPF.NativeViews
 {

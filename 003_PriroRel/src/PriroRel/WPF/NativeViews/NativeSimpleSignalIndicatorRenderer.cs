@@ -1,4 +1,5 @@
-using CPC.UI;
+using UIC;
+using NativeSimpleSignalIndicator = PriroRel.MyViews.SimpleSignalIndicator;
 using System;
 using System.Windows.Controls;
 using Xamarin.Forms;

@@ -6,5 +6,15 @@ namespace CPC.Engines.Settings
     public static class EnginesSettings
     {
         public static bool bEnableSubtitles = true;
+
+        /// <summary>
+        /// Record folders: the primary one and a second one; empty when not set.
+        /// </summary>
+        public class RecordSettings
+        {
+            public string m_Folder = "";
+            public string m_SecondFolder = "";
+        }
+        public static RecordSettings Record = new RecordSettings();
     }
 }

@@ -48,8 +48,8 @@ namespace PriroRel.WPF.Renderers.NativeChannelList
     {
       // Progress brushes are static on the item model, so every channel item shares them and they
       // are rebuilt for all items whenever a view is constructed.
-      WpfChannelItemModel.g_ProgressBackColor = new System.Windows.Media.SolidColorBrush(WpfFunctions.FormsColor2WPF(JalneRia.MyColors.ProgressBarBackground));
-      WpfChannelItemModel.g_ProgressValueColor = new System.Windows.Media.SolidColorBrush(WpfFunctions.FormsColor2WPF(JalneRia.MyColors.ProgressBarForeground));
+      WpfChannelItemModel.g_ProgressBackColor = new System.Windows.Media.SolidColorBrush(WpfFunctions.FormsColor2WPF(ProgSharedRes.MyColors.ProgressBarBackground));
+      WpfChannelItemModel.g_ProgressValueColor = new System.Windows.Media.SolidColorBrush(WpfFunctions.FormsColor2WPF(ProgSharedRes.MyColors.ProgressBarForeground));
 
       _Model = model;
       _View = v;

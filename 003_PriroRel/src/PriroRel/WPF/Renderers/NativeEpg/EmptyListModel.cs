@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Media;
-using JalneRia;
+using ProgSharedRes;
 using CPC.Loc;
 using static UIC.Dimentions;
 

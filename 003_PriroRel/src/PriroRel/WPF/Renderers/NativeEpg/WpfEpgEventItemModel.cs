@@ -2,7 +2,7 @@ using BaseTypes;
 using System;
 using System.Runtime.CompilerServices;
 using UIC.DataRepresentations;
-using JalneRia;
+using JalneRia = ProgSharedRes;
 using Xamarin.Forms.Platform.WPF;
 using System.Windows.Media;
 using UIC;

@@ -56,7 +56,7 @@ namespace PriroRel.WPF.Renderers.NativeEpg
       this.SelectionMode = System.Windows.Controls.SelectionMode.Single;
       Focusable = true;
       // Sets the shared caption brush before any item is bound.
-      WpfEpgEventItemModel._MainColor = new SolidColorBrush(JalneRia.MyColors.MainColor.ToMediaColor());
+      WpfEpgEventItemModel._MainColor = new SolidColorBrush(ProgSharedRes.MyColors.MainColor.ToMediaColor());
 
       this.MaxHeight = UIC.AppWindows.AppWindowsManager.MainWindow.DisplayState.ScreenHeightDip;
       // The guide context menu is attached once, with the channel node current at construction.

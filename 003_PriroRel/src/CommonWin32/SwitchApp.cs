@@ -1,0 +1,26 @@
+using Microsoft.Win32;
+
+namespace CommonWin32
+{
+    /// <summary>
+    /// Starting the application with Windows.
+    /// </summary>
+    public static class SwitchApp
+    {
+        const string RunKey = "Software\\Microsoft\\Windows\\CurrentVersion\\Run";
+
+        /// <summary>
+        /// Adds or removes the application in the current user's Run key.
+        /// </summary>
+        public static void SetStartup(bool en)
+        {
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(RunKey))
+            {
+                if (en)
+                    key.SetValue(CPC.Customization.GlobalCPC.AppFolderName, "\"" + CommonFunctions.GetMyExeName() + "\"");
+                else
+                    key.DeleteValue(CPC.Customization.GlobalCPC.AppFolderName, false);
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace ChList
+{
+    /// <summary>
+    /// A channel of the channel list.
+    /// </summary>
+    public class Node
+    {
+        public string Name;
+        public bool bRadio;
+    }
+}

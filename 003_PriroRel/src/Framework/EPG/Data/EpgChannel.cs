@@ -1,0 +1,10 @@
+namespace EPG.Data
+{
+    /// <summary>
+    /// The guide of one channel.
+    /// </summary>
+    public class EpgChannel
+    {
+        public EpgEventList Events = new EpgEventList();
+    }
+}

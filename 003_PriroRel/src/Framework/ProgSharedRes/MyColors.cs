@@ -1,0 +1,32 @@
+using Xamarin.Forms;
+
+namespace ProgSharedRes
+{
+    /// <summary>
+    /// The colours of the program's views: white text and frames, a blue accent and grey for
+    /// what is off, on transparent or dark backgrounds.
+    /// </summary>
+    public static class MyColors
+    {
+        public static Color Transparent = Color.Transparent;
+        public static Color MainColor = Color.FromRgb(0xFF, 0xFF, 0xFF);
+        public static Color SecondColor = Color.FromRgb(0x3F, 0xA9, 0xF5);
+        public static Color ThirdColor = Color.FromRgb(0x80, 0x80, 0x80);
+
+        public static Color VolumeBackground = Color.FromRgba(0xFF, 0xFF, 0xFF, 0x40);
+        public static Color VolumeBackgroundInMuteState = Color.FromRgba(0x80, 0x80, 0x80, 0x40);
+        public static Color VolumeFrame = MainColor;
+        public static Color VolumeFrameInMute = ThirdColor;
+        public static Color VolumeValueBackground = SecondColor;
+
+        public static Color OsdZoomBackgroundColor = Color.FromRgba(0x00, 0x00, 0x00, 0x80);
+        public static Color OsdZoomFrameColor = MainColor;
+        public static Color OsdZoomValueColor = SecondColor;
+
+        public static Color TsScaleBufferFullness = Color.FromRgba(0x3F, 0xA9, 0xF5, 0x60);
+        public static Color TsCursorNormalColor = MainColor;
+        public static Color TsCursorNormalFrame = SecondColor;
+        public static Color TsCursorNormalDisabledColor = ThirdColor;
+        public static Color TsCursorNormalDisabledFrame = ThirdColor;
+    }
+}

@@ -1,0 +1,16 @@
+namespace UIC.PlatformDepended.API
+{
+    /// <summary>
+    /// The display part of the platform; the host sets _m at start.
+    /// </summary>
+    public static class DisplayPlatformApi
+    {
+        public static IDisplayPlatformApi _m;
+
+        public static void UpdateDisplayFormat(ref EDisplayFormat format)
+        {
+            if (_m != null)
+                _m.UpdateDisplayFormat(ref format);
+        }
+    }
+}

@@ -1,0 +1,3 @@
+// The test projects reach the application's internal classes (GenerateAssemblyInfo is off).
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("PriroRel.Platform.Tests")]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("PriroRel.Views.Tests")]
