@@ -1,4 +1,3 @@
-using UIC.AppWindows;
 using UIC.PlatformDepended;
 using CPC.PlatformDepended;
 

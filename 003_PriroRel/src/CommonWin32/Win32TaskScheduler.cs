@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Security;
 using System.Text;
@@ -13,7 +14,7 @@ namespace CommonWin32
     {
         static string TaskName(SchedulerItem item)
         {
-            return CPC.Customization.GlobalCPC.AppFolderName + " " + item.m_UtcStartTime.ToString("yyyyMMddHHmm");
+            return CPC.Customization.GlobalCPC.AppFolderName + " " + item.m_UtcStartTime.ToString("yyyyMMddHHmm", CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -23,7 +24,7 @@ namespace CommonWin32
         {
             string xml = "<?xml version=\"1.0\" encoding=\"UTF-16\"?>\r\n" +
                 "<Task version=\"1.2\" xmlns=\"http://schemas.microsoft.com/windows/2004/02/mit/task\">" +
-                "<Triggers><TimeTrigger><StartBoundary>" + item.m_UtcStartTime.ToString("yyyy-MM-ddTHH:mm:ssZ") + "</StartBoundary></TimeTrigger></Triggers>" +
+                "<Triggers><TimeTrigger><StartBoundary>" + item.m_UtcStartTime.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture) + "</StartBoundary></TimeTrigger></Triggers>" +
                 "<Settings><WakeToRun>" + (wakeToRun ? "true" : "false") + "</WakeToRun><StartWhenAvailable>true</StartWhenAvailable>" +
                 "<DisallowStartIfOnBatteries>false</DisallowStartIfOnBatteries></Settings>" +
                 "<Actions><Exec><Command>" + SecurityElement.Escape(executable) + "</Command>" +

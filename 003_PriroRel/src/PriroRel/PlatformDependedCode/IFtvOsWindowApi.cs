@@ -1,6 +1,5 @@
 using System;
 using UIC;
-using UIC.LeftSide;
 
 namespace PriroRel.PlatformDependedCode
 {
