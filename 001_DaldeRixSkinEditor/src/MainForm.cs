@@ -848,8 +848,8 @@ namespace DaldeRix.SkinEditor
 			openappFileMenuItem.Enabled = true;
 			newFileMenuItem.Enabled = _mode != ModeType.None;
 			openFileMenuItem.Enabled = _mode != ModeType.None;
-			saveFileMenuItem.Enabled = _mode != ModeType.None;
-			saveasFileMenuItem.Enabled = _mode != ModeType.None;
+			saveFileMenuItem.Enabled = (_mode == ModeType.NewSkin || _mode == ModeType.OpenedSkin);
+			saveasFileMenuItem.Enabled = (_mode == ModeType.NewSkin || _mode == ModeType.OpenedSkin);
 			savescreenshotFileMenuItem.Enabled = (_mode == ModeType.NewSkin || _mode == ModeType.OpenedSkin);
 			infoFileMenuItem.Enabled = (_mode == ModeType.NewSkin || _mode == ModeType.OpenedSkin);
 
@@ -1329,9 +1329,9 @@ namespace DaldeRix.SkinEditor
 		private void treeView_BeforeLabelEdit(object sender, NodeLabelEditEventArgs e)
 		{
 			ComponentHost componentHost = (ComponentHost)e.Node.Tag;
+			e.CancelEdit = !componentHost.CanRename;
 			if (componentHost.CanRename)
 			{
-				e.CancelEdit = !componentHost.CanRename;
 				StartCantDelete();
 			}
 		}
@@ -1400,7 +1400,7 @@ namespace DaldeRix.SkinEditor
 					if (k >= arguments.Length) break;
 					string path = arguments[k];
 
-					string[] dirs = path.Split('\\');
+					string[] dirs = path.Split('\\', '/');
 					bool existDirectory = false;
 					if (dirs.Length > 1)
 						existDirectory = true;
