@@ -345,6 +345,26 @@ namespace SkinEditor.Tests
 		}
 
 		[Fact]
+		public void AddedComponentPastedOnAnotherForm_IsSelectedByAClick()
+		{
+			using (Editor editor = new Editor())
+			{
+				editor.NewSkin(false);
+				editor.Select("headerPanel");
+				editor.Click("addMenuItem_Click", editor.Manager.CreateAddItems(editor.Selected).First(i => (Type)i.Tag == typeof(Label)));
+				ComponentHost label = editor.Selected;
+				editor.Manager.GetFormHost(label).Cut(label);
+				ComponentHost group = editor.Select("videoGroup");
+				editor.Manager.GetFormHost(group).PasteTo(group);
+				editor.Select("okButton");
+
+				typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+					.Invoke(label.Component, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+				Assert.Same(label, editor.Selected);
+			}
+		}
+
+		[Fact]
 		public void CopyApplyAndResetProperties_AreUndoable()
 		{
 			using (Editor editor = new Editor())

@@ -256,7 +256,7 @@ namespace DaldeRix.SkinEditor.Design
 			componentHost.SetValue("Location", location);
 			componentHost.SetValue("Size", size);
 			componentHost.SetValue("Text", control.Name);
-			HookMouse(control);
+			HookMouse(componentHost);
 			_componentHosts.Add(componentHost);
 			_manager.Done("Add '" + control.Name + "' to '" + parent.Name + "'", delegate
 			{
@@ -424,7 +424,7 @@ namespace DaldeRix.SkinEditor.Design
 					{
 						componentHost.Remember(property.Key, property.Value);
 					}
-					HookMouse(found[0]);
+					HookMouse(componentHost);
 					_componentHosts.Add(componentHost);
 				}
 				if (componentHost != null && component.Deleted)
@@ -465,8 +465,9 @@ namespace DaldeRix.SkinEditor.Design
 
 		private void AddComponentHosts(Control control)
 		{
-			_componentHosts.Add(new ComponentHost(this, control, false));
-			HookMouse(control);
+			ComponentHost componentHost = new ComponentHost(this, control, false);
+			_componentHosts.Add(componentHost);
+			HookMouse(componentHost);
 			foreach (Control child in control.Controls)
 			{
 				AddComponentHosts(child);
@@ -488,17 +489,11 @@ namespace DaldeRix.SkinEditor.Design
 			}
 		}
 
-		private void HookMouse(Control control)
+		private void HookMouse(ComponentHost componentHost)
 		{
-			control.MouseDown += delegate
+			componentHost.Control.MouseDown += delegate
 			{
-				foreach (ComponentHost componentHost in _componentHosts)
-				{
-					if (componentHost.Control == control)
-					{
-						_manager.Select(componentHost);
-					}
-				}
+				_manager.Select(componentHost);
 			};
 		}
 
