@@ -11,6 +11,7 @@ namespace PriroRel.Platform.Tests
 {
     /// <summary>
     /// Test stand-in for the Forms platform: a UI thread that runs posted actions, and the last opened URI.
+    /// PriroRel.Views.Tests links this file too.
     /// </summary>
     class PlatformServicesStandIn : IPlatformServices
     {

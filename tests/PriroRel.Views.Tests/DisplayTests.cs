@@ -1,5 +1,6 @@
 using PriroRel.Code;
 using PriroRel.MyViews;
+using PriroRel.Platform.Tests;
 using UIC;
 using Xamarin.Forms;
 using Xunit;
@@ -11,7 +12,7 @@ namespace PriroRel.Views.Tests
     {
         public DisplayTests()
         {
-            FormsPlatform.Init();
+            PlatformServicesStandIn.Install();
         }
 
         class TvPlatform : UIC.PlatformDepended.API.IDisplayPlatformApi

@@ -1,5 +1,6 @@
 using System;
 using PriroRel.MyViews.Skia;
+using PriroRel.Platform.Tests;
 using SkiaSharp;
 using SkiaSharp.Views.Forms;
 using Xamarin.Forms;
@@ -15,7 +16,7 @@ namespace PriroRel.Views.Tests
     {
         public SkiaViewsTests()
         {
-            FormsPlatform.Init();
+            PlatformServicesStandIn.Install();
             UIC.DisplayState.Density = 1;
         }
 
