@@ -7,5 +7,6 @@ namespace ChList
     {
         public string Name;
         public bool bRadio;
+        public BaseTypes.Channel Channel;
     }
 }

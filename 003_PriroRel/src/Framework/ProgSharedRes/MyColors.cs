@@ -28,5 +28,9 @@ namespace ProgSharedRes
         public static Color TsCursorNormalFrame = SecondColor;
         public static Color TsCursorNormalDisabledColor = ThirdColor;
         public static Color TsCursorNormalDisabledFrame = ThirdColor;
+
+        public static Color FocusedColor = Color.FromRgba(0x3F, 0xA9, 0xF5, 0x80);
+        public static Color ErrorColor = Color.FromRgb(0xFF, 0x50, 0x50);
+        public static Color ButtonBackColor = Color.FromRgba(0x00, 0x00, 0x00, 0xA0);
     }
 }

@@ -11,17 +11,19 @@ namespace ProgSharedRes
     public static class UIImagesManager
     {
         /// <summary>
-        /// The channel's own logo ("name.png" in the channel logo folder) when asked for and
-        /// present; otherwise the picture of its kind, "radio" or "tv".
+        /// The channel's own logo ("name.png" in the channel logo folder, the name being the
+        /// channel's logo name, or the node's name for a node without a channel) when asked for
+        /// and present; otherwise the picture of its kind, "radio" or "tv".
         /// </summary>
         public static MyImageSource GetChannelLogo(ChList.Node node, bool useChannelLogo)
         {
             if (node == null)
                 return null;
-            if (useChannelLogo && FileSystem._m != null)
+            string logo = node.Channel != null ? node.Channel.m_LogoName : node.Name;
+            if (useChannelLogo && FileSystem._m != null && !string.IsNullOrEmpty(logo))
             {
                 PclFolder logos = FileSystem._m.GetDefaultChannelLogoFolder();
-                string name = node.Name + ".png";
+                string name = logo + ".png";
                 if (logos != null && logos.FileExists(name))
                     return new MyImageSource { FileName = Path.Combine(logos.GetPath(), name) };
             }

@@ -15,5 +15,28 @@ namespace UIC
         /// </summary>
         public static double TsCursorNormalHeight = 12;
         public static double TsCursorTouchedHeight = 16;
+
+        public static double LeftRightBorder = 8;
+        public static double LabelLeft = 8;
+        public static double ButtonsDiv = 8;
+        public static double VerticalDivForElements = 4;
+        public static double VerticalGroupsDiv = 16;
+        public static double CaptionAndDescriptionMinusDiv = 2;
+        public static double SmallLogoAndCaptionDivSpace = 8;
+
+        public static double Font_Small = 12;
+        public static double Font_Medium = 15;
+        public static double Font_Large = 19;
+
+        public static double ToolBarButtonSize = 40;
+        public static double ToolBarButtonDiv = 4;
+        public static double OsdIndicatorButtonSize = 32;
+        public static double ToolBarVolumeMaxWidth = 300;
+        public static double ToolBarVolumeHeight = 24;
+        public static double TrafficChartWidth = 60;
+        public static double TextBoxShortWidth = 48;
+        public static double TextBox2NumberWidth = 32;
+        public static double ChannelInfoLogoWidth = 80;
+        public static double ChannelInfoLogoHeight = 48;
     }
 }

@@ -2,7 +2,6 @@ using System;
 using CPC.Loc;
 using UIC.AppWindows;
 using UIC.LeftSide;
-using UIC.OSD_v2;
 using UIC.Managers;
 using static UIC.Dimentions;
 using UIC.PlatformDepended.API;
@@ -13,7 +12,6 @@ using UIC.Helpers;
 using UIC.Actions;
 using PriroRel.MyViews;
 using PriroRel.MyViews.Helpers;
-using UIC.PlatformDepended.Converters;
 
 namespace PriroRel.OSD
 {
@@ -75,7 +73,7 @@ namespace PriroRel.OSD
                 FrameworkConverter.GridAdd(_MainLayout, b, 0, index++);
             }
 
-            _ResetButton.Text = Loc.g.GetString("Relation reset");
+            _ResetButton.Text = g.GetString("Relation reset");
             _ResetButton._FormsMyControlHelper.Click += ResetValues;
             ResetButtonBackground();
 

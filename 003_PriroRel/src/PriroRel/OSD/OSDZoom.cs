@@ -1,5 +1,6 @@
 using CPC.PlatformDepended;
 using PriroRel.MyViews;
+using PriroRel.MyViews.Skia;
 using System;
 using UIC;
 using UIC.Actions;

@@ -9,5 +9,12 @@ namespace CPC.Customization
         /// Name of the application's folders under the user and machine data folders.
         /// </summary>
         public static string AppFolderName = "PriroRel";
+
+        /// <summary>
+        /// Screenshots made for a store hide what they must not show, such as the channel logos
+        /// in RU_LOGOS.
+        /// </summary>
+        public enum EScreenShotMode { None, RU_LOGOS }
+        public static EScreenShotMode ScreenShortMode = EScreenShotMode.None;
     }
 }

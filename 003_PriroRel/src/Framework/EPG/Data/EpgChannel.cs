@@ -5,6 +5,7 @@ namespace EPG.Data
     /// </summary>
     public class EpgChannel
     {
+        public BaseTypes.Channel OrigenalChannel;
         public EpgEventList Events = new EpgEventList();
     }
 }

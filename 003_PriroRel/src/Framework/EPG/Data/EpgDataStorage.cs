@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace EPG.Data
 {
     /// <summary>
@@ -6,5 +8,18 @@ namespace EPG.Data
     public class EpgDataStorage
     {
         public EpgChannel CurrentEpgChannel;
+
+        /// <summary>
+        /// The guide of each channel, replaced by the TV engine when it loads.
+        /// </summary>
+        internal List<EpgChannel> Channels = new List<EpgChannel>();
+
+        /// <summary>
+        /// The guide of the channel, or null.
+        /// </summary>
+        public EpgChannel GetChannel(BaseTypes.ChannelID id)
+        {
+            return Channels.Find(c => c.OrigenalChannel != null && c.OrigenalChannel.m_ID.CompareIDes(id) == 0);
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using BaseTypes;
 
 namespace EPG.Data
 {
@@ -9,5 +10,14 @@ namespace EPG.Data
     {
         public DateTime UtcTimeAsDT;
         public DateTime UtcEndTimeAsDT;
+        public EpgEventText Text;
+
+        /// <summary>
+        /// The guide has one language, so that text whatever the language asked for.
+        /// </summary>
+        public EpgEventText GetDefaultEpgText(LanguageID language)
+        {
+            return Text;
+        }
     }
 }

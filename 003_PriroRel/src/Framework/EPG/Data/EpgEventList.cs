@@ -12,6 +12,8 @@ namespace EPG.Data
 
         public EpgEvent this[int index] => Events[index];
 
+        public int Count => Events.Count;
+
         /// <summary>
         /// Index of the programme running at the time, or -1.
         /// </summary>

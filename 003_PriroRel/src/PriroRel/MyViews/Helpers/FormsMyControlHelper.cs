@@ -1,14 +1,17 @@
+using System;
 using Xamarin.Forms;
 
 namespace PriroRel.MyViews.Helpers
 {
     /// <summary>
     /// Makes a Forms view one of the program's controls: its background, whether it takes focus,
-    /// and whether pressing or focusing it shows.
+    /// whether pressing or focusing it shows, and its click.
     /// </summary>
-    class FormsMyControlHelper
+    public class FormsMyControlHelper
     {
         private readonly View _View;
+        private Action _Click;
+        private TapGestureRecognizer _Tap;
 
         public bool IsPressEffect = true;
         public bool IsFocusEffect = true;
@@ -23,6 +26,25 @@ namespace PriroRel.MyViews.Helpers
         {
             get { return _View.IsTabStop; }
             set { _View.IsTabStop = value; }
+        }
+
+        /// <summary>
+        /// Raised by a tap on the view. The tap recogniser is added to the view with the first
+        /// handler, so a view nobody clicks keeps its touches to itself.
+        /// </summary>
+        public event Action Click
+        {
+            add
+            {
+                if (_Tap == null)
+                {
+                    _Tap = new TapGestureRecognizer();
+                    _Tap.Tapped += (s, e) => _Click?.Invoke();
+                    _View.GestureRecognizers.Add(_Tap);
+                }
+                _Click += value;
+            }
+            remove { _Click -= value; }
         }
     }
 }

@@ -12,7 +12,6 @@ using UIC.Helpers;
 using UIC.PlatformDepended;
 using Xamarin.Forms;
 using CPC.PlatformDepended;
-using CPC.VideoEngine;
 using UIC.OSD.ChannelInfo.Indicators;
 using UIC.LeftSide;
 using PriroRel.MyViews;

@@ -7,7 +7,6 @@ using UIC.Helpers;
 using Dimentions = UIC.Dimentions;
 using CPC.Loc;
 using CPC.Customization;
-using UIC.Settings;
 using CPC.Engines;
 using System;
 using UIC.Managers;

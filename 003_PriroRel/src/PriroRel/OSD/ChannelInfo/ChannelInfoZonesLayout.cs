@@ -6,7 +6,6 @@ using UIC.AppWindows;
 using Xamarin.Forms;
 using UIC.Managers;
 using CPC.Customization;
-using CPC.Kernel;
 
 namespace PriroRel.OSD.ChannelInfo
 {

@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using PriroRel.MyViews;
 using Dimentions = UIC.Dimentions;
-using PriroRel.UIPlatform;
 using UIC.PlatformDepended;
 using CPC.PlatformDepended;
 using System.Windows.Controls;
@@ -15,7 +14,7 @@ namespace PriroRel.OSD.ChannelInfo
     class IndicatorButton : UIC.OSD.ChannelInfo.Indicators.IIndicatorButton
     {
         protected ImageButtonView _Button;
-        IFrameworkFunctions.ToolTipHelper _ToolTipHelper = API.FrameworkFunctions.CreateToolTipHelper();
+        IFrameworkFunctions.ToolTipHelper _ToolTipHelper = UIC.PlatformDepended.API.FrameworkFunctions.CreateToolTipHelper();
         UIC.OSD.ChannelInfo.Indicators.IndicatorBase _Owner;
         double _Width;
         public ImageButtonView Button { get {return _Button; } }

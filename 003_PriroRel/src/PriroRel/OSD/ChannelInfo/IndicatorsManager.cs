@@ -2,7 +2,6 @@ using UIC.AppWindows;
 using UIC.OSD.ChannelInfo;
 using Xamarin.Forms;
 using Dimentions = UIC.Dimentions;
-using UIC.Settings;
 using UIC.OSD.ChannelInfo.Indicators;
 using UIC.RightSide;
 

@@ -1,8 +1,6 @@
 using Xamarin.Forms;
-using PriroRel.OsdPlatform;
 using Dimentions = UIC.Dimentions;
 using CPC.PlatformDepended;
-using PriroRel.UIPlatform;
 
 namespace PriroRel.OSD.ChannelInfo
 {

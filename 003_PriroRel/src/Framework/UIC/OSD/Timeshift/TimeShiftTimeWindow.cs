@@ -66,7 +66,8 @@ namespace UIC.OSD.Timeshift
         }
 
         /// <summary>
-        /// Ends tracking and moves the playback position to the time, kept inside the buffer.
+        /// Ends tracking and moves the playback position, and the engine's, to the time, kept
+        /// inside the buffer.
         /// </summary>
         public void SeekTo(DateTime utcTime)
         {
@@ -77,6 +78,7 @@ namespace UIC.OSD.Timeshift
                 if (utcTime > _Times.UtcEndTime) utcTime = _Times.UtcEndTime;
                 _Times.UtcCurrentTime = utcTime;
             }
+            CPC.Engines.HybridTimeShift._m.SeekTo(utcTime);
         }
     }
 }

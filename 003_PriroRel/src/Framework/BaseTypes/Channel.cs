@@ -1,0 +1,58 @@
+namespace BaseTypes
+{
+    /// <summary>
+    /// Identifies a channel by its number.
+    /// </summary>
+    public class ChannelID
+    {
+        private readonly int _Number;
+
+        public ChannelID(int number)
+        {
+            _Number = number;
+        }
+
+        /// <summary>
+        /// 0 when both name the same channel; otherwise their order (a null ID comes first).
+        /// </summary>
+        public int CompareIDes(ChannelID other)
+        {
+            return other == null ? 1 : _Number.CompareTo(other._Number);
+        }
+    }
+
+    /// <summary>
+    /// What every channel has: its ID and name.
+    /// </summary>
+    public class Channel0
+    {
+        public ChannelID m_ID;
+        public string m_Caption;
+    }
+
+    /// <summary>
+    /// A TV or radio channel of the engine.
+    /// </summary>
+    public class Channel : Channel0
+    {
+        public int m_Number;
+        public bool m_bRadio;
+        /// <summary>
+        /// The logo file's name without ".png", in the channel logo folder; empty for none.
+        /// </summary>
+        public string m_LogoName;
+        /// <summary>
+        /// The file path or URL that plays the channel; empty for none.
+        /// </summary>
+        public string m_Source;
+        /// <summary>
+        /// 0-100.
+        /// </summary>
+        public int m_SignalLevel;
+        public int m_SignalQuality;
+        /// <summary>
+        /// kbit/s.
+        /// </summary>
+        public int m_Bitrate;
+    }
+}

@@ -1,0 +1,13 @@
+namespace CPC.Engines.Settings
+{
+    /// <summary>
+    /// The picture's colour settings of the engines, 0..100 with 50 as the picture's own.
+    /// </summary>
+    public static class CpcEnginesOptions
+    {
+        public static int Brightness = 50;
+        public static int Contrast = 50;
+        public static int Saturation = 50;
+        public static int Hue = 50;
+    }
+}

@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using BaseTypes;
+using CPC.Engines;
+using UIC.Actions.Items;
+using UIC.AppWindows;
+using UIC.OSD;
+
+namespace UIC.Actions
+{
+    public enum EAction
+    {
+        VodVolumePlusVolume,
+        VodVolumeMinusVolume,
+        VodToggleMuteFullVolume,
+        ZoomPlusVolume,
+        ZoomMinusVolume,
+    }
+
+    /// <summary>
+    /// The user's commands, from keys, buttons and menus. The volume and zoom commands show
+    /// their OSD panel, so the change is seen.
+    /// </summary>
+    public class ActionsManager
+    {
+        public static ActionsManager _m = new ActionsManager();
+
+        public const int VolumeStep = 5;
+        public const int ZoomStep = 5;
+
+        public void Execute(EAction a)
+        {
+            switch (a)
+            {
+                case EAction.VodVolumePlusVolume:
+                    Audio._m.SetVolume(Audio._m.Volume + VolumeStep);
+                    ShowOsd(EOSDMode.Volume);
+                    break;
+                case EAction.VodVolumeMinusVolume:
+                    Audio._m.SetVolume(Audio._m.Volume - VolumeStep);
+                    ShowOsd(EOSDMode.Volume);
+                    break;
+                case EAction.VodToggleMuteFullVolume:
+                    Audio._m.SetMute(!Audio._m.bMute);
+                    ShowOsd(EOSDMode.Volume);
+                    break;
+                case EAction.ZoomPlusVolume:
+                    ZoomIn.SetZoom(ZoomIn.GetZoom() + ZoomStep);
+                    ShowOsd(EOSDMode.Zoom);
+                    break;
+                case EAction.ZoomMinusVolume:
+                    ZoomIn.SetZoom(ZoomIn.GetZoom() - ZoomStep);
+                    ShowOsd(EOSDMode.Zoom);
+                    break;
+            }
+        }
+
+        static void ShowOsd(EOSDMode mode)
+        {
+            AppWindow w = AppWindowsManager.CurrentWindow;
+            if (w != null && w.OSD != null)
+                w.OSD.Show(mode);
+        }
+
+        /// <summary>
+        /// Left and right switch to the previous and next channel of the list, going round at
+        /// its ends.
+        /// </summary>
+        public void DoFirstLeftRight(AppWindow w, MyKeycode key)
+        {
+            List<Channel> list = Main.Channels;
+            if (list.Count == 0)
+                return;
+            int i = list.IndexOf(CurrentChannelStore.UI_GetCurrent_Channel());
+            int step = key == MyKeycode.LEFT ? -1 : 1;
+            i = i < 0 ? 0 : (i + step + list.Count) % list.Count;
+            Main.PlayChannel(list[i]);
+        }
+    }
+}

@@ -1,0 +1,30 @@
+namespace UIC.Actions
+{
+    /// <summary>
+    /// Keys of the remote control and the keyboard, with Android's key codes. The callers name
+    /// the same key in several ways; those names share one value.
+    /// </summary>
+    public enum MyKeycode
+    {
+        None = 0,
+        BACK = 4,
+        KEYCODE_BACK = BACK,
+        DPAD_UP = 19,
+        eNavUp = DPAD_UP,
+        DPAD_DOWN = 20,
+        eNavDown = DPAD_DOWN,
+        ARROW_DOWN = DPAD_DOWN,
+        DPAD_LEFT = 21,
+        KEYCODE_DPAD_LEFT = DPAD_LEFT,
+        VK_LEFT = DPAD_LEFT,
+        LEFT = DPAD_LEFT,
+        DPAD_RIGHT = 22,
+        KEYCODE_DPAD_RIGHT = DPAD_RIGHT,
+        VK_RIGHT = DPAD_RIGHT,
+        RIGHT = DPAD_RIGHT,
+        ENTER = 66,
+        KEYCODE_ENTER = ENTER,
+        OK = ENTER,
+        eNavCenter = ENTER,
+    }
+}

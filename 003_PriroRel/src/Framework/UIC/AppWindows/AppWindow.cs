@@ -1,0 +1,86 @@
+using System;
+using UIC.DialogPanels;
+using UIC.LeftSide;
+using UIC.MenuModels;
+using UIC.OSD;
+using UIC.RightSide;
+
+namespace UIC.AppWindows
+{
+    /// <summary>
+    /// Which window of the program this is.
+    /// </summary>
+    public enum EWCID { Main }
+
+    /// <summary>
+    /// A window of the program: its left side (menu), right side (main area), OSD over the
+    /// picture, and display state. The platform's window class builds the sides.
+    /// </summary>
+    public class AppWindow
+    {
+        public readonly EWCID WindowClassID;
+        public DisplayState DisplayState = new DisplayState();
+        public RightSideManager RightSideManager = new RightSideManager();
+        public LeftSideManager LeftSideManager = new LeftSideManager();
+        /// <summary>
+        /// Null in windows without an OSD.
+        /// </summary>
+        public OSDManager OSD;
+        public readonly AutoHideTimer AutoHideLeftSide = new AutoHideTimer();
+
+        /// <summary>
+        /// Raised after either side changed its mode.
+        /// </summary>
+        public event Action<ELeftSideMode, ERightSideMode> ModeSwitched;
+
+        /// <summary>
+        /// Raised when the window asks for a dialog page on its left side.
+        /// </summary>
+        public event Action<ELeftSideMode, DlgPanelInitParams> PopupDlgPanelRaised;
+
+        public AppWindow(EWCID id)
+        {
+            WindowClassID = id;
+        }
+
+        public EMenuMode IUIMainApi_GetMenuMode()
+        {
+            return LeftSideManager.MenuMode;
+        }
+
+        public ERightSideMode IUIMainApi_VideoPanel_GetMode()
+        {
+            return RightSideManager.RightSideMode;
+        }
+
+        public void IUIMainApi_SwitchMode(ELeftSideMode left, ERightSideMode right, DlgPanelInitParams par)
+        {
+            LeftSideManager.LeftSideMode = left;
+            RightSideManager.RightSideMode = right;
+            ModeSwitched?.Invoke(left, right);
+        }
+
+        public void RaisePopupDlgPanel(ELeftSideMode mode, DlgPanelInitParams par)
+        {
+            PopupDlgPanelRaised?.Invoke(mode, par);
+        }
+    }
+
+    /// <summary>
+    /// Time of the user's last key or touch, from which a panel hides itself after a while.
+    /// </summary>
+    public class AutoHideTimer
+    {
+        public DateTime LastEventUtc = DateTime.UtcNow;
+
+        public void OnKeyEvent()
+        {
+            LastEventUtc = DateTime.UtcNow;
+        }
+
+        public bool IsElapsed(double seconds)
+        {
+            return (DateTime.UtcNow - LastEventUtc).TotalSeconds >= seconds;
+        }
+    }
+}

@@ -1,0 +1,55 @@
+namespace UIC.RightSide
+{
+    /// <summary>
+    /// What the right side of the window (the main area) shows. The callers name some modes in
+    /// several ways; those names share one value.
+    /// </summary>
+    public enum ERightSideMode
+    {
+        None = 0,
+        TvPanel,
+        TV = TvPanel,
+        FULLSCREEN = TvPanel,
+        psFullScreen = TvPanel,
+        TvPanelWithEpg,
+        RadioPanel,
+        RadioPlayer = RadioPanel,
+        RadioAdditionPanel,
+        VsPanel,
+        VsAdditionPanel,
+        ExtWidthAdditionPanel,
+        Epg,
+        EpgList = Epg,
+        VideoEpg,
+        ChannelList,
+        ChannelsList = ChannelList,
+        ChList = ChannelList,
+        ChannelListRadio,
+        ProgDvbUIC_ChannelRelations,
+        ProgDvb_TaskManager,
+        eSchedulerTaskList = ProgDvb_TaskManager,
+        Scheduler = ProgDvb_TaskManager,
+        Timers,
+        Timer = Timers,
+        MediaPlayRemotely,
+        Admin,
+        PlaybackFilm,
+        Player = PlaybackFilm,
+        Viewer,
+        Vod,
+        TimeShift,
+        RecordTracking,
+        RecordOrRecSchedule,
+        Recordings,
+        Tuner,
+        Applications,
+        Favourites,
+        StreamSourceMenu,
+        CaptionBigLeft,
+        CaptionNormalLeft,
+        TV_SIGNAL_FORMAT,
+        SIGNAL_LEVEL_AND_QUALITY,
+        AUDIO_PIDS_LIST,
+        GUIDE_TIME_AND_NOW_WHAT_NEXT,
+    }
+}

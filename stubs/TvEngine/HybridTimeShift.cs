@@ -1,0 +1,112 @@
+// Stand-in for the TV engine (a host that can't be had here): the time-shift buffer of the
+// channel playing.
+using System;
+
+namespace CPC.Engines
+{
+    /// <summary>
+    /// The time-shift buffer: it begins when the channel started playing and ends now; the
+    /// position is now, less the time spent in pause.
+    /// </summary>
+    public class HybridTimeShift
+    {
+        public static HybridTimeShift _m = new HybridTimeShift();
+
+        private DateTime _UtcBegin = DateTime.MinValue;
+        private TimeSpan _Delay;
+        private DateTime _UtcPausedAt;
+
+        public bool bPaused { get; private set; }
+
+        /// <summary>
+        /// The stand-in plays channels only, never a file.
+        /// </summary>
+        public bool IsFileOld => false;
+        public bool IsFile2 => false;
+
+        /// <summary>
+        /// While a channel plays without error.
+        /// </summary>
+        public bool IsPausePossible
+        {
+            get { lock (this) return _UtcBegin != DateTime.MinValue; }
+        }
+
+        /// <summary>
+        /// MinValue while nothing plays.
+        /// </summary>
+        public DateTime UtcBeginTime
+        {
+            get { lock (this) return _UtcBegin; }
+        }
+
+        public DateTime UtcEndTime
+        {
+            get { lock (this) return _UtcBegin == DateTime.MinValue ? DateTime.MinValue : DateTime.UtcNow; }
+        }
+
+        public DateTime UtcPosition
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_UtcBegin == DateTime.MinValue)
+                        return DateTime.MinValue;
+                    return (bPaused ? _UtcPausedAt : DateTime.UtcNow) - _Delay;
+                }
+            }
+        }
+
+        public void Pause()
+        {
+            lock (this)
+            {
+                if (_UtcBegin == DateTime.MinValue || bPaused)
+                    return;
+                _UtcPausedAt = DateTime.UtcNow;
+                bPaused = true;
+            }
+        }
+
+        public void Resume()
+        {
+            lock (this)
+            {
+                if (!bPaused)
+                    return;
+                _Delay += DateTime.UtcNow - _UtcPausedAt;
+                bPaused = false;
+            }
+        }
+
+        /// <summary>
+        /// A channel starts: a new buffer from now, or none when it cannot play.
+        /// </summary>
+        /// <summary>
+        /// Moves the playback to the moment, kept inside the buffer.
+        /// </summary>
+        public void SeekTo(DateTime utc)
+        {
+            lock (this)
+            {
+                if (_UtcBegin == DateTime.MinValue)
+                    return;
+                DateTime now = bPaused ? _UtcPausedAt : DateTime.UtcNow;
+                if (utc < _UtcBegin) utc = _UtcBegin;
+                if (utc > now) utc = now;
+                _Delay = now - utc;
+            }
+        }
+
+        internal void Start(bool playing)
+        {
+            lock (this)
+            {
+                _UtcBegin = playing ? DateTime.UtcNow : DateTime.MinValue;
+                _Delay = TimeSpan.Zero;
+                bPaused = false;
+            }
+        }
+    }
+}

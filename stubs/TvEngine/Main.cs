@@ -1,0 +1,165 @@
+// Stand-in for the TV engine (a host that can't be had here): its channels and guide, read from
+// a small XML data file (format in TvEngine.xml beside this file), and the channel it plays.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using BaseEngine;
+using BaseTypes;
+using EPG;
+using EPG.Data;
+
+namespace CPC.Engines
+{
+    public static class Main
+    {
+        /// <summary>
+        /// True once a data file has loaded.
+        /// </summary>
+        public static bool IsProgEngineWorking;
+
+        public static List<Channel> Channels = new List<Channel>();
+
+        /// <summary>
+        /// The channel list's node of each channel, parallel to Channels.
+        /// </summary>
+        public static List<ChList.Node> Nodes = new List<ChList.Node>();
+
+        public static string DefaultDataFile => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TvEngine.xml");
+
+        private static readonly Graph _Graph = new Graph();
+
+        public static Graph GetCurrentGraph()
+        {
+            return _Graph;
+        }
+
+        /// <summary>
+        /// Reads the channels and their guide, replacing what was loaded. A relative source is
+        /// taken from the data file's folder. Throws on a file that can't be read or is not in
+        /// the format; then nothing changes.
+        /// </summary>
+        public static void Load(string file)
+        {
+            string dir = Path.GetDirectoryName(Path.GetFullPath(file));
+            XElement root = XDocument.Load(file).Root;
+            if (root.Name != "TvEngine")
+                throw new InvalidDataException(file + ": the root element is not TvEngine");
+
+            var channels = new List<Channel>();
+            var nodes = new List<ChList.Node>();
+            var guide = new List<EpgChannel>();
+            foreach (XElement e in root.Elements("Channel"))
+            {
+                int number = Int(e, "number", 1, int.MaxValue, null);
+                if (channels.Any(c => c.m_Number == number))
+                    throw new InvalidDataException(file + ": channel number " + number + " is used twice");
+                string type = (string)e.Attribute("type") ?? "tv";
+                if (type != "tv" && type != "radio")
+                    throw new InvalidDataException(file + ": channel " + number + ": type is neither tv nor radio");
+                string source = (string)e.Attribute("source") ?? "";
+                bool url = Uri.TryCreate(source, UriKind.Absolute, out Uri uri) && !uri.IsFile;
+                var ch = new Channel
+                {
+                    m_ID = new ChannelID(number),
+                    m_Number = number,
+                    m_Caption = Text(e, "name"),
+                    m_bRadio = type == "radio",
+                    m_LogoName = (string)e.Attribute("logo") ?? "",
+                    m_Source = source.Length == 0 || url ? source : Path.Combine(dir, source),
+                    m_SignalLevel = Int(e, "signal", 0, 100, 0),
+                    m_SignalQuality = Int(e, "quality", 0, 100, 0),
+                    m_Bitrate = Int(e, "bitrate", 0, int.MaxValue, 0)
+                };
+                channels.Add(ch);
+                nodes.Add(NewNode(ch));
+
+                var epg = new EpgChannel { OrigenalChannel = ch };
+                foreach (XElement ev in e.Elements("Event"))
+                {
+                    DateTime start = DateTime.Parse(Text(ev, "start"), CultureInfo.InvariantCulture,
+                        DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal);
+                    epg.Events.Events.Add(new EpgEvent
+                    {
+                        UtcTimeAsDT = start,
+                        UtcEndTimeAsDT = start.AddMinutes(Int(ev, "duration", 1, int.MaxValue, null)),
+                        Text = new EpgEventText { Name = Text(ev, "name"), Description = (string)ev.Attribute("description") ?? "" }
+                    });
+                }
+                epg.Events.Events.Sort((a, b) => a.UtcTimeAsDT.CompareTo(b.UtcTimeAsDT));
+                guide.Add(epg);
+            }
+
+            _Graph.StopRecord();
+            CurrentChannelStore.SetCurrent(null);
+            EpgInstance.MainStorage.CurrentEpgChannel = null;
+            EpgInstance.MainStorage.Channels = guide;
+            Channels = channels;
+            Nodes = nodes;
+            IsProgEngineWorking = true;
+            PlatformDepended.EnginesCreator.bProgEngineLoaded = true;
+            Log.WriteLine("TV engine: " + channels.Count + " channels from " + file);
+        }
+
+        /// <summary>
+        /// Plays the channel: it becomes the current one, with its guide; its source decides the
+        /// graph status (an error when it is empty or a missing file) and a new time-shift buffer
+        /// begins. A recording of the previous channel stops.
+        /// </summary>
+        public static void PlayChannel(Channel ch)
+        {
+            if (ch == null)
+                throw new ArgumentNullException(nameof(ch));
+            _Graph.StopRecord();
+
+            string error = null;
+            if (string.IsNullOrEmpty(ch.m_Source))
+                error = "The channel has no source";
+            else if (!(Uri.TryCreate(ch.m_Source, UriKind.Absolute, out Uri uri) && !uri.IsFile) && !File.Exists(ch.m_Source))
+                error = "Source not found: " + ch.m_Source;
+
+            CurrentChannelStore.SetCurrent(ch);
+            EpgInstance.MainStorage.CurrentEpgChannel = EpgInstance.MainStorage.GetChannel(ch.m_ID);
+            HybridTimeShift._m.Start(error == null);
+            GraphStatus.Set(new GraphStatus(error == null ? ENetworkConnectionStatus.Started : ENetworkConnectionStatus.BadURL, error));
+            Log.WriteLine("Play " + ch.m_Number + " " + ch.m_Caption + (error == null ? "" : ": " + error));
+            Tools.SpeedArchive.TakeSample();
+            CurrentChannelStore.RaiseChanged(ch);
+        }
+
+        /// <summary>
+        /// The channel's node in the list, or a new one for a channel not loaded.
+        /// </summary>
+        public static ChList.Node GetNode(Channel ch)
+        {
+            int i = Channels.IndexOf(ch);
+            List<ChList.Node> nodes = Nodes;
+            return i >= 0 && i < nodes.Count ? nodes[i] : NewNode(ch);
+        }
+
+        private static ChList.Node NewNode(Channel ch)
+        {
+            return new ChList.Node { Name = ch.m_Caption, bRadio = ch.m_bRadio, Channel = ch };
+        }
+
+        private static string Text(XElement e, string name)
+        {
+            string s = (string)e.Attribute(name);
+            if (string.IsNullOrEmpty(s))
+                throw new InvalidDataException(e.Name + " without " + name + ": " + e);
+            return s;
+        }
+
+        private static int Int(XElement e, string name, int min, int max, int? def)
+        {
+            string s = (string)e.Attribute(name);
+            if (s == null && def.HasValue)
+                return def.Value;
+            if (!int.TryParse(s ?? "", NumberStyles.Integer, CultureInfo.InvariantCulture, out int v) || v < min || v > max)
+                throw new InvalidDataException(e.Name + ": " + name + " must be a whole number from " + min + " to " + max + ": " + e);
+            return v;
+        }
+    }
+}
