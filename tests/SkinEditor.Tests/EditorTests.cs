@@ -1,7 +1,9 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using DaldeRix.SkinEditor;
 using DaldeRix.SkinEditor.Design;
@@ -122,6 +124,12 @@ namespace SkinEditor.Tests
 
 	public class EditorTests
 	{
+		[DllImport("libX11")]
+		private static extern IntPtr XOpenDisplay(IntPtr name);
+
+		[DllImport("libX11")]
+		private static extern int XQueryTree(IntPtr display, IntPtr window, out IntPtr root, out IntPtr parent, out IntPtr children, out int count);
+
 		private static string TempFile(string extension)
 		{
 			return Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + extension);
@@ -487,6 +495,83 @@ namespace SkinEditor.Tests
 				Assert.Empty(manager.CreateAddItems(title));
 				Assert.NotEmpty(manager.CreateAddItems(header));
 			}
+		}
+
+		[Fact]
+		public void SecondHosting_PageHasAWindowPerCurrentComponentOnly()
+		{
+			using (Editor editor = new Editor())
+			{
+				editor.NewSkin(false);
+				editor.NewSkin(false);
+				editor.Select("statusLabel");
+				editor.Click("deleteEditMenuItem_Click");
+				Application.DoEvents();
+
+				Control panel = editor.Control("channelPanel");
+				IntPtr root, parent, children;
+				int count;
+				XQueryTree(XOpenDisplay(IntPtr.Zero), panel.Handle, out root, out parent, out children, out count);
+				Assert.Equal(panel.Controls.Count, count);
+			}
+		}
+
+		[Fact]
+		public void DeletedNode_IsDrawnInItsGrey()
+		{
+			using (Editor editor = new Editor())
+			{
+				editor.NewSkin(false);
+				editor.Select("statusLabel");
+				editor.Click("deleteEditMenuItem_Click");
+				editor.Select("channelList");
+
+				TreeNode node = Editor.Nodes(editor.Tree.Nodes).First(n => n.Text == "statusLabel");
+				using (Bitmap bitmap = new Bitmap(100, 20))
+				{
+					typeof(TreeView).GetMethod("OnDrawNode", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor.Tree,
+						new object[] { new DrawTreeNodeEventArgs(Graphics.FromImage(bitmap), node, new Rectangle(0, 0, 100, 20), TreeNodeStates.Default) });
+					Assert.InRange(Darkest(bitmap, new Rectangle(0, 0, 100, 20)), 100, 160);
+				}
+			}
+		}
+
+		[Fact]
+		public void ScreenshotFromTheDialog_DrawsEnabledControls()
+		{
+			using (Editor editor = new Editor())
+			{
+				editor.NewSkin(false);
+				Control form = editor.Control("SettingsWindow");
+				Control ok = editor.Control("okButton");
+				Image shot = null;
+				ScreenshotDialog dialog = new ScreenshotDialog();
+				dialog.Manager = editor.Manager;
+				editor.Answer("_screenshotDialog", dialog, d => shot = editor.Manager.FormHosts[1].GetScreenShot(form.Size));
+				editor.Click("savescreenshotFileMenuItem_Click");
+
+				// The button's middle, where its text is, in the picture (the client area starts inside the border and title bar).
+				int border = (form.Width - form.ClientSize.Width) / 2;
+				Rectangle text = new Rectangle(ok.Left + border + 4, ok.Top + form.Height - form.ClientSize.Height - border + 4, ok.Width - 8, ok.Height - 8);
+				Assert.InRange(Darkest((Bitmap)shot, text), 0, 64);
+			}
+		}
+
+		/// <summary>
+		/// The lowest colour channel of any pixel in the rectangle.
+		/// </summary>
+		private static int Darkest(Bitmap bitmap, Rectangle rectangle)
+		{
+			int darkest = 255;
+			for (int x = rectangle.Left; x < rectangle.Right; x++)
+			{
+				for (int y = rectangle.Top; y < rectangle.Bottom; y++)
+				{
+					Color color = bitmap.GetPixel(x, y);
+					darkest = Math.Min(darkest, Math.Min(color.R, Math.Min(color.G, color.B)));
+				}
+			}
+			return darkest;
 		}
 	}
 }

@@ -26,6 +26,9 @@ namespace DaldeRix.SkinEditor.Design
 			_form.TopLevel = false;
 			AddComponentHosts(_form);
 			_pageControl = new PageControl(this);
+			// On the page before the page has a window: under Mono a form that is put into a window
+			// once more gets a new one, and its controls' old windows stay drawn on the page.
+			_form.Parent = _pageControl.Screen;
 			if (skin != null)
 			{
 				LoadSkin(skin);
@@ -294,9 +297,18 @@ namespace DaldeRix.SkinEditor.Design
 		/// </summary>
 		public Image GetScreenShot(Size size)
 		{
+			// Under Mono a modal dialog disables every open form, the editor's and the hosted ones:
+			// they are drawn enabled, as the page shows them.
+			Control editor = _form.TopLevelControl;
+			bool editorEnabled = editor.Enabled;
+			editor.Enabled = true;
+			bool formEnabled = _form.Enabled;
+			_form.Enabled = true;
 			using (Bitmap bitmap = new Bitmap(_form.Width, _form.Height))
 			{
 				DrawControl(_form, bitmap, Point.Empty);
+				_form.Enabled = formEnabled;
+				editor.Enabled = editorEnabled;
 				Bitmap screenShot = new Bitmap(size.Width, size.Height);
 				using (Graphics graphics = Graphics.FromImage(screenShot))
 				{
@@ -439,7 +451,6 @@ namespace DaldeRix.SkinEditor.Design
 		/// </summary>
 		internal void ShowForm()
 		{
-			_form.Parent = _pageControl.Screen;
 			_form.Location = new Point(8, 8);
 			_form.Visible = true;
 			_selectedComponentHost = RootComponentHost;

@@ -76,7 +76,7 @@ namespace DaldeRix.Skins
 				bounds.Width = ClientSize.Width - bounds.X;
 			}
 			bool selected = e.Node == SelectedNode;
-			Color textColor = ForeColor;
+			Color textColor = selected || e.Node.ForeColor.IsEmpty ? ForeColor : e.Node.ForeColor;
 			using (Brush background = new SolidBrush(BackColor))
 			{
 				e.Graphics.FillRectangle(background, bounds);
