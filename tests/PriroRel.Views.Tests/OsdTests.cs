@@ -25,7 +25,18 @@ namespace PriroRel.Views.Tests
     [Collection("Forms")]
     public class OsdTests : OSDManagerForms.IOSDManagerOwner
     {
-        readonly AppWindow _Window = new AppWindow(EWCID.Main);
+        /// <summary>
+        /// Records the calls that the platform's window carries out.
+        /// </summary>
+        class Window : AppWindow
+        {
+            public readonly List<string> Calls = new List<string>();
+            public Window() : base(EWCID.Main) { }
+            public override void AsyncCloseWindow() { Calls.Add("close"); }
+            public override void MinimizeWindow() { Calls.Add("minimize"); }
+        }
+
+        readonly Window _Window = new Window();
         readonly OSDManagerForms _Osd;
         readonly SimpleGradientSingleLayout _Bottom = new SimpleGradientSingleLayout(true, false);
         readonly SimpleGradientSingleLayout _Top = new SimpleGradientSingleLayout(true, false);
@@ -97,6 +108,16 @@ namespace PriroRel.Views.Tests
                 _Osd.OnKeyEvent(new UICKeyEventArgs(key, false));
             });
             Ui(() => { });
+        }
+
+        static string ImageName(ImageButtonView b)
+        {
+            return Path.GetFileNameWithoutExtension((((Image)b.Content).Source as FileImageSource)?.File ?? "");
+        }
+
+        static void Tap(View v)
+        {
+            Ui(() => ((TapGestureRecognizer)v.GestureRecognizers[0]).SendTapped(v));
         }
 
         static IEnumerable<Element> Visible(Element e)
@@ -232,10 +253,8 @@ namespace PriroRel.Views.Tests
             ImageButtonView[] shown = null;
             var zone = ((PriroRel.OSD.ChannelInfo.ChannelInfoModel)((PriroRel.OSD.ChannelInfo.OSDChannelInfo)_Osd.BottomPanel).ChannelInfoModel).Zones.IndicatorsZone2;
             Ui(() => shown = Visible(zone).OfType<ImageButtonView>().ToArray());
-            Func<ImageButtonView, string> image = b => Path.GetFileName((((Image)b.Content).Source as FileImageSource)?.File ?? "");
-            var record = shown.Single(b => image(b) == "toolbar_record.png");
-            Assert.Equal(new[] { "toolbar_record.png", "toolbar_mute.png", "toolbar_prev.png", "toolbar_next.png" }, shown.Select(image));
-            Ui(() => ((TapGestureRecognizer)record.GestureRecognizers[0]).SendTapped(record));
+            Assert.Equal(new[] { "toolbar_record", "toolbar_mute", "toolbar_prev", "toolbar_next" }, shown.Select(ImageName));
+            Tap(shown[0]);
             Assert.Null(Main.GetCurrentGraph().IsAnyRecordingInGraph());
             Audio._m.SetMute(false);
         }
@@ -261,6 +280,69 @@ namespace PriroRel.Views.Tests
             Assert.Equal(EOSDMode.ManualChannelInfo, _Osd.Mode);
             // Back closes it.
             Key(MyKeycode.BACK);
+            Assert.Equal(EOSDMode.None, _Osd.Mode);
+        }
+
+        [Fact]
+        public void ChannelInfo_OnAPlaybackErrorShowsItAndOkTriesAgain()
+        {
+            Play(1);
+            // Left from the first channel goes round to the last, which has no source.
+            Key(MyKeycode.LEFT);
+            Assert.Equal(3, CurrentChannelStore.UI_GetCurrent_Channel().m_Number);
+            var texts = Texts();
+            Assert.Contains("3. Broken", texts);
+            Assert.Contains("The channel has no source", texts);
+            Assert.Contains("Try again", texts);
+            Assert.DoesNotContain(texts, t => t.StartsWith("Signal"));
+
+            int played = 0;
+            CurrentChannelChangedHandler count = p => played++;
+            CurrentChannelStore.CurrentChannelChanged += count;
+            Key(MyKeycode.OK);
+            CurrentChannelStore.CurrentChannelChanged -= count;
+            Assert.Equal(1, played);
+        }
+
+        [Fact]
+        public void TimeShiftBar_ShowsWhileTheEngineHasABufferAndNoError()
+        {
+            Play(1);
+            Func<bool> barShown = () =>
+            {
+                bool res = false;
+                Ui(() => res = Visible(_Bottom).OfType<PriroRel.MyViews.Skia.TimeShiftTrackBarView>().Any());
+                return res;
+            };
+            Thread.Sleep(20);
+            _Osd.OnTimer();
+            Assert.True(barShown());
+            Play(3);
+            _Osd.OnTimer();
+            Assert.False(barShown());
+        }
+
+        [Fact]
+        public void Toolbar_EachButtonSendsItsCommand()
+        {
+            Play(1);
+            Dictionary<string, ImageButtonView> buttons = null;
+            Ui(() => buttons = ((IElementController)_Top.Content).LogicalChildren.OfType<PriroRel.UIElements.TopButtonBase>().ToDictionary(b => ImageName(b), b => (ImageButtonView)b));
+            Assert.Equal(new[] { "back", "close", "description", "menu", "minimize", "unlock" }, buttons.Keys.OrderBy(k => k));
+
+            Tap(buttons["description"]);
+            Assert.True(_Window.ChRightDescriptionPanelManager.IsVisible);
+            Tap(buttons["menu"]);
+            Assert.Equal(UIC.MenuModels.EMenuMode.eTvChannelsPanelMenu, _Window.LeftSideManager.MenuMode);
+            Tap(buttons["minimize"]);
+            Tap(buttons["close"]);
+            Assert.Equal(new[] { "minimize", "close" }, _Window.Calls);
+            // Locked, the description button does nothing.
+            Tap(buttons["unlock"]);
+            Assert.True(_Window.bInputLocked);
+            Tap(buttons["description"]);
+            Assert.True(_Window.ChRightDescriptionPanelManager.IsVisible);
+            Tap(buttons["back"]);
             Assert.Equal(EOSDMode.None, _Osd.Mode);
         }
     }

@@ -55,7 +55,9 @@ namespace PriroRel.OSD
             _Owner.OSDManagerOwner_SetBottomTranserency(!shown);
             if (!shown)
                 return;
-            //TOOLBAR
+            _Top = new OSDToolbar(OwnerAppWindow);
+            _TopParent.Content = _Top.CreateView();
+            _Top.AfterCreate();
             _Bottom = CreateBottomPanel(mode);
             _BottomParent.Content = _Bottom.CreateView();
             _Bottom.AfterCreate();

@@ -102,7 +102,7 @@ namespace PriroRel.OSD
             _Buttons.Add(_TopButtonRightDescription = new TopButtonRightDescription(bottomMainLayout, _ButtonBaseParams, _TopButtonLock));
             // With OS picture-in-picture available, the context menu is created after the window
             // buttons so it lands right of them; otherwise before them.
-            var bPIP = UIC.PlatformDepended.API.OsPictureInPicture != null && UIC.PlatformDepended.API.OsPictureInPicture.IsPossible();
+            var bPIP = UIC.PlatformDepended.API.OsPictureInPicture.IsPossible();
             if (!bPIP)
                 _Buttons.Add(_TopButtonChannelOrPlaybackContextMenu = new TopButtonChannelOrPlaybackContextMenu(bottomMainLayout, _ButtonBaseParams, TopButtonMenuBase.EContextMenuPlace.TopRight));
             _WindowButtonsHelper = new WindowButtonsHelper();

@@ -64,6 +64,32 @@ namespace UIC.AppWindows
         {
             PopupDlgPanelRaised?.Invoke(mode, par);
         }
+
+        public readonly VideoTapMode VideoTapMode = new VideoTapMode();
+
+        /// <summary>
+        /// The window's header bar; the header itself sets this when the window has one.
+        /// </summary>
+        public IAppWindowHeader AppWindowHeaderApi = new NoAppWindowHeader();
+
+        public readonly ChRightDescriptionPanelManager ChRightDescriptionPanelManager = new ChRightDescriptionPanelManager();
+
+        /// <summary>
+        /// Set by the toolbar's lock button: the buttons that read it ignore the user's taps.
+        /// </summary>
+        public bool bInputLocked;
+
+        /// <summary>
+        /// The platform's window closes or minimizes its OS window; a window without one does
+        /// nothing.
+        /// </summary>
+        public virtual void AsyncCloseWindow()
+        {
+        }
+
+        public virtual void MinimizeWindow()
+        {
+        }
     }
 
     /// <summary>

@@ -1,0 +1,4 @@
+namespace NoPCL
+{
+    public delegate void SimpleEventHandler();
+}

@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+
+namespace UIC.UIElementModels
+{
+    /// <summary>
+    /// A layout that places the views added to it in its own order.
+    /// </summary>
+    public interface IGroup
+    {
+        void AddChild(View view);
+        object IGroup_GetParent();
+        object IGroup_GetChild(int index);
+    }
+}
