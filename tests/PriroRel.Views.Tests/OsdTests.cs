@@ -31,7 +31,7 @@ namespace PriroRel.Views.Tests
         class Window : AppWindow
         {
             public readonly List<string> Calls = new List<string>();
-            public Window() : base(EWCID.Main) { }
+            public Window() : base(MultiAppWindow.EWCID.Main) { }
             public override void AsyncCloseWindow() { Calls.Add("close"); }
             public override void MinimizeWindow() { Calls.Add("minimize"); }
         }
@@ -69,7 +69,7 @@ namespace PriroRel.Views.Tests
             Audio._m.SetMute(false);
             Audio._m.SetVolume(50);
             UIC.Actions.Items.ZoomIn.SetZoom(100);
-            AppWindowsManager._m.MainWindow = _Window;
+            AppWindowsManager.MainWindow = _Window;
             // As AppWindowForms.CreateRightSideManager and the TV panel's CreateView do.
             _Window.OSD = _Osd = new OSDManagerForms(_Window);
             Ui(() => _Osd.OnInitParentPanel(this, _Bottom, _Top));

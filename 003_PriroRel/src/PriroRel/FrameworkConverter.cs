@@ -26,5 +26,13 @@ namespace PriroRel
             view.SizeChanged += (s, e) => onSizeChanged();
             return true;
         }
+
+        /// <summary>
+        /// Lays the layout's children out again now.
+        /// </summary>
+        public static void ForceLayout(Layout layout)
+        {
+            layout.ForceLayout();
+        }
     }
 }

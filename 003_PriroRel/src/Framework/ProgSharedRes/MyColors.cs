@@ -32,5 +32,45 @@ namespace ProgSharedRes
         public static Color FocusedColor = Color.FromRgba(0x3F, 0xA9, 0xF5, 0x80);
         public static Color ErrorColor = Color.FromRgb(0xFF, 0x50, 0x50);
         public static Color ButtonBackColor = Color.FromRgba(0x00, 0x00, 0x00, 0xA0);
+
+        public static Color Black = Color.Black;
+
+        /// <summary>
+        /// The page under all views; the skin sets it from its background.
+        /// </summary>
+        public static Color AppBackgroundColor = Color.FromRgb(0x10, 0x18, 0x28);
+
+        /// <summary>
+        /// The line between the picture and the menu under it.
+        /// </summary>
+        public static Color portret_epg_div_color = Color.FromRgba(0xFF, 0xFF, 0xFF, 0x40);
+
+        /// <summary>
+        /// Under the mouse pointer.
+        /// </summary>
+        public static Color MouseOverColor = Color.FromRgba(0xFF, 0xFF, 0xFF, 0x30);
+
+        /// <summary>
+        /// Light schemes write dark on light; e-ink writes black on white only, without grey or
+        /// blue. A high-contrast focus is opaque.
+        /// </summary>
+        public static void OnColorScheme(bool light, bool hiContrastFocus, bool eink)
+        {
+            MainColor = light || eink ? Color.Black : Color.White;
+            SecondColor = eink ? Color.Black : Color.FromRgb(0x3F, 0xA9, 0xF5);
+            ThirdColor = eink ? Color.Black : Color.FromRgb(0x80, 0x80, 0x80);
+            FocusedColor = hiContrastFocus || eink ? SecondColor : SecondColor.MultiplyAlpha(0.5);
+            VolumeFrame = MainColor;
+            VolumeFrameInMute = ThirdColor;
+            VolumeValueBackground = SecondColor;
+            OsdZoomFrameColor = MainColor;
+            OsdZoomValueColor = SecondColor;
+            TsCursorNormalColor = MainColor;
+            TsCursorNormalFrame = SecondColor;
+            TsCursorNormalDisabledColor = ThirdColor;
+            TsCursorNormalDisabledFrame = ThirdColor;
+            portret_epg_div_color = MainColor.MultiplyAlpha(0.25);
+            MouseOverColor = MainColor.MultiplyAlpha(0.2);
+        }
     }
 }

@@ -38,5 +38,18 @@ namespace UIC
         public static double TextBox2NumberWidth = 32;
         public static double ChannelInfoLogoWidth = 80;
         public static double ChannelInfoLogoHeight = 48;
+
+        public static double ButtonLRPadding = 8;
+        public static double ToolBarButtonDiv_Small = 2;
+
+        /// <summary>
+        /// Raised after the sizes were set again for a new font size.
+        /// </summary>
+        public static event NoPCL.SimpleEventHandler OnUpdateFontSize;
+
+        public static void RaiseUpdateFontSize()
+        {
+            OnUpdateFontSize?.Invoke();
+        }
     }
 }

@@ -67,5 +67,85 @@ namespace UIC
             if (!first && wasPortrait != IsPortrait)
                 OnChangeOrientation?.Invoke();
         }
+
+        /// <summary>
+        /// Takes the size of the application's page once it is laid out; before that the size
+        /// stays as it was.
+        /// </summary>
+        public void UpdateScreenSize()
+        {
+            Xamarin.Forms.Page page = Xamarin.Forms.Application.Current == null ? null : Xamarin.Forms.Application.Current.MainPage;
+            if (page != null && page.Width > 0 && page.Height > 0)
+                UpdateScreenSize(page.Width, page.Height);
+        }
+
+        /// <summary>
+        /// Reads the screen again, as when the window was made (after a rotation).
+        /// </summary>
+        public void OnCreate()
+        {
+            UpdateScreenSize();
+        }
+
+        /// <summary>
+        /// The menu's share of the window's width beside the OSD, and of its height under it:
+        /// 30% and 40% until the user drags its edge.
+        /// </summary>
+        readonly float[] _MenuWidth = { 0.3f, 0.4f };
+
+        public static float GetMenuWidth(AppWindows.AppWindow wnd, AppWindows.PanelsLayoutManager.EMenuWidthMode mode)
+        {
+            return wnd.DisplayState._MenuWidth[(int)mode];
+        }
+
+        /// <summary>
+        /// The menu and the picture each keep at least a tenth of the window.
+        /// </summary>
+        public static void SetMenuWidth(AppWindows.AppWindow wnd, AppWindows.PanelsLayoutManager.EMenuWidthMode mode, float share)
+        {
+            wnd.DisplayState._MenuWidth[(int)mode] = Math.Max(0.1f, Math.Min(0.9f, share));
+        }
+
+        /// <summary>
+        /// The platform's scale of its fonts to the dip (a phone's font size setting); 1 where
+        /// fonts are not scaled.
+        /// </summary>
+        public static double OrigenalScaledDensity = 1.0;
+
+        public double ScreenWidthPixels { get { return DipToPixels(ScreenWidthDip); } }
+        public double ScreenHeightPixels { get { return DipToPixels(ScreenHeightDip); } }
+
+        static readonly System.Collections.Generic.HashSet<object> _KeepScreenOnOwners = new System.Collections.Generic.HashSet<object>();
+
+        /// <summary>
+        /// Raised when the screen is to be kept on (true) or may go off again; the platform
+        /// keeps it on.
+        /// </summary>
+        public static event Action<bool> OnKeepScreenOnChanged;
+
+        public static bool IsKeepScreenOn
+        {
+            get { lock (_KeepScreenOnOwners) return _KeepScreenOnOwners.Count > 0; }
+        }
+
+        /// <summary>
+        /// A panel that plays asks to keep the screen on, or no longer; the screen stays on while
+        /// any panel asks.
+        /// </summary>
+        public static void SetKeepScreenOn(object owner, bool keep)
+        {
+            bool was, now;
+            lock (_KeepScreenOnOwners)
+            {
+                was = _KeepScreenOnOwners.Count > 0;
+                if (keep)
+                    _KeepScreenOnOwners.Add(owner);
+                else
+                    _KeepScreenOnOwners.Remove(owner);
+                now = _KeepScreenOnOwners.Count > 0;
+            }
+            if (was != now)
+                OnKeepScreenOnChanged?.Invoke(now);
+        }
     }
 }

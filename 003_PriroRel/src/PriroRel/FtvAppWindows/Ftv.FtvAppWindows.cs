@@ -1,5 +1,4 @@
 using ProgSharedRes;
-using ProgSharedRes.MyImaging;
 using Xamarin.Forms;
 
 namespace PriroRel.FtvAppWindows
@@ -14,10 +13,9 @@ namespace PriroRel.FtvAppWindows
     using PriroRel.PopupDialogs;
     using PriroRel.RightSideForms;
     using PriroRel.UIElements;
-    using ProgSharedRes.ViewSupport;
     using UIC;
     using UIC.AppWindows;
-    using UIC.AppWindows.MultiAppWindow;
+    using static UIC.AppWindows.MultiAppWindow;
     using UIC.Helpers;
     using UIC.LifeCycle;
     using UIC.MultiChannel;

@@ -396,7 +396,7 @@ namespace PriroRel.MainForm
             if (OwnerAppWindow.OSD != null) OwnerAppWindow.OSD.ApplySafeArea();
         }
 
-        void OSD_OnChangeMode()
+        void OSD_OnChangeMode(UIC.OSD.EOSDMode mode)
         {
             PanelsLayout.UpdateDivState2(PanelsLayout._OsdParentPanel.Root2);
 

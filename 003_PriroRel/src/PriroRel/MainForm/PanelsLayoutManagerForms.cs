@@ -11,10 +11,6 @@ using UIC.OSD;
 using UIC.OSD.ChannelInfo;
 using UIC.TopMenu;
 using UIC.UIElementModels;
-using UIC.UIPlay;
-using UIC.UIRecords;
-using UIC.Views;
-using UIC.UICSharedRes;
 using PriroRel.LeftSideForms;
 using PriroRel.FtvAppWindows.AppHeaderTopMenu;
 using Xamarin.Forms;
@@ -26,9 +22,6 @@ using CPC.Customization;
 using UIC;
 using UIC.Helpers;
 using ProgSharedRes;
-using UIC.DescriptionProvider;
-using UICSharedRes;
-using PriroRel.TVChannelList;
 using CPC.Engines.ProgEngine;
 using UIC.Managers;
 using CPC;
@@ -85,7 +78,7 @@ namespace PriroRel.MainForm
             VideoPanelsLayout = new VideoPanelsLayoutManagerWithLowChild(this);
 
 			UpdateAppMenuHeader();
-			if (CPC.Customization.GlobalCPC.CpcPlatform == EPlatform.Android)
+			if (CPC.Customization.GlobalCPC.CpcPlatform == ECpcPlatform.Android)
 			{
 				InputTypeManager.TouchPresentChanged += OnTouchPresentChanged;
 			}
@@ -253,7 +246,7 @@ namespace PriroRel.MainForm
 
 			// The engine is given the size in pixels, while the forms layout uses
 			// device-independent units.
-			EnginePlatformApiCPCImp.g_DefaultEnginePlatformApi.OsWrapper.EnAPI_SetDisplaySize(_LeftSideAndOsdLayoutManager.OwnerAppWindow.DisplayState.DipToPixels(r.Width), _LeftSideAndOsdLayoutManager.OwnerAppWindow.DisplayState.DipToPixels(r.Height));
+			EnginePlatformApiCPCImp.g_DefaultEnginePlatformApi.OsWrapper.EnAPI_SetDisplaySize(UIC.DisplayState.DipToPixels(r.Width), UIC.DisplayState.DipToPixels(r.Height));
 			ScaleIfWindowTooSmall(r.Width, r.Height);
 		}
 
@@ -358,7 +351,7 @@ namespace PriroRel.MainForm
                 double b = Dimentions.LeftRightBorder;
 				// The top margin follows the most recent toolbar height of the caption menu, as
 				// read when the frame is created.
-				_RightDescriptionLayout.Margin = new Thickness(b, Layouts.ExpandedButtonPanelForLeftCaptionMenu.g_LastToolbarHeight, b, 0);
+				_RightDescriptionLayout.Margin = new Thickness(b, UIC.Layouts.ExpandedButtonPanelForLeftCaptionMenu.g_LastToolbarHeight, b, 0);
 
 				_LeftSideAndOsdLayoutManager.AddRightChListDescriptionFrame(_RightDescriptionLayout.Root2);
 			}

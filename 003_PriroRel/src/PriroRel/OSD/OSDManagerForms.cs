@@ -122,5 +122,18 @@ namespace PriroRel.OSD
             if (_Bottom != null)
                 _Bottom.UpdateInformation(Main.GetNode(CurrentChannelStore.UI_GetCurrent_Channel()));
         }
+
+        /// <summary>
+        /// The top bar keeps clear of the screen's top and side edges, the bottom bar of its
+        /// bottom and side edges.
+        /// </summary>
+        public override void ApplySafeArea()
+        {
+            Xamarin.Forms.Thickness safe = PriroRel.Code.FTVDisplayState.OsdSafeAreaPadding;
+            if (_TopParent != null)
+                _TopParent.Padding = new Xamarin.Forms.Thickness(safe.Left, safe.Top, safe.Right, 0);
+            if (_BottomParent != null)
+                _BottomParent.Padding = new Xamarin.Forms.Thickness(safe.Left, 0, safe.Right, safe.Bottom);
+        }
     }
 }

@@ -11,7 +11,6 @@ using UIC.LeftSide;
 using UIC.RightSide;
 using UIC.RightSide.UicEpg;
 using Xamarin.Forms;
-using static PriroRel.MainForm.MainPanel;
 using static UIC.RightSide.UicEpg.EpgListModel;
 
 namespace PriroRel.RightSideForms

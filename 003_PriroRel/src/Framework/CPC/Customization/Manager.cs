@@ -45,5 +45,20 @@ namespace CPC.Customization
         /// The OSD buttons stand in a bottom row instead of beside the channel info.
         /// </summary>
         public static bool bOsdButtonsInBottom;
+
+        /// <summary>
+        /// The device cannot turn its screen, so a window's new shape never counts as a rotation.
+        /// </summary>
+        public static bool bImpossibleChangeOrientation;
+
+        /// <summary>
+        /// The program draws its window's minimize, full-screen and close buttons itself.
+        /// </summary>
+        public static bool bNeedMinFullscreenAndCloseButtons = true;
+
+        /// <summary>
+        /// The radio's panel has an equalizer.
+        /// </summary>
+        public static bool bPossibleEqualizer = true;
     }
 }

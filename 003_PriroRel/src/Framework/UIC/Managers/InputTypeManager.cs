@@ -13,5 +13,18 @@ namespace UIC.Managers
             bRcPressent = format == EDisplayFormat.TV;
             bTouchPressent = format == EDisplayFormat.Handphone || format == EDisplayFormat.Tablet;
         }
+
+        /// <summary>
+        /// Raised when a touch screen came or went.
+        /// </summary>
+        public static event NoPCL.SimpleEventHandler TouchPresentChanged;
+
+        public static void SetTouchPresent(bool present)
+        {
+            if (present == bTouchPressent)
+                return;
+            bTouchPressent = present;
+            TouchPresentChanged?.Invoke();
+        }
     }
 }

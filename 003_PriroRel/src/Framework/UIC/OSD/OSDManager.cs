@@ -149,5 +149,21 @@ namespace UIC.OSD
         protected abstract bool IsPossibleForAutoHide();
         protected abstract void TickPanels();
         protected abstract void UpdateInformation();
+
+        /// <summary>
+        /// The OSD's bars keep out of the screen's unsafe edges, which the window's layout set.
+        /// </summary>
+        public virtual void ApplySafeArea()
+        {
+        }
+
+        /// <summary>
+        /// The screen turned: the panel shown is made again for the new orientation.
+        /// </summary>
+        public void OnRotate()
+        {
+            if (Mode != EOSDMode.None)
+                ApplyMode(Mode);
+        }
     }
 }

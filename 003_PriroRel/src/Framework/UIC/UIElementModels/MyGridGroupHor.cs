@@ -31,5 +31,15 @@ namespace UIC.UIElementModels
         {
             return _Grid.Children[index];
         }
+
+        /// <summary>
+        /// The child gets a Star column, which takes the width the others leave.
+        /// </summary>
+        public void AddStarChild(View view)
+        {
+            int column = _Grid.ColumnDefinitions.Count;
+            _Grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
+            _Grid.Children.Add(view, column, 0);
+        }
     }
 }

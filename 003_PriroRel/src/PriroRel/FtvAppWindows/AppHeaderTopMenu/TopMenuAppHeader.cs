@@ -11,7 +11,6 @@ namespace PriroRel.FtvAppWindows.AppHeaderTopMenu
   using UIC.LeftSide;
   using UIC.MultiChannel;
   using UIC.PlatformDepended;
-  using UIC.PlatformDepended.LifeCycleNotifyier;
   using UIC.RightSide;
   using UIC.TopMenu;
   using UIC.UIElementModels;
@@ -134,7 +133,7 @@ namespace PriroRel.FtvAppWindows.AppHeaderTopMenu
 
       // Panel Resize
       {
-        _WindowHeaderButtons = new WindowHeaderButtons(false, false, plm.OwnerAppWindow, IsMainWindowOpacityButtonsEnabled: true);
+        _WindowHeaderButtons = new WindowHeaderButtons(false, false, plm.OwnerAppWindow, isAppHeader: true);
         if (_WindowHeaderButtons._WindowHeaderButtons != null)
         {
           _RootLayout.GridAdd(_WindowHeaderButtons._WindowHeaderButtons, column_index++, 0);

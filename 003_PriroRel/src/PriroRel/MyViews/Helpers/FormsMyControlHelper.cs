@@ -20,6 +20,8 @@ namespace PriroRel.MyViews.Helpers
         {
             _View = view;
             view.BackgroundColor = background;
+            _Background = background;
+            view.SetValue(HelperProperty, this);
         }
 
         public bool IsFocusable
@@ -45,6 +47,97 @@ namespace PriroRel.MyViews.Helpers
                 _Click += value;
             }
             remove { _Click -= value; }
+        }
+
+        static readonly BindableProperty HelperProperty = BindableProperty.CreateAttached("FormsMyControlHelper",
+            typeof(FormsMyControlHelper), typeof(FormsMyControlHelper), null);
+
+        /// <summary>
+        /// The helper that makes the view one of the program's controls; null for other views.
+        /// </summary>
+        public static FormsMyControlHelper Get(View view)
+        {
+            return (FormsMyControlHelper)view.GetValue(HelperProperty);
+        }
+
+        public delegate void MyKeyPressHandler(object sender, UIC.Helpers.UICKeyEventArgs args, ref bool handled);
+
+        /// <summary>
+        /// A key while the view has the focus; a handler that uses it sets handled.
+        /// </summary>
+        public event MyKeyPressHandler MyKeyPress;
+
+        public bool RaiseMyKeyPress(UIC.Helpers.UICKeyEventArgs args)
+        {
+            bool handled = false;
+            MyKeyPress?.Invoke(_View, args, ref handled);
+            return handled;
+        }
+
+        /// <summary>
+        /// Runs Click as a tap would; false when the view has no click.
+        /// </summary>
+        public bool DoClick()
+        {
+            if (_Click == null)
+                return false;
+            _Click();
+            return true;
+        }
+
+        private readonly Color _Background;
+        private bool _bFocused, _bMouseOver, _bPressed;
+
+        /// <summary>
+        /// The focus manager marks the view it gave the focus to.
+        /// </summary>
+        public void SetFocused(bool focused)
+        {
+            _bFocused = focused;
+            UpdateBackground();
+        }
+
+        public void OnMouseOverEnter()
+        {
+            _bMouseOver = true;
+            UpdateBackground();
+        }
+
+        public void OnMouseOverLeave()
+        {
+            _bMouseOver = false;
+            _bPressed = false;
+            UpdateBackground();
+        }
+
+        /// <param name="byPointer">Pressed by the pointer, not by a key.</param>
+        public void OnPressed(bool byPointer)
+        {
+            _bPressed = true;
+            UpdateBackground();
+        }
+
+        public void OnReleased(bool byPointer)
+        {
+            _bPressed = false;
+            UpdateBackground();
+        }
+
+        /// <summary>
+        /// Pressed shows in the second colour and focused in the focus colour (where the view
+        /// shows those effects), the pointer over it in the mouse-over colour; otherwise the
+        /// view's own background.
+        /// </summary>
+        private void UpdateBackground()
+        {
+            if (_bPressed && IsPressEffect)
+                _View.BackgroundColor = ProgSharedRes.MyColors.SecondColor;
+            else if (_bFocused && IsFocusEffect)
+                _View.BackgroundColor = ProgSharedRes.MyColors.FocusedColor;
+            else if (_bMouseOver && IsPressEffect)
+                _View.BackgroundColor = ProgSharedRes.MyColors.MouseOverColor;
+            else
+                _View.BackgroundColor = _Background;
         }
     }
 }

@@ -6,7 +6,6 @@ using Xamarin.Forms.Platform.WPF;
 using PriroRel.MyViews;
 using PriroRel.WPF.Code;
 using PriroRel.WPF.NativeViews.Helpers;
-using ProductUI;
 
 namespace PriroRel.WPF.NativeViews
 {
@@ -54,7 +53,7 @@ namespace PriroRel.WPF.NativeViews
 
 
         //***********************************************
-        public void UpdateBackgroundType(MyViews.NativeGradiendBackground.EBackgroundType type, bool force)
+        public void UpdateBackgroundType(MyViews.NativeGradientBackground.EBackgroundType type, bool force)
         {
             _ViewBackgroundHelper.UpdateBackgroundType(type, force);
         }

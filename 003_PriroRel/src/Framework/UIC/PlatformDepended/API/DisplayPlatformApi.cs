@@ -12,5 +12,15 @@ namespace UIC.PlatformDepended.API
             if (_m != null)
                 _m.UpdateDisplayFormat(ref format);
         }
+
+        /// <summary>
+        /// The platform tells the screen's unsafe edges and its own bars' heights, which the
+        /// window's panels keep clear.
+        /// </summary>
+        public static void SetupSafeAreaAndOtherOSParams()
+        {
+            if (_m != null)
+                _m.SetupSafeAreaAndOtherOSParams();
+        }
     }
 }

@@ -11,5 +11,13 @@ namespace UIC.PlatformDepended.API
         public virtual void UpdateDisplayFormat(ref EDisplayFormat format)
         {
         }
+
+        /// <summary>
+        /// A platform whose screen has unsafe edges or bars of its own over the program sets
+        /// them; a desktop window has none.
+        /// </summary>
+        public virtual void SetupSafeAreaAndOtherOSParams()
+        {
+        }
     }
 }

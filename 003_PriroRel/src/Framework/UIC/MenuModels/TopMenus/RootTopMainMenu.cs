@@ -1,0 +1,52 @@
+using BaseTypes;
+using CPC.Engines;
+using CPC.Loc;
+using UIC.AppWindows;
+using UIC.LeftSide;
+using UIC.RightSide;
+
+namespace UIC.MenuModels.TopMenus
+{
+    /// <summary>
+    /// The items of the main menu in a window's header: TV and Radio. Opening one switches the
+    /// window to the TV's or the radio's mode and lists the channels of that kind, which play
+    /// when clicked.
+    /// </summary>
+    public static class RootTopMainMenu
+    {
+        /// <summary>
+        /// Where the main menu shows.
+        /// </summary>
+        public enum ECase { AppHeader }
+
+        /// <summary>
+        /// Only the main window, which shows the TV, has the menu; the items are the same
+        /// whether the TV shows now or not.
+        /// </summary>
+        public static void Create(UicMenuItemList list, ECase c, bool isSecondaryWindow, bool isChannelListPresent)
+        {
+            if (isSecondaryWindow)
+                return;
+            list.Add(CreateModeItem(list.OwnerAppWindow, g.GetString("Menu_TV"), UicMenuItem.EMenuLogos.ListTV, false));
+            list.Add(CreateModeItem(list.OwnerAppWindow, g.GetString("Menu_Radio"), UicMenuItem.EMenuLogos.ListRadio, true));
+        }
+
+        static UicMenuItem CreateModeItem(AppWindow wnd, string text, UicMenuItem.EMenuLogos logo, bool radio)
+        {
+            var item = new UicMenuItem(text, logo);
+            item.Opening = () =>
+            {
+                wnd.IUIMainApi_SwitchMode(wnd.LeftSideManager.LeftSideMode, radio ? ERightSideMode.RadioPanel : ERightSideMode.TvPanel, null);
+                var channels = new UicMenuItemList(wnd);
+                foreach (Channel ch in Main.Channels)
+                    if (ch.m_bRadio == radio)
+                    {
+                        Channel channel = ch;
+                        channels.Add(new UicMenuItem(ch.m_Number + " " + ch.m_Caption) { Clicked = () => Main.PlayChannel(channel) });
+                    }
+                return channels;
+            };
+            return item;
+        }
+    }
+}
