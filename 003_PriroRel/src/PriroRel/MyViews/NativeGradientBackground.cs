@@ -44,13 +44,14 @@ namespace PriroRel.MyViews
         }
 
         /// <summary>
-        /// A vertical brush of the type's colours; null for None.
+        /// A vertical brush of the type's colours; for None the default brush, under which the
+        /// view's own colour shows.
         /// </summary>
         public static Brush CreateBrush(EBackgroundType type)
         {
             Color[] c = GetColors(type);
             if (c == null)
-                return null;
+                return Brush.Default;
             var stops = new GradientStopCollection();
             for (int i = 0; i < c.Length; i++)
                 stops.Add(new GradientStop(c[i], (float)i / (c.Length - 1)));

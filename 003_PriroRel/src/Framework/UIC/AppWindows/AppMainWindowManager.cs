@@ -3,8 +3,9 @@ using System;
 namespace UIC.AppWindows
 {
     /// <summary>
-    /// Whether the main window's header shows. The toolbars that hold the window's buttons hide
-    /// them while it shows, as it holds them then.
+    /// Whether the OS shows the main window's own header: its title bar with the OS's buttons.
+    /// The platform's window tells it (a full-screen window has none); the program's toolbars
+    /// hide their own window buttons while it shows.
     /// </summary>
     public class AppMainWindowManager
     {

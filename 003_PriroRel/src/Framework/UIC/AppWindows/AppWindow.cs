@@ -46,6 +46,8 @@ namespace UIC.AppWindows
         public AppWindow(EWCID id)
         {
             WindowClassID = id;
+            if (id == EWCID.Main)
+                AppWindowsManager.MainWindow = this;
             ModeSwitched += (left, right) => BackgroudManager_OnChangeMode(right);
             ChRightDescriptionPanelManager.OnVisibleChanged += OnChRightDescriptionVisibleChanged;
         }

@@ -10,6 +10,9 @@ namespace UIC.AppWindows
     {
         public static AppWindowsManager _m = new AppWindowsManager();
 
+        /// <summary>
+        /// The newest window of the Main kind; it sets itself here when made.
+        /// </summary>
         public static AppWindow MainWindow;
 
         public static AppWindow CurrentWindow { get { return MainWindow; } }

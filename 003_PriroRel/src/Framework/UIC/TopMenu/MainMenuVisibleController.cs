@@ -120,8 +120,6 @@ namespace UIC.TopMenu
                 return;
             IsVisible = visible;
             _Owner.SetVisible(visible);
-            if (Window == AppWindowsManager.MainWindow)
-                AppMainWindowManager._m.SetVisibleAppHeader(visible);
         }
     }
 }
