@@ -7,7 +7,7 @@ namespace PriroRel.PlatformDependedCode
     /// Base with no-op defaults; subclasses override only what their window supports. Zero handles
     /// and a false size mean not available.
     /// </summary>
-    public class IFtvOsWindowApi
+    public class IFtvOsWindowApi : UIC.AppWindows.IAppMainWindow
     {
         public delegate void MySizeChangedEventHandler(double width, double height);
 
@@ -54,5 +54,9 @@ namespace PriroRel.PlatformDependedCode
 
     public virtual bool GetActualSizeForVideo(ref double w, ref double h) { return false; }
     public virtual UICRectInt GetPositionAndSize() {  return new UICRectInt(); }
+
+    public virtual void IAppMainWindow_SetTopmost(bool topmost) { }
+
+    public virtual void IAppMainWindow_Minimize() { }
 }
 }
