@@ -1,4 +1,9 @@
 using System;
+using UIC.DialogPanels;
+using UIC.LeftSide;
+using UIC.MenuModels;
+using UIC.OSD;
+using UIC.RightSide;
 using BaseTypes;
 using CPC.Engines;
 using EPG;
@@ -8,11 +13,6 @@ using UIC.Helpers;
 using UIC.LeftSide.Caption;
 using UIC.MultiChannel;
 using UIC.TopMenu;
-using UIC.DialogPanels;
-using UIC.LeftSide;
-using UIC.MenuModels;
-using UIC.OSD;
-using UIC.RightSide;
 using static UIC.AppWindows.MultiAppWindow;
 
 namespace UIC.AppWindows
