@@ -1,5 +1,6 @@
 // Stand-in for the Xamarin.Forms.Platform.WPF package (not served here): the renderer base
-// classes that join a Forms element to its WPF control, with only the members this program calls.
+// classes that join a Forms element to its WPF control, and the window that hosts a Forms
+// application, with only the members this program calls.
 using System;
 using System.ComponentModel;
 using System.Windows;
@@ -41,6 +42,39 @@ namespace Xamarin.Forms.Platform.WPF
         internal static void SetRenderer(VisualElement element, IVisualElementRenderer renderer)
         {
             element.SetValue(RendererProperty, renderer);
+        }
+    }
+
+    /// <summary>
+    /// Names the renderer that shows a Forms element type on WPF.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
+    public sealed class ExportRendererAttribute : HandlerAttribute
+    {
+        public ExportRendererAttribute(Type handler, Type target) : base(handler, target)
+        {
+        }
+    }
+
+    public static class VisualElementExtensions
+    {
+        public static IVisualElementRenderer GetRenderer(this VisualElement self)
+        {
+            return Platform.GetRenderer(self);
+        }
+    }
+
+    /// <summary>
+    /// The WPF window that shows a Forms application's main page. The stand-in keeps the
+    /// application it is given; it draws nothing.
+    /// </summary>
+    public class FormsApplicationPage : Window
+    {
+        protected Application Application { get; private set; }
+
+        public void LoadApplication(Application application)
+        {
+            Application = application;
         }
     }
 

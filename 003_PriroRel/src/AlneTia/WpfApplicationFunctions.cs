@@ -55,7 +55,7 @@ namespace AlneTia
 
         public void OpenMDFolder()
         {
-            CommonWin32.Win32AppPath.OpenMDFolder(Tools.MyFolders.GetApplicationPath().GetPath());
+            CommonWin32.CommonFunctions.OpenMDFolder(Tools.MyFolders.GetApplicationPath().GetPath());
         }
         #endregion
     }

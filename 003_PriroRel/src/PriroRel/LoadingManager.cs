@@ -1,26 +1,18 @@
 using System;
 using System.Windows;
 using Tools;
-using Common;
 using BaseEngine;
 using System.Windows.Controls;
 using UIC.LifeCycle;
 using UIC.AppWindows;
-using UIC.Controls;
-using CPC.Engines.ProgEngine;
-using BaseEngine.Remux;
-using CPC.Engines.Record;
 using CPC.PlatformDepended;
 using CPC.Engines.Settings;
 using CPC.Customization;
 using UIC.PlatformDepended;
-using CPC.Engines.Audio;
 using CPC.Engines;
-using CPC.Engines.VideoInputDShow;
 using PriroRel;
 using PriroRel.MainLifeCycle;
 using PriroRel.WPF.MainLifeCycle;
-using UIC.AppWindows.Action;
 
 namespace PriroRel
 {
@@ -46,7 +38,7 @@ namespace PriroRel
             _Loader.PreInitializationInitGuiValues();
             _Loader.Preinit();
             RegState = _Loader.GetRegState(ref TrialDays);
-            if (Manager.Current.IsHide(BaseCustom.EHideFlags.Registrations + BaseCustom.EHideFlags.FreemiumAds))
+            if (Manager.Current.IsHide(BaseCustom.EHideFlags.Registrations | BaseCustom.EHideFlags.FreemiumAds))
                 RegState = IAppBilling.ERegState.InApp;
             // Branded builds, whose app name does not contain "ProgTV", show a powered-by line
             // unless the Space hide flag is set.

@@ -32,5 +32,15 @@ namespace ProgSharedRes
         public static Color FocusedColor = Color.FromRgba(0x3F, 0xA9, 0xF5, 0x80);
         public static Color ErrorColor = Color.FromRgb(0xFF, 0x50, 0x50);
         public static Color ButtonBackColor = Color.FromRgba(0x00, 0x00, 0x00, 0xA0);
+
+        public static Color MouseOverColor = Color.FromRgba(0x3F, 0xA9, 0xF5, 0x40);
+        public static Color DisabledMainColor = ThirdColor;
+        public static Color PopupBorderColor2 = ThirdColor;
+
+        /// <summary>
+        /// The background of the application's pages; the skin manager sets it from the
+        /// background gradient.
+        /// </summary>
+        public static Color AppBackgroundColor = Color.Black;
     }
 }

@@ -38,5 +38,40 @@ namespace UIC
         public static double TextBox2NumberWidth = 32;
         public static double ChannelInfoLogoWidth = 80;
         public static double ChannelInfoLogoHeight = 48;
+
+        /// <summary>
+        /// Whether sizes follow a high-resolution screen's density (On) or the platform decides
+        /// (Auto).
+        /// </summary>
+        public enum EHighResMode { Auto, On }
+
+        /// <summary>
+        /// Raised after the font sizes changed.
+        /// </summary>
+        public static event System.Action OnUpdateFontSize;
+
+        /// <summary>
+        /// Sets the font sizes from the platform's base font, scaled by fontScale (1.0 for 100 %):
+        /// Medium is the base font, Small 0.8 and Large 1.25 of it. The toolbar and indicator
+        /// buttons are scaled by elementsScale from their first sizes. The other values tell about
+        /// the screen and do not change the sizes here.
+        /// </summary>
+        public static void Init(double fontScale, double elementsScale, double dipSize, double scaledDensity, bool bLargeScreen,
+            double baseFont, int screenWidthPixels, int screenHeightPixels, EHighResMode highResMode, bool bTouch)
+        {
+            Font_Medium = baseFont * fontScale;
+            Font_Small = Font_Medium * 0.8;
+            Font_Large = Font_Medium * 1.25;
+            ToolBarButtonSize = ToolBarButtonSize0 * elementsScale;
+            OsdIndicatorButtonSize = OsdIndicatorButtonSize0 * elementsScale;
+        }
+
+        static readonly double ToolBarButtonSize0 = ToolBarButtonSize;
+        static readonly double OsdIndicatorButtonSize0 = OsdIndicatorButtonSize;
+
+        public static void RaiseUpdateFontSize()
+        {
+            OnUpdateFontSize?.Invoke();
+        }
     }
 }

@@ -58,6 +58,14 @@ namespace UIC
         /// </summary>
         public event Action OnChangeOrientation;
 
+        /// <summary>
+        /// The density of the screen the process started on, before a change of scale.
+        /// </summary>
+        public static double OrigenalScaledDensity = 1.0;
+
+        public double ScreenWidthPixels { get { return ScreenWidthDip * Density; } }
+        public double ScreenHeightPixels { get { return ScreenHeightDip * Density; } }
+
         public void UpdateScreenSize(double width, double height)
         {
             bool wasPortrait = IsPortrait;

@@ -14,5 +14,56 @@ namespace UIC
         /// A recording shows its size in bytes instead of its duration.
         /// </summary>
         public static bool bRecordSizeinBytes;
+
+        /// <summary>
+        /// Set when the user asked on the splash to register: the application asks for the
+        /// registration once it has started. Not a saved setting.
+        /// </summary>
+        [System.NonSerialized]
+        public static bool g_NeedRegistrationAfterStart;
+
+        public enum EProVersionRegistredState { None, LicenseForUpdateFromMK }
+
+        /// <summary>
+        /// A licence that entitles to updates only, activated on this computer.
+        /// </summary>
+        public static EProVersionRegistredState ProVersionRegistred;
+
+        /// <summary>
+        /// Texts and the other elements, in percent of the platform's own size.
+        /// </summary>
+        public static int FontSize = 100;
+        public static int FontSize2 = 100;
+
+        public enum EColorScheme { Dark, LightRed, LightGreen, EinkMode }
+        public static EColorScheme ColorScheme;
+
+        /// <summary>
+        /// The focused element is marked in a colour of high contrast.
+        /// </summary>
+        public static bool bHiContrastFocus;
+
+        /// <summary>
+        /// Moving the focus past the last element goes on at the first one.
+        /// </summary>
+        public static bool bCyclicMoving;
+
+        public static bool bShowRadioEqualizer;
+        public static short EqualizerPreset;
+
+        /// <summary>
+        /// The user's own equalizer preset, one value per band.
+        /// </summary>
+        public static System.Collections.Generic.List<short> UserPresetValues = new System.Collections.Generic.List<short>();
+
+        /// <summary>
+        /// How much one press of a volume key changes the volume (0-100 scale).
+        /// </summary>
+        public static int VolumeStep = 5;
+
+        /// <summary>
+        /// Raised when the setting that shows the application's menu header changed.
+        /// </summary>
+        public static event System.Action OnShowAppMenuHeaderChanged;
     }
 }

@@ -5,6 +5,11 @@ namespace UIC
     /// </summary>
     public abstract class UICLocalization
     {
+        /// <summary>
+        /// The platform's localization; the host sets it at start.
+        /// </summary>
+        public static UICLocalization _m;
+
         public abstract string GetLocalRegion();
     }
 }

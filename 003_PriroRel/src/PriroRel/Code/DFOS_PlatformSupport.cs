@@ -1,15 +1,10 @@
 using System;
-using Prog.UIC.ProgEngne;
-using CPC.UI;
 using System.Text;
-using ProgTV2;
 using System.IO;
-using PriroRel.Wrappers;
 using CPC;
 using CPC.Engines;
 
 using static UIC.Engines.ProgEngine.UIPlayerForProgEngine.MediaPlayerPlus;
-using CPC.Engines.MP;
 using PriroRel.WPF;
 using System.Windows;
 using System.Windows.Media;

@@ -1,6 +1,5 @@
 using System;
 using UIC.LifeCycle;
-using UIC.PlatformDepended.LifeCycleNotifyier;
 
 namespace PriroRel.MainLifeCycle
 {
@@ -8,14 +7,12 @@ namespace PriroRel.MainLifeCycle
   using CPC;
   using CPC.Customization;
   using CPC.PlatformDepended;
-  using CPC.PlatformDepended.ExceptionCatcher;
   using PriroRel.FtvAppWindows;
   using UIC;
   using UIC.Helpers;
   using UIC.PlatformDepended;
   using UIC.PlatformDepended.API;
   using UIC.UIElementModels;
-  using UIC.UIElementModels.Dialogues;
   using Xamarin.Forms;
 
   public class FormsLoading : AppLoading

@@ -19,7 +19,7 @@ namespace PriroRel.PlatformDependedCode
 			var displayState = AppWindowsManager.MainWindow != null ? AppWindowsManager.MainWindow.DisplayState : null;
 
 			// Without a main window one DIP is taken as one pixel.
-			double DipSize = (displayState == null) ? 1.0 : displayState.DipToPixels(1.0);
+			double DipSize = (displayState == null) ? 1.0 : DisplayState.DipToPixels(1.0);
 
 			switch (GlobalCPC.CpcPlatform)
 			{

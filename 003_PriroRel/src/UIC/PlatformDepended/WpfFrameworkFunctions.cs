@@ -44,7 +44,7 @@ namespace UIC.PlatformDepended
                             // Zero initial delay makes the tooltip appear as soon as the pointer
                             // rests on the element.
                             System.Windows.Controls.ToolTipService.SetInitialShowDelay(element, 0);
-                            AppWindowsManager.MainWindow.DisplayState.DipToPixels(view.Width);
+                            DisplayState.DipToPixels(view.Width);
                             System.Windows.Controls.ToolTipService.SetToolTip(element, text);
                         }
                         else

@@ -16,5 +16,18 @@ namespace CPC.Customization
         /// </summary>
         public enum EScreenShotMode { None, RU_LOGOS }
         public static EScreenShotMode ScreenShortMode = EScreenShotMode.None;
+
+        /// <summary>
+        /// The platform the application runs on; the loader sets it at start.
+        /// </summary>
+        public static ECpcPlatform CpcPlatform;
+
+        /// <summary>
+        /// A Windows platform: UWP, Win32 or Windows Forms (WPF counts as UWP on the desktop).
+        /// </summary>
+        public static bool IsAnyWindowsCpcPlatform
+        {
+            get { return (CpcPlatform & (ECpcPlatform.Uwp | ECpcPlatform.Win32 | ECpcPlatform.WinForms)) != 0; }
+        }
     }
 }

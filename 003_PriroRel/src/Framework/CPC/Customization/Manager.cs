@@ -5,17 +5,22 @@ namespace CPC.Customization
     /// </summary>
     public class BaseCustom
     {
+        /// <summary>
+        /// Flags that may be combined; IsHide of a combination is true when the build hides any
+        /// of them.
+        /// </summary>
+        [System.Flags]
         public enum EHideFlags
         {
-            TrafficChart,
-            RightArrowOsdChannelButtons,
-            eTV_MiddleContextMenu,
-            TVGuide,
-            Registrations,
-            Splash_Delay,
-            IsFreemium,
-            FreemiumAds,
-            Space,
+            TrafficChart = 1,
+            RightArrowOsdChannelButtons = 2,
+            eTV_MiddleContextMenu = 4,
+            TVGuide = 8,
+            Registrations = 16,
+            Splash_Delay = 32,
+            IsFreemium = 64,
+            FreemiumAds = 128,
+            Space = 256,
         }
 
         public enum EBool { Volume100In25MaximumMode }
@@ -29,11 +34,21 @@ namespace CPC.Customization
         {
             return false;
         }
+
+        /// <summary>
+        /// Where the pro version is sold.
+        /// </summary>
+        public virtual string ProVersionUrl { get { return "https://www.tvvendor.example/pro"; } }
     }
 
     public static class Manager
     {
         public static BaseCustom Current = new BaseCustom();
+
+        /// <summary>
+        /// The name the application was built under; a branded build has its own.
+        /// </summary>
+        public static string OrigenalAppName = "ProgTV";
     }
 
     /// <summary>
@@ -45,5 +60,11 @@ namespace CPC.Customization
         /// The OSD buttons stand in a bottom row instead of beside the channel info.
         /// </summary>
         public static bool bOsdButtonsInBottom;
+
+        /// <summary>
+        /// The user interface has no background of its own: the picture shows through it, from a
+        /// TV window behind the main window.
+        /// </summary>
+        public static bool bTransparentUiBackground;
     }
 }

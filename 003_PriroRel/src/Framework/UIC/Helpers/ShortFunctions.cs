@@ -1,3 +1,10 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+
 namespace UIC.Helpers
 {
     public static class ShortFunctions
@@ -29,6 +36,91 @@ namespace UIC.Helpers
                 scaledValues[i] = DisplayState.DipToPixels(v);
             }
             return changed;
+        }
+
+        /// <summary>
+        /// The classes whose public static fields are the saved settings, each in the ini section
+        /// of its name; a field marked NonSerialized is not saved.
+        /// </summary>
+        static readonly Type[] SettingsClasses = { typeof(Options), typeof(CPC.UIOptions), typeof(CPC.Engines.Settings.CpcEnginesOptions) };
+
+        static IEnumerable<FieldInfo> SettingsFields(Type t)
+        {
+            return t.GetFields(BindingFlags.Public | BindingFlags.Static)
+                .Where(f => !f.IsInitOnly && !f.IsLiteral && !f.IsNotSerialized && IsSettingType(f.FieldType));
+        }
+
+        static bool IsSettingType(Type t)
+        {
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+                t = t.GetGenericArguments()[0];
+            return t.IsPrimitive || t.IsEnum || t == typeof(string);
+        }
+
+        static bool _bSettingsLoaded;
+
+        /// <summary>
+        /// Reads the settings from CPC.UIOptions.Ini; a setting the file lacks or can't be read
+        /// keeps its value. With bOnlyIfNotLoaded nothing is read once the settings were loaded.
+        /// </summary>
+        public static void LoadAllSettings(bool bOnlyIfNotLoaded)
+        {
+            if (bOnlyIfNotLoaded && _bSettingsLoaded)
+                return;
+            _bSettingsLoaded = true;
+            var ini = CPC.UIOptions.Ini;
+            foreach (Type t in SettingsClasses)
+                foreach (FieldInfo f in SettingsFields(t))
+                {
+                    string v = ini.ReadString(t.Name, f.Name, null);
+                    if (v == null)
+                        continue;
+                    try
+                    {
+                        f.SetValue(null, ParseSetting(v, f.FieldType));
+                    }
+                    catch (Exception e) when (e is FormatException || e is ArgumentException || e is OverflowException)
+                    {
+                        CPC.UILog.Log("Setting " + t.Name + "." + f.Name + ": " + e.Message);
+                    }
+                }
+        }
+
+        /// <summary>
+        /// Writes every setting to CPC.UIOptions.Ini and saves the file.
+        /// </summary>
+        public static void SaveAllSettings()
+        {
+            var ini = CPC.UIOptions.Ini;
+            foreach (Type t in SettingsClasses)
+                foreach (FieldInfo f in SettingsFields(t))
+                    ini.WriteString(t.Name, f.Name, FormatSetting(f.GetValue(null)));
+            ini.Save();
+        }
+
+        /// <summary>
+        /// Lists are kept as their items joined by ','.
+        /// </summary>
+        static string FormatSetting(object v)
+        {
+            var list = v as IList;
+            if (list != null)
+                return string.Join(",", list.Cast<object>().Select(FormatSetting));
+            return Convert.ToString(v, CultureInfo.InvariantCulture);
+        }
+
+        static object ParseSetting(string s, Type t)
+        {
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                var list = (IList)Activator.CreateInstance(t);
+                foreach (string item in s.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                    list.Add(ParseSetting(item, t.GetGenericArguments()[0]));
+                return list;
+            }
+            if (t.IsEnum)
+                return Enum.Parse(t, s, true);
+            return Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
         }
     }
 }

@@ -17,5 +17,10 @@ namespace UIC.PlatformDepended
         }
 
         public abstract ToolTipHelper CreateToolTipHelper();
+
+        /// <summary>
+        /// The platform's picture of a subtitle bitmap that the engine gives as a native bitmap.
+        /// </summary>
+        public abstract object ConvertNativeBitmapToPlatform(BaseEngine.BitmapSubtitlesParams p);
     }
 }

@@ -12,5 +12,17 @@ namespace UIC.PlatformDepended.API
             if (_m != null)
                 _m.UpdateDisplayFormat(ref format);
         }
+
+        public static void SetupSafeAreaAndOtherOSParams()
+        {
+            if (_m != null)
+                _m.SetupSafeAreaAndOtherOSParams();
+        }
+
+        public static void UpdateFontSize()
+        {
+            if (_m != null)
+                _m.UpdateFontSize();
+        }
     }
 }

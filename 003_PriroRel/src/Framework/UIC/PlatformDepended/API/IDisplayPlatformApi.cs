@@ -11,5 +11,29 @@ namespace UIC.PlatformDepended.API
         public virtual void UpdateDisplayFormat(ref EDisplayFormat format)
         {
         }
+
+        /// <summary>
+        /// Sets the safe area around the content and the other values the OS gives the window;
+        /// by default there are none.
+        /// </summary>
+        public virtual void SetupSafeAreaAndOtherOSParams()
+        {
+        }
+
+        /// <summary>
+        /// Sets the sizes of fonts and elements (Dimentions) from the settings and the screen; by
+        /// default they keep their values.
+        /// </summary>
+        public virtual void UpdateFontSize()
+        {
+        }
+
+        /// <summary>
+        /// The OSD's opacity, 0-255; opaque by default.
+        /// </summary>
+        public virtual int GetCurrentOsdTransparency()
+        {
+            return 255;
+        }
     }
 }
