@@ -43,6 +43,25 @@ namespace Xamarin.Forms.Platform.WPF
         {
             element.SetValue(RendererProperty, renderer);
         }
+
+        /// <summary>
+        /// The platform shows the application's main page: each element of it, and each one added
+        /// later, takes part in measure and layout.
+        /// </summary>
+        public static void SetApplication(Application application)
+        {
+            application.DescendantAdded += (s, e) => Enable(e.Element);
+            Enable(application);
+        }
+
+        static void Enable(Element element)
+        {
+            var v = element as VisualElement;
+            if (v != null)
+                v.IsPlatformEnabled = true;
+            foreach (Element child in ((IElementController)element).LogicalChildren)
+                Enable(child);
+        }
     }
 
     /// <summary>
@@ -65,8 +84,8 @@ namespace Xamarin.Forms.Platform.WPF
     }
 
     /// <summary>
-    /// The WPF window that shows a Forms application's main page. The stand-in keeps the
-    /// application it is given; it draws nothing.
+    /// The WPF window that shows a Forms application's main page. The stand-in lays the page out
+    /// (Platform.SetApplication); it draws nothing.
     /// </summary>
     public class FormsApplicationPage : Window
     {
@@ -75,6 +94,7 @@ namespace Xamarin.Forms.Platform.WPF
         public void LoadApplication(Application application)
         {
             Application = application;
+            Platform.SetApplication(application);
         }
     }
 

@@ -143,7 +143,11 @@ namespace PriroRel.Platform.Tests
         [Fact]
         public void SyncPostsToTheUiThreadAndWaitsOrRunsInline()
         {
-            var ui = PlatformServicesStandIn.Install();
+            Xamarin.Forms.Forms.Init();
+            int uiThread = 0;
+            var posted = new ManualResetEvent(false);
+            Xamarin.Forms.Device.BeginInvokeOnMainThread(() => { uiThread = Thread.CurrentThread.ManagedThreadId; posted.Set(); });
+            Assert.True(posted.WaitOne(5000));
             Sync._m = new WpfSync();
             int inline = 0;
             Sync.UIRunSyncAndWait(() => inline = Thread.CurrentThread.ManagedThreadId);
@@ -153,7 +157,7 @@ namespace PriroRel.Platform.Tests
             var t = new Thread(() => Sync.UIRunSyncAndWait(() => { Thread.Sleep(100); ran = Thread.CurrentThread.ManagedThreadId; }));
             t.Start();
             t.Join();
-            Assert.Equal(ui.UiThreadId, ran);
+            Assert.Equal(uiThread, ran);
 
             var done = new ManualResetEvent(false);
             Sync.UIRunAsync(() => done.Set());
@@ -163,10 +167,10 @@ namespace PriroRel.Platform.Tests
         [Fact]
         public void SystemFunctionsOpenUrlsSetAutostartAndMakeTheDesktopShortcut()
         {
-            var services = PlatformServicesStandIn.Install();
+            Xamarin.Forms.Forms.Init();
             SystemFunctions._m = new WpfSystemFunctions();
             SystemFunctions.OpenURL("https://example.org/help");
-            Assert.Equal("https://example.org/help", services.OpenedUri.AbsoluteUri);
+            Assert.Equal("https://example.org/help", Xamarin.Forms.Forms.LastOpenedUri.AbsoluteUri);
 
             const string run = "Software\\Microsoft\\Windows\\CurrentVersion\\Run";
             SystemFunctions._m.SetStartApplicationAfterBoot(true);

@@ -1,6 +1,5 @@
 using System.IO;
 using PriroRel.Code;
-using PriroRel.Platform.Tests;
 using Xamarin.Forms;
 using Xunit;
 
@@ -12,7 +11,7 @@ namespace PriroRel.Views.Tests
         [Fact]
         public void Logos_ComeFromTheLogoFolderElseFromTheChannelKind()
         {
-            PlatformServicesStandIn.Install();
+            Forms.Init();
             string bin = Path.GetDirectoryName(typeof(ChListImages).Assembly.Location);
             Directory.CreateDirectory(Path.Combine(bin, "ChLogos"));
             File.WriteAllBytes(Path.Combine(bin, "ChLogos", "Arte.png"), new byte[] { 1, 2, 3 });

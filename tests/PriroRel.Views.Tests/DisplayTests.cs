@@ -1,6 +1,5 @@
 using PriroRel.Code;
 using PriroRel.MyViews;
-using PriroRel.Platform.Tests;
 using UIC;
 using Xamarin.Forms;
 using Xunit;
@@ -12,7 +11,7 @@ namespace PriroRel.Views.Tests
     {
         public DisplayTests()
         {
-            PlatformServicesStandIn.Install();
+            Forms.Init();
         }
 
         class TvPlatform : UIC.PlatformDepended.API.IDisplayPlatformApi

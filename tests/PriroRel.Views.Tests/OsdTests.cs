@@ -7,7 +7,6 @@ using CPC.Engines;
 using CPC.PlatformDepended;
 using PriroRel.MyViews;
 using PriroRel.OSD;
-using PriroRel.Platform.Tests;
 using PriroRel.PlatformDependedCode;
 using UIC.Actions;
 using UIC.AppWindows;
@@ -47,7 +46,7 @@ namespace PriroRel.Views.Tests
 
         public OsdTests()
         {
-            PlatformServicesStandIn.Install();
+            Forms.Init();
             Ui(() => Sync._m = new WpfSync());
             DateTime now = DateTime.UtcNow;
             string dir = Path.Combine(Path.GetTempPath(), "OsdTests");

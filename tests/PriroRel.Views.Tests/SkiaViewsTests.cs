@@ -1,6 +1,5 @@
 using System;
 using PriroRel.MyViews.Skia;
-using PriroRel.Platform.Tests;
 using SkiaSharp;
 using SkiaSharp.Views.Forms;
 using Xamarin.Forms;
@@ -16,7 +15,7 @@ namespace PriroRel.Views.Tests
     {
         public SkiaViewsTests()
         {
-            PlatformServicesStandIn.Install();
+            Forms.Init();
             UIC.DisplayState.Density = 1;
         }
 

@@ -1,7 +1,6 @@
 using System;
 using EPG.Data;
 using PriroRel.MyViews.Skia;
-using PriroRel.Platform.Tests;
 using SkiaSharp;
 using SkiaSharp.Views.Forms;
 using UIC.OSD;
@@ -22,7 +21,7 @@ namespace PriroRel.Views.Tests
         [Fact]
         public void Bar_ShowsBufferProgrammesAndCursor_AndDragSeeks()
         {
-            PlatformServicesStandIn.Install();
+            Forms.Init();
             UIC.DisplayState.Density = 1;
             var window = TimeShiftTimeWindow._m;
             // 100 minutes buffered, half the buffer full, playing at minute 50.
