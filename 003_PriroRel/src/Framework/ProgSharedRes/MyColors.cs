@@ -33,14 +33,16 @@ namespace ProgSharedRes
         public static Color ErrorColor = Color.FromRgb(0xFF, 0x50, 0x50);
         public static Color ButtonBackColor = Color.FromRgba(0x00, 0x00, 0x00, 0xA0);
 
-        public static Color MouseOverColor = Color.FromRgba(0x3F, 0xA9, 0xF5, 0x40);
+        /// <summary>
+        /// Under the mouse pointer.
+        /// </summary>
+        public static Color MouseOverColor = Color.FromRgba(0xFF, 0xFF, 0xFF, 0x30);
         public static Color DisabledMainColor = ThirdColor;
         public static Color PopupBorderColor2 = ThirdColor;
 
         /// <summary>
-        /// The background of the application's pages; the skin manager sets it from the
-        /// background gradient.
+        /// The page under all views; the skin sets it from its background.
         /// </summary>
-        public static Color AppBackgroundColor = Color.Black;
+        public static Color AppBackgroundColor = Color.FromRgb(0x10, 0x18, 0x28);
     }
 }

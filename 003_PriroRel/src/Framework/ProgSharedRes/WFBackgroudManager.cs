@@ -4,36 +4,40 @@ using Xamarin.Forms;
 namespace ProgSharedRes
 {
     /// <summary>
-    /// The application's background: a vertical gradient in the colours of the colour scheme,
-    /// and the opacity of the panels laid over the picture.
+    /// The background of the program's panels: a gradient from top to bottom, dark blue in the
+    /// dark colour scheme and light grey in the light ones, which the OSD's bars and the menu
+    /// show through partly.
     /// </summary>
     public static class WFBackgroudManager
     {
         /// <summary>
-        /// Top, middle and bottom colour with the given alpha (0-255): dark greys for the dark
-        /// scheme, light greys for the light and e-ink schemes.
+        /// Alpha (0-255) of the OSD's bars and of the menu's panel over the picture.
+        /// </summary>
+        public static int OsdTransparency = 0xC0;
+        public static int LeftPanelTransparency = 0xE0;
+
+        /// <summary>
+        /// The gradient's top, middle and bottom colours with the alpha.
         /// </summary>
         public static Color[] CreateGradientBackgroundColor(int alpha)
         {
             bool light = Options.ColorScheme != Options.EColorScheme.Dark;
-            int[] grey = light ? new[] { 0xF4, 0xEC, 0xE0 } : new[] { 0x30, 0x20, 0x10 };
-            var res = new Color[grey.Length];
-            for (int i = 0; i < grey.Length; i++)
-                res[i] = Color.FromRgba(grey[i], grey[i], grey[i], alpha);
-            return res;
+            Color[] c = light
+                ? new[] { Color.FromRgb(0xF4, 0xF6, 0xF8), Color.FromRgb(0xE6, 0xEA, 0xEE), Color.FromRgb(0xD4, 0xDA, 0xE0) }
+                : new[] { Color.FromRgb(0x20, 0x30, 0x48), Color.FromRgb(0x10, 0x18, 0x28), Color.FromRgb(0x08, 0x0C, 0x14) };
+            for (int i = 0; i < c.Length; i++)
+                c[i] = Color.FromRgba(c[i].R, c[i].G, c[i].B, alpha / 255.0);
+            return c;
         }
 
-        /// <summary>
-        /// The OSD over the picture is mostly opaque, so the picture stays visible behind it.
-        /// </summary>
         public static int GetOsdTransparency()
         {
-            return 0xC0;
+            return OsdTransparency;
         }
 
         public static int GetLeftPanelTransparency()
         {
-            return 0xE0;
+            return LeftPanelTransparency;
         }
     }
 }

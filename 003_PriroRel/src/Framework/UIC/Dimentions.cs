@@ -48,7 +48,7 @@ namespace UIC
         /// <summary>
         /// Raised after the font sizes changed.
         /// </summary>
-        public static event System.Action OnUpdateFontSize;
+        public static event NoPCL.SimpleEventHandler OnUpdateFontSize;
 
         /// <summary>
         /// Sets the font sizes from the platform's base font, scaled by fontScale (1.0 for 100 %):

@@ -36,10 +36,10 @@ namespace UIC
         public static int FontSize2 = 100;
 
         public enum EColorScheme { Dark, LightRed, LightGreen, EinkMode }
-        public static EColorScheme ColorScheme;
+        public static EColorScheme ColorScheme = EColorScheme.Dark;
 
         /// <summary>
-        /// The focused element is marked in a colour of high contrast.
+        /// The focused view is marked in an opaque colour.
         /// </summary>
         public static bool bHiContrastFocus;
 
@@ -62,8 +62,20 @@ namespace UIC
         public static int VolumeStep = 5;
 
         /// <summary>
-        /// Raised when the setting that shows the application's menu header changed.
+        /// A window shows its header with the main menu, where the OS gives windows one.
         /// </summary>
-        public static event System.Action OnShowAppMenuHeaderChanged;
+        public static bool bShowAppMenuHeader
+        {
+            get { return _bShowAppMenuHeader; }
+            set
+            {
+                if (value == _bShowAppMenuHeader)
+                    return;
+                _bShowAppMenuHeader = value;
+                OnShowAppMenuHeaderChanged?.Invoke();
+            }
+        }
+        static bool _bShowAppMenuHeader = true;
+        public static event NoPCL.SimpleEventHandler OnShowAppMenuHeaderChanged;
     }
 }

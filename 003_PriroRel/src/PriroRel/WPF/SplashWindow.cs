@@ -57,10 +57,16 @@ namespace PriroRel.WPF
             }
         }
 
+        /// <summary>
+        /// Called on the Forms UI thread; the windows change on the splash's own thread.
+        /// </summary>
         public void AppLoading_Finished()
         {
-            _OnFinished();
-            Close();
+            Dispatcher.BeginInvoke(new Action(() =>
+            {
+                _OnFinished();
+                Close();
+            }));
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Windows.Interop;
 using System.Windows.Media;
 using CPC.Customization;
 using PriroRel.WPF.Code;
+using UIC.AppWindows;
 using UIC.UIManager;
 using Xamarin.Forms.Platform.WPF;
 
@@ -64,6 +65,16 @@ namespace PriroRel.WPF
         {
             Win32GuiFunctions.MoveWindowDip(this, normalBounds.Left, normalBounds.Top, normalBounds.Width, normalBounds.Height);
             IAppMainWindow_SetFullscreenMode(EAppMainWindowFullScreenMode.FullScreen);
+        }
+
+        public void IAppMainWindow_SetTopmost(bool topmost)
+        {
+            Topmost = topmost;
+        }
+
+        public void IAppMainWindow_Minimize()
+        {
+            WindowState = WindowState.Minimized;
         }
 
         public EAppMainWindowFullScreenMode IAppMainWindow_GetFullscreenMode()

@@ -66,5 +66,26 @@ namespace CPC.Customization
         /// TV window behind the main window.
         /// </summary>
         public static bool bTransparentUiBackground;
+
+        /// <summary>
+        /// The page shows the window's minimize, full-screen and close buttons, as a desktop
+        /// program does.
+        /// </summary>
+        public static bool bNeedMinFullscreenAndCloseButtons = true;
+
+        /// <summary>
+        /// The radio panel may show the equalizer.
+        /// </summary>
+        public static bool bPossibleEqualizer = true;
+
+        /// <summary>
+        /// The program runs without its own TV user interface (another program shows the TV).
+        /// </summary>
+        public static bool bNoProgTVUI;
+
+        /// <summary>
+        /// The screen never turns, so a window taller than wide is no rotation.
+        /// </summary>
+        public static bool bImpossibleChangeOrientation;
     }
 }

@@ -39,15 +39,28 @@ namespace UIC.Helpers
         }
 
         /// <summary>
-        /// The classes whose public static fields are the saved settings, each in the ini section
-        /// of its name; a field marked NonSerialized is not saved.
+        /// The classes whose public static fields and properties (with get and set) are the saved
+        /// settings, each in the ini section of its name; a field marked NonSerialized is not saved.
         /// </summary>
         static readonly Type[] SettingsClasses = { typeof(Options), typeof(CPC.UIOptions), typeof(CPC.Engines.Settings.CpcEnginesOptions) };
 
-        static IEnumerable<FieldInfo> SettingsFields(Type t)
+        class Setting
         {
-            return t.GetFields(BindingFlags.Public | BindingFlags.Static)
-                .Where(f => !f.IsInitOnly && !f.IsLiteral && !f.IsNotSerialized && IsSettingType(f.FieldType));
+            public string Name;
+            public Type Type;
+            public Func<object> Get;
+            public Action<object> Set;
+        }
+
+        static IEnumerable<Setting> SettingsOf(Type t)
+        {
+            var fields = t.GetFields(BindingFlags.Public | BindingFlags.Static)
+                .Where(f => !f.IsInitOnly && !f.IsLiteral && !f.IsNotSerialized && IsSettingType(f.FieldType))
+                .Select(f => new Setting { Name = f.Name, Type = f.FieldType, Get = () => f.GetValue(null), Set = v => f.SetValue(null, v) });
+            var props = t.GetProperties(BindingFlags.Public | BindingFlags.Static)
+                .Where(p => p.GetSetMethod() != null && p.GetGetMethod() != null && IsSettingType(p.PropertyType))
+                .Select(p => new Setting { Name = p.Name, Type = p.PropertyType, Get = () => p.GetValue(null), Set = v => p.SetValue(null, v) });
+            return fields.Concat(props);
         }
 
         static bool IsSettingType(Type t)
@@ -70,18 +83,18 @@ namespace UIC.Helpers
             _bSettingsLoaded = true;
             var ini = CPC.UIOptions.Ini;
             foreach (Type t in SettingsClasses)
-                foreach (FieldInfo f in SettingsFields(t))
+                foreach (Setting s in SettingsOf(t))
                 {
-                    string v = ini.ReadString(t.Name, f.Name, null);
+                    string v = ini.ReadString(t.Name, s.Name, null);
                     if (v == null)
                         continue;
                     try
                     {
-                        f.SetValue(null, ParseSetting(v, f.FieldType));
+                        s.Set(ParseSetting(v, s.Type));
                     }
                     catch (Exception e) when (e is FormatException || e is ArgumentException || e is OverflowException)
                     {
-                        CPC.UILog.Log("Setting " + t.Name + "." + f.Name + ": " + e.Message);
+                        CPC.UILog.Log("Setting " + t.Name + "." + s.Name + ": " + e.Message);
                     }
                 }
         }
@@ -93,8 +106,8 @@ namespace UIC.Helpers
         {
             var ini = CPC.UIOptions.Ini;
             foreach (Type t in SettingsClasses)
-                foreach (FieldInfo f in SettingsFields(t))
-                    ini.WriteString(t.Name, f.Name, FormatSetting(f.GetValue(null)));
+                foreach (Setting s in SettingsOf(t))
+                    ini.WriteString(t.Name, s.Name, FormatSetting(s.Get()));
             ini.Save();
         }
 

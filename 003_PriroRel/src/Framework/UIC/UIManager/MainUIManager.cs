@@ -8,6 +8,6 @@ namespace UIC.UIManager
         /// <summary>
         /// The OS window that shows the main page; null where the host has none.
         /// </summary>
-        public static IAppMainWindow AppMainWindow;
+        public static AppWindows.IAppMainWindow AppMainWindow;
     }
 }

@@ -4,6 +4,7 @@ using PriroRel.Code;
 using PriroRel.FtvAppWindows;
 using PriroRel.MainLifeCycle;
 using PriroRel.MyViews;
+using PriroRel.MyViews.UIEpg;
 using PriroRel.PlatformDependedCode;
 using PriroRel.WPF.Code;
 using PriroRel.WPF.NativeViews;

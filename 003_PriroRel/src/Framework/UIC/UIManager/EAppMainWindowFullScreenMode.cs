@@ -1,0 +1,4 @@
+namespace UIC.UIManager
+{
+    public enum EAppMainWindowFullScreenMode { Normal, FullScreen }
+}
