@@ -72,5 +72,7 @@ namespace ProgSharedRes
             portret_epg_div_color = MainColor.MultiplyAlpha(0.25);
             MouseOverColor = MainColor.MultiplyAlpha(0.2);
         }
+        public static Color DisabledMainColor = ThirdColor;
+        public static Color PopupBorderColor2 = ThirdColor;
     }
 }

@@ -58,6 +58,14 @@ namespace UIC
         /// </summary>
         public event Action OnChangeOrientation;
 
+        /// <summary>
+        /// The density of the screen the process started on, before a change of scale.
+        /// </summary>
+        public static double OrigenalScaledDensity = 1.0;
+
+        public double ScreenWidthPixels { get { return ScreenWidthDip * Density; } }
+        public double ScreenHeightPixels { get { return ScreenHeightDip * Density; } }
+
         public void UpdateScreenSize(double width, double height)
         {
             bool wasPortrait = IsPortrait;
@@ -105,15 +113,6 @@ namespace UIC
         {
             wnd.DisplayState._MenuWidth[(int)mode] = Math.Max(0.1f, Math.Min(0.9f, share));
         }
-
-        /// <summary>
-        /// The platform's scale of its fonts to the dip (a phone's font size setting); 1 where
-        /// fonts are not scaled.
-        /// </summary>
-        public static double OrigenalScaledDensity = 1.0;
-
-        public double ScreenWidthPixels { get { return DipToPixels(ScreenWidthDip); } }
-        public double ScreenHeightPixels { get { return DipToPixels(ScreenHeightDip); } }
 
         static readonly System.Collections.Generic.HashSet<object> _KeepScreenOnOwners = new System.Collections.Generic.HashSet<object>();
 

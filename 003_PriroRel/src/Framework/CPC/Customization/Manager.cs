@@ -5,17 +5,22 @@ namespace CPC.Customization
     /// </summary>
     public class BaseCustom
     {
+        /// <summary>
+        /// Flags that may be combined; IsHide of a combination is true when the build hides any
+        /// of them.
+        /// </summary>
+        [System.Flags]
         public enum EHideFlags
         {
-            TrafficChart,
-            RightArrowOsdChannelButtons,
-            eTV_MiddleContextMenu,
-            TVGuide,
-            Registrations,
-            Splash_Delay,
-            IsFreemium,
-            FreemiumAds,
-            Space,
+            TrafficChart = 1,
+            RightArrowOsdChannelButtons = 2,
+            eTV_MiddleContextMenu = 4,
+            TVGuide = 8,
+            Registrations = 16,
+            Splash_Delay = 32,
+            IsFreemium = 64,
+            FreemiumAds = 128,
+            Space = 256,
         }
 
         public enum EBool { Volume100In25MaximumMode }
@@ -29,11 +34,21 @@ namespace CPC.Customization
         {
             return false;
         }
+
+        /// <summary>
+        /// Where the pro version is sold.
+        /// </summary>
+        public virtual string ProVersionUrl { get { return "https://www.tvvendor.example/pro"; } }
     }
 
     public static class Manager
     {
         public static BaseCustom Current = new BaseCustom();
+
+        /// <summary>
+        /// The name the application was built under; a branded build has its own.
+        /// </summary>
+        public static string OrigenalAppName = "ProgTV";
     }
 
     /// <summary>
@@ -52,7 +67,14 @@ namespace CPC.Customization
         public static bool bImpossibleChangeOrientation;
 
         /// <summary>
-        /// The program draws its window's minimize, full-screen and close buttons itself.
+        /// The user interface has no background of its own: the picture shows through it, from a
+        /// TV window behind the main window.
+        /// </summary>
+        public static bool bTransparentUiBackground;
+
+        /// <summary>
+        /// The page shows the window's minimize, full-screen and close buttons, as a desktop
+        /// program does.
         /// </summary>
         public static bool bNeedMinFullscreenAndCloseButtons = true;
 
@@ -60,5 +82,10 @@ namespace CPC.Customization
         /// The radio's panel has an equalizer.
         /// </summary>
         public static bool bPossibleEqualizer = true;
+
+        /// <summary>
+        /// The program runs without its own TV user interface (another program shows the TV).
+        /// </summary>
+        public static bool bNoProgTVUI;
     }
 }

@@ -132,6 +132,8 @@ namespace UIC.AppWindows
         {
             public void IAppMainWindow_SetTopmost(bool topmost) { }
             public void IAppMainWindow_Minimize() { }
+            public UIManager.EAppMainWindowFullScreenMode IAppMainWindow_GetFullscreenMode() { return UIManager.EAppMainWindowFullScreenMode.Normal; }
+            public void IAppMainWindow_SetFullscreenMode(UIManager.EAppMainWindowFullScreenMode mode) { }
         }
 
         public readonly MouseManager MouseManager = new MouseManager();

@@ -1,3 +1,5 @@
+using UIC.UIManager;
+
 namespace UIC.AppWindows
 {
     /// <summary>
@@ -10,5 +12,8 @@ namespace UIC.AppWindows
         /// </summary>
         void IAppMainWindow_SetTopmost(bool topmost);
         void IAppMainWindow_Minimize();
+
+        EAppMainWindowFullScreenMode IAppMainWindow_GetFullscreenMode();
+        void IAppMainWindow_SetFullscreenMode(EAppMainWindowFullScreenMode mode);
     }
 }

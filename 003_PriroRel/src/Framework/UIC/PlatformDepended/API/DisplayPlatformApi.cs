@@ -22,5 +22,11 @@ namespace UIC.PlatformDepended.API
             if (_m != null)
                 _m.SetupSafeAreaAndOtherOSParams();
         }
+
+        public static void UpdateFontSize()
+        {
+            if (_m != null)
+                _m.UpdateFontSize();
+        }
     }
 }
