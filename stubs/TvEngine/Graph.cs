@@ -96,6 +96,26 @@ namespace BaseEngine
             Log.WriteLine("Record stopped: " + rec.FileName);
             StaticEngineEvents.DoUpdateRecordState(rec, ERecordUpdateType.Stop);
         }
+
+        /// <summary>
+        /// Set while the UI shows the spectrum: only then does the engine report it.
+        /// </summary>
+        public static bool ApSpecterEnabled;
+
+        /// <summary>
+        /// Turning the spectrum off drops the levels last reported.
+        /// </summary>
+        public static void ApSpecterEnable(bool on)
+        {
+            ApSpecterEnabled = on;
+            if (!on)
+                ApSpecterBands = null;
+        }
+
+        /// <summary>
+        /// The teletext of the graph's channel.
+        /// </summary>
+        public readonly TeletextApi Teletext = new TeletextApi();
     }
 
     /// <summary>

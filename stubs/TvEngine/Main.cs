@@ -92,7 +92,12 @@ namespace CPC.Engines
                 guide.Add(epg);
             }
 
+            Equalizer equalizer = LoadEqualizer(root.Element("Equalizer"), file);
+
             _Graph.StopRecord();
+            _Equalizer = equalizer;
+            _bEqualizerSettingsApplied = false;
+            Engines.Current = null;
             CurrentChannelStore.SetCurrent(null);
             EpgInstance.MainStorage.CurrentEpgChannel = null;
             EpgInstance.MainStorage.Channels = guide;
@@ -126,6 +131,8 @@ namespace CPC.Engines
             GraphStatus.Set(new GraphStatus(error == null ? ENetworkConnectionStatus.Started : ENetworkConnectionStatus.BadURL, error));
             Log.WriteLine("Play " + ch.m_Number + " " + ch.m_Caption + (error == null ? "" : ": " + error));
             Tools.SpeedArchive.TakeSample();
+            Engines.Current = _Player;
+            OnCreatePlaybackEngine?.Invoke(error == null, EPlaybackEngineType.TaskWindows);
             CurrentChannelStore.RaiseChanged(ch);
         }
 
@@ -159,6 +166,87 @@ namespace CPC.Engines
                 return def.Value;
             if (!int.TryParse(s ?? "", NumberStyles.Integer, CultureInfo.InvariantCulture, out int v) || v < min || v > max)
                 throw new InvalidDataException(e.Name + ": " + name + " must be a whole number from " + min + " to " + max + ": " + e);
+            return v;
+        }
+
+        public static readonly PlaybackEngines Engines = new PlaybackEngines();
+
+        /// <summary>
+        /// Raised when a channel starts playing on an engine: ok is false when it could not play.
+        /// </summary>
+        public static event Action<bool, EPlaybackEngineType> OnCreatePlaybackEngine;
+
+        private static Equalizer _Equalizer;
+        private static bool _bEqualizerSettingsApplied;
+
+        /// <summary>
+        /// The data file gives the engine an equalizer.
+        /// </summary>
+        public static bool IsEqualizerPossible => _Equalizer != null;
+
+        /// <summary>
+        /// The engine's equalizer, set up from the user settings (UIC.Options.EqualizerPreset)
+        /// when first asked for; null when the engine has none. Without force it is null too while
+        /// no channel plays. isPossibleNow: a channel plays without error.
+        /// </summary>
+        public static IEqualizerImplementation GetEqualizer(bool force, out bool isPossibleNow)
+        {
+            GraphStatus status = GraphStatus.g_CurrentStatus;
+            isPossibleNow = CurrentChannelStore.UI_GetCurrent_Channel() != null && status != null && !status.IsError;
+            Equalizer eq = _Equalizer;
+            if (eq == null || (!force && !isPossibleNow))
+                return null;
+            lock (eq)
+            {
+                if (!_bEqualizerSettingsApplied)
+                {
+                    _bEqualizerSettingsApplied = true;
+                    eq.SetPreset(UIC.Options.EqualizerPreset);
+                }
+            }
+            return eq;
+        }
+
+        private static readonly TvEnginePlayer _Player = new TvEnginePlayer();
+
+        /// <summary>
+        /// The TV engine's own graph: its sound goes through the engine's equalizer, when the
+        /// data file gives one, and reports its spectrum.
+        /// </summary>
+        private class TvEnginePlayer : IBaseEngine
+        {
+            public bool Engine_IsEqualizerPossible(out bool spectrumPossible)
+            {
+                spectrumPossible = _Equalizer != null;
+                return _Equalizer != null;
+            }
+        }
+
+        private static Equalizer LoadEqualizer(XElement e, string file)
+        {
+            if (e == null)
+                return null;
+            List<int> freqs = Text(e, "bands").Split(',').Select(f => ParseInt(f, e, "bands", 1, int.MaxValue)).ToList();
+            short min = (short)Int(e, "min", short.MinValue, 0, null);
+            short max = (short)Int(e, "max", 0, short.MaxValue, null);
+            var presets = new List<EqualizerPreset>();
+            foreach (XElement p in e.Elements("Preset"))
+            {
+                short id = (short)Int(p, "id", 0, short.MaxValue, null);
+                if (presets.Any(x => x.ID == id))
+                    throw new InvalidDataException(file + ": equalizer preset id " + id + " is used twice");
+                short[] values = Text(p, "values").Split(',').Select(v => (short)ParseInt(v, p, "values", min, max)).ToArray();
+                if (values.Length != freqs.Count)
+                    throw new InvalidDataException(file + ": equalizer preset " + id + " needs one value per band");
+                presets.Add(new EqualizerPreset { ID = id, Name = Text(p, "name"), Values = values });
+            }
+            return new Equalizer(freqs, min, max, presets);
+        }
+
+        private static int ParseInt(string s, XElement e, string name, int min, int max)
+        {
+            if (!int.TryParse(s.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out int v) || v < min || v > max)
+                throw new InvalidDataException(e.Name + ": " + name + " must be whole numbers from " + min + " to " + max + ": " + e);
             return v;
         }
     }

@@ -19,6 +19,16 @@ namespace BaseTypes
         {
             return other == null ? 1 : _Number.CompareTo(other._Number);
         }
+
+        /// <summary>
+        /// The tuner device the channel comes from; 0 for the TV engine's own sources.
+        /// </summary>
+        public int m_DevID;
+
+        /// <summary>
+        /// The channel's number.
+        /// </summary>
+        public int Number { get { return _Number; } }
     }
 
     /// <summary>

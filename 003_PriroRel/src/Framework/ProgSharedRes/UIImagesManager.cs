@@ -42,5 +42,13 @@ namespace ProgSharedRes
         {
             return Path.Combine(MyFolders.GetApplicationPath().GetPath(), UIImagesID2ImageSourceFromFile(id));
         }
+
+        /// <summary>
+        /// The program's image by its ID, from its file.
+        /// </summary>
+        public static Xamarin.Forms.ImageSource MyImageFromResource(string id)
+        {
+            return Xamarin.Forms.ImageSource.FromFile(UIImagesID2ImageSourceFromFileWithPath(id));
+        }
     }
 }

@@ -38,5 +38,7 @@ namespace UIC
         public static double TextBox2NumberWidth = 32;
         public static double ChannelInfoLogoWidth = 80;
         public static double ChannelInfoLogoHeight = 48;
+
+        public static double Font_ExtraLarge = 24;
     }
 }

@@ -67,5 +67,33 @@ namespace UIC
             if (!first && wasPortrait != IsPortrait)
                 OnChangeOrientation?.Invoke();
         }
+
+        static readonly System.Collections.Generic.HashSet<object> _KeepScreenOnOwners = new System.Collections.Generic.HashSet<object>();
+
+        /// <summary>
+        /// The display stays on (no screen saver, no sleep) while any owner asks for it.
+        /// </summary>
+        public static bool IsKeepScreenOn
+        {
+            get { lock (_KeepScreenOnOwners) return _KeepScreenOnOwners.Count > 0; }
+        }
+
+        public static void SetKeepScreenOn(object owner, bool on)
+        {
+            lock (_KeepScreenOnOwners)
+            {
+                if (on)
+                    _KeepScreenOnOwners.Add(owner);
+                else
+                    _KeepScreenOnOwners.Remove(owner);
+            }
+        }
+
+        /// <summary>
+        /// Narrowest screen, in dip, that has room for the extended-width panel beside the rest.
+        /// </summary>
+        public const double ExtWidthPanelMinScreenWidth = 1200;
+
+        public bool bIsPossibleForExtWidthPanel { get { return ScreenWidthDip >= ExtWidthPanelMinScreenWidth; } }
     }
 }

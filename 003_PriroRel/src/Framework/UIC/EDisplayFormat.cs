@@ -9,5 +9,14 @@ namespace UIC
         Tablet,
         Computer,
         TV,
+        /// <summary>
+        /// The smallest phone screens count as phones here.
+        /// </summary>
+        HVGA = Handphone,
+        /// <summary>
+        /// The program fills the right half of a screen, tall or wide.
+        /// </summary>
+        HalfRightLong,
+        HalfRightWide,
     }
 }

@@ -108,5 +108,13 @@ namespace PriroRel.OSD
             _PanelTimeShiftBar.OnDestroy();
             _Place.Children.Remove(_PanelTimeShiftBar);
         }
+
+        /// <summary>
+        /// The time-shift bar of the channel info shows if it was off, and goes if it was on.
+        /// </summary>
+        public static void ToggleTimeshiftVisible()
+        {
+            g_bTimeShiftVisible = !g_bTimeShiftVisible;
+        }
     }
 }

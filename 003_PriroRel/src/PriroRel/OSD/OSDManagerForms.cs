@@ -73,6 +73,7 @@ namespace PriroRel.OSD
                 case EOSDMode.Zoom: return new OSDZoom(OwnerAppWindow);
                 case EOSDMode.ColorParameters: return new OSDColorParameters(OwnerAppWindow, false);
                 case EOSDMode.ManualColorParameters: return new OSDColorParameters(OwnerAppWindow, true);
+                case EOSDMode.Equalizer: return new OSDEqualizer(OwnerAppWindow);
                 default: return new OSDChannelInfo(OwnerAppWindow, mode == EOSDMode.ManualChannelInfo);
             }
         }
@@ -93,6 +94,19 @@ namespace PriroRel.OSD
                 top.OnDestroy();
                 _TopParent.Content = null;
             }
+        }
+
+        public override void OnInitParentPanel(bool first)
+        {
+            ApplyMode(Mode);
+        }
+
+        public override void OnDoneParentPanel()
+        {
+            DestroyPanels();
+            _Owner = null;
+            _BottomParent = null;
+            _TopParent = null;
         }
 
         protected override bool PanelOnKeypress(UICKeyEventArgs args, ref bool processByGui)

@@ -1,5 +1,4 @@
 using CPC.Customization;
-using CPC.Customization.BaseCustom;
 using UIC;
 using UIC.Actions;
 using UIC.AppWindows;
@@ -12,7 +11,6 @@ using Xamarin.Forms;
 using static PriroRel.OSD.ChannelInfoTimeShiftModel;
 using PriroRel.MainForm;
 using PriroRel.MyViews;
-using UIC.Handlers.Timers;
 using PriroRel.RightSideForms.Equalizer;
 using CPC.Engines.Settings;
 using CPC.Engines;

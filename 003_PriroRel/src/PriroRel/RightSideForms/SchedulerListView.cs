@@ -12,8 +12,6 @@ using UIC.LeftSide;
 using UIC.UIElementModels.List;
 using Xamarin.Forms;
 using PriroRel.MyViews.UIEpg;
-using PriroRel.MyViews.MyListView;
-using PriroRel.MyViews.FtvLayout;
 using UIC.RightSide;
 using static PriroRel.MyViews.UIEpg.BaseDaysGroupedListView;
 

@@ -1,18 +1,13 @@
 using PriroRel.MyViews;
 using PriroRel.UIElements;
-using PriroRel.UIElements.TopButtonsH;
 using PriroRel.UIEpg;
 using ProgSharedRes;
-using SearchEpg;
 using System.Collections.Generic;
 using Xamarin.Forms;
 using UIC;
 using UIC.Actions;
 using UIC.AppWindows;
-using UIC.Interfaces;
 using UIC.Layouts;
-using UIC.UIElemetModels.EPG;
-using UIC.UIElementModels.SearchPanel;
 using UIC.UIElementModels.TopButtons;
 using UIC.UIElementModels;
 

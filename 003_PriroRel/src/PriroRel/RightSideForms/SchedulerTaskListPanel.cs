@@ -4,7 +4,6 @@ using UIC.UIElementModels;
 using Xamarin.Forms;
 using PriroRel.LeftSideForms.CaptionForms;
 using ProgSharedRes;
-using PriroRel.MyViews.FtvLayout;
 
 namespace PriroRel.RightSideForms
 {
@@ -35,7 +34,7 @@ namespace PriroRel.RightSideForms
 
         public override bool OnMenuButton(UIC.LeftSide.MenuEventParams menuEventParams, ref UIC.LeftSide.MenuListResult result)
         {
-            result = new UIC.LeftSide.MenuListResult(UIC.LeftSide.EMenuMode.eUnknown);
+            result = new UIC.LeftSide.MenuListResult(UIC.MenuModels.EMenuMode.eUnknown);
             result.TrySetCurrentChannelParams(OwnerAppWindow);
 
             if (OwnerAppWindow.ChannelListState.CurrentNode != null)

@@ -1,6 +1,6 @@
 namespace PriroRel.RightSideForms
 {
-	using CrossPlatformCpp;
+	using PriroRel.MyViews;
 	using CPC;
 	using CPC.PlatformDepended;
 	using CPC.Engines;

@@ -1,14 +1,9 @@
 using ChList;
-using Common;
-using Common.TranslationEngineClient;
 using LibVLCSharp;
-using ProgDvb;
-using ProgDvbNet.CPC.Dlna.ContentDirectory;
 using PriroRel.Code;
 using PriroRel.LeftSideForms.CaptionForms;
 using PriroRel.MyViews;
 using PriroRel.PopupDialogs;
-using PriroRel.Resources;
 using PriroRel.UIEpg;
 using ProgSharedRes;
 using System;
@@ -19,14 +14,11 @@ using System.IO;
 using System.Threading;
 using UIC;
 using UIC.AppWindows;
-using UIC.ChannelListDialogPanelShared;
 using UIC.LeftSide;
 using UIC.Managers;
 using UIC.PlatformDepended;
 using UIC.RightSide;
 using Xamarin.Forms;
-using static PriroRel.FormatConverters.FrameworkConverter;
-using static PriroRel.MainForm.MainPanel;
 
 namespace PriroRel.RightSideForms
 {

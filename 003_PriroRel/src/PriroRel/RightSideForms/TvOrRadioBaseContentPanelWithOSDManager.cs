@@ -1,4 +1,4 @@
-using CPC.Customization.BaseCustom;
+using static CPC.Customization.BaseCustom;
 using UIC;
 using UIC.AppWindows;
 using UIC.MenuModels;
@@ -18,7 +18,7 @@ namespace PriroRel.RightSideForms
         protected PriroRel.RightSideForms.Equalizer.EqualizerPanel _EqualizerPanel;
 
         protected MiddlePanelTouchTransparencyView _MiddlePanelFromMouseEvent;
-        protected Grid _RootLayout = new PriroRel.MyViews.FtvLayout.DefaultFrameworkGrid("vOrRadioBase");
+        protected Grid _RootLayout = new DefaultFrameworkGrid("vOrRadioBase");
         protected PriroRel.MyViews.SimpleGradientSingleLayout _TopOsdPanel = new PriroRel.MyViews.SimpleGradientSingleLayout(true, false);
         protected PriroRel.MyViews.SimpleGradientSingleLayout _BottomOsdPanel = new PriroRel.MyViews.SimpleGradientSingleLayout(true, false);
 

@@ -14,6 +14,11 @@ namespace UIC.Actions
         VodToggleMuteFullVolume,
         ZoomPlusVolume,
         ZoomMinusVolume,
+        /// <summary>
+        /// The previous and the next channel of the list, going round at its ends.
+        /// </summary>
+        ePageUp,
+        ePageDown,
     }
 
     /// <summary>
@@ -50,6 +55,12 @@ namespace UIC.Actions
                 case EAction.ZoomMinusVolume:
                     ZoomIn.SetZoom(ZoomIn.GetZoom() - ZoomStep);
                     ShowOsd(EOSDMode.Zoom);
+                    break;
+                case EAction.ePageUp:
+                    DoFirstLeftRight(AppWindowsManager.CurrentWindow, MyKeycode.LEFT);
+                    break;
+                case EAction.ePageDown:
+                    DoFirstLeftRight(AppWindowsManager.CurrentWindow, MyKeycode.RIGHT);
                     break;
             }
         }

@@ -56,7 +56,7 @@ namespace UIC.AppWindows
         public void IUIMainApi_SwitchMode(ELeftSideMode left, ERightSideMode right, DlgPanelInitParams par)
         {
             LeftSideManager.LeftSideMode = left;
-            RightSideManager.RightSideMode = right;
+            RightSideManager.SwitchMode(right, par);
             ModeSwitched?.Invoke(left, right);
         }
 
@@ -90,6 +90,24 @@ namespace UIC.AppWindows
         public virtual void MinimizeWindow()
         {
         }
+
+        /// <summary>
+        /// The command goes to the right side's panel; true when it carried it out.
+        /// </summary>
+        public bool IUIMainApi_SendSimpleCommand(EUICSimpleCommands cmd)
+        {
+            return RightSideManager.SendSimpleCommand(cmd);
+        }
+
+        public EMenuMode IUIMainApi_GetMenuSubMode()
+        {
+            return LeftSideManager.MenuSubMode;
+        }
+
+        /// <summary>
+        /// Raised (by the platform's window) after the skin or theme changed.
+        /// </summary>
+        public Action OnSkinChange;
     }
 
     /// <summary>

@@ -6,5 +6,7 @@ namespace UIC.DialogPanels
     public class DlgPanelInitParams
     {
         public object ObjectParam;
+
+        public bool BoolParam;
     }
 }

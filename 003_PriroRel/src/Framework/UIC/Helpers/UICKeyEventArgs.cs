@@ -18,5 +18,10 @@ namespace UIC.Helpers
             UpdatedKey = key;
             bIsDown = isDown;
         }
+
+        /// <summary>
+        /// 0 for the first key-down of a press; counts up while the key repeats.
+        /// </summary>
+        public int RepeatCount0ForFirst;
     }
 }

@@ -9,6 +9,11 @@ namespace UIC.LeftSide
     {
         public ELeftSideMode LeftSideMode = ELeftSideMode.None;
         public EMenuMode MenuMode = EMenuMode.eUnknown;
+
+        /// <summary>
+        /// The context menu open over the page; eUnknown while none is.
+        /// </summary>
+        public EMenuMode MenuSubMode = EMenuMode.eUnknown;
     }
 
     public static class LeftSideMode

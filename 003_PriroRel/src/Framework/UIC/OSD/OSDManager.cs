@@ -5,6 +5,7 @@ using CPC.PlatformDepended;
 using UIC.Actions;
 using UIC.AppWindows;
 using UIC.Helpers;
+using UIC.OSD.Timeshift;
 
 namespace UIC.OSD
 {
@@ -12,7 +13,7 @@ namespace UIC.OSD
     /// Which panel the OSD shows over the picture. The manual modes were asked for by the user
     /// and stay until closed; the others hide after AutoHideSeconds without a key or touch.
     /// </summary>
-    public enum EOSDMode { None, ChannelInfo, ManualChannelInfo, GuideInfo, Volume, Zoom, ColorParameters, ManualColorParameters }
+    public enum EOSDMode { None, ChannelInfo, ManualChannelInfo, GuideInfo, Volume, Zoom, ColorParameters, ManualColorParameters, Equalizer }
 
     /// <summary>
     /// The OSD of a window: shows one bottom panel (with the toolbar on top) at a time, hands
@@ -143,6 +144,38 @@ namespace UIC.OSD
                 }
             });
         }
+
+        /// <summary>
+        /// The equalizer of the sound, shown until closed.
+        /// </summary>
+        public void ShowEqualizarPanel()
+        {
+            Show(EOSDMode.Equalizer);
+        }
+
+        /// <summary>
+        /// The time-shift buffer that a swipe over the picture moves in.
+        /// </summary>
+        public TimeShiftTimeWindow TimeShiftTimeWindow { get { return TimeShiftTimeWindow._m; } }
+
+        /// <summary>
+        /// A swipe ended without moving the playback: the position shown is the playback's again.
+        /// </summary>
+        public void AfterSwipe()
+        {
+            TimeShiftTimeWindow._m.CancelTracking();
+        }
+
+        /// <summary>
+        /// The panel that holds the OSD's bars shows them again, after the application was in the
+        /// background (first is false then).
+        /// </summary>
+        public abstract void OnInitParentPanel(bool first);
+
+        /// <summary>
+        /// The panel that held the OSD's bars goes: the OSD drops its panels and the bars.
+        /// </summary>
+        public abstract void OnDoneParentPanel();
 
         protected abstract void ApplyMode(EOSDMode mode);
         protected abstract bool PanelOnKeypress(UICKeyEventArgs args, ref bool processByGui);

@@ -46,5 +46,13 @@ namespace PriroRel.MyViews.Helpers
             }
             remove { _Click -= value; }
         }
+
+        public delegate void MyKeyPressHandler(object sender, UIC.Helpers.UICKeyEventArgs args, ref bool handled);
+
+        /// <summary>
+        /// The keys that come to the view while it has the focus; a handler that sets handled
+        /// keeps the key from the others and from the window.
+        /// </summary>
+        public MyKeyPressHandler MyKeyPress;
     }
 }

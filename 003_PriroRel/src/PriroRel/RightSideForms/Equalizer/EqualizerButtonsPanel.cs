@@ -72,7 +72,7 @@ namespace PriroRel.RightSideForms.Equalizer
                 _EqualizerButtonsLayout.Children.Add(_EqualizarButton);
             }
             _EqualizerModeText.VerticalOptions = LayoutOptions.Center;
-            if (UIC.DisplayState.DisplayFormat2 < UIC.DisplayState.EDisplayFormat.HVGA)
+            if (UIC.DisplayState.DisplayFormat2 < UIC.EDisplayFormat.HVGA)
                 _EqualizerModeText.FontSize = UIC.Dimentions.Font_Medium;
             _EqualizerModeText.HorizontalOptions = LayoutOptions.FillAndExpand;
             _EqualizerModeText.Margin = new Thickness(UIC.Dimentions.VerticalDivForElements);

@@ -4,10 +4,8 @@ using System.Timers;
 using CPC.Loc;
 using UIC.AppWindows;
 using static UIC.Dimentions;
-using UIC.TransparencyManager;
 using ProgSharedRes;
 using UIC.Actions;
-using UIC.DebugTrace;
 using UIC.PlatformDepended.API;
 using UIC.Managers;
 using BaseEngine;
@@ -253,7 +251,7 @@ namespace PriroRel.RightSideForms.Equalizer
             }
 
             var menu = new PriroRel.PopupDialogs.PopupCustomListMenu(OwnerAppWindow);
-            menu.Show(hn, idx, Loc.g.GetString("Eq_Presets"), "Eq_Presets",
+            menu.Show(hn, idx, g.GetString("Eq_Presets"), "Eq_Presets",
                 (int index) =>
                 {
                     // The menu index maps back through Presets because names and presets were
@@ -462,7 +460,7 @@ namespace PriroRel.RightSideForms.Equalizer
 
 
             short id;
-            txt = eq.GetCurrentPreset(out id, Loc.g.GetString("Eq_UserPreset"));
+            txt = eq.GetCurrentPreset(out id, g.GetString("Eq_UserPreset"));
 
 
             SetEqState(txt, !eq.IsEqualizerNone());
@@ -562,7 +560,7 @@ namespace PriroRel.RightSideForms.Equalizer
         {
             _EqualizerPanelLayout._EqualizerBandsPanel.SaveUserValues();
             if (_Eq_UserPreset == null)
-                _Eq_UserPreset = Loc.g.GetString("Eq_UserPreset");
+                _Eq_UserPreset = g.GetString("Eq_UserPreset");
 
             SetEqState(_Eq_UserPreset, true);
         }

@@ -70,12 +70,18 @@ namespace PriroRel.RightSideForms.Equalizer
 
         public void AudioVisualizationUpdateValues()
         {
-
+            var spectrum = _AudioVisualizationView as PriroRel.MyViews.Skia.SpectrumView;
+            if (spectrum != null)
+                spectrum.UpdateValuesAndCheck();
         }
 
         internal void EnableVisualizationView()
         {
-
+            _AudioVisualizationView = new PriroRel.MyViews.Skia.SpectrumView();
+            _AudioVisualizationView.HorizontalOptions = LayoutOptions.FillAndExpand;
+            AddAudioVisualizationToRootLayout(_AudioVisualizationView);
+            UpdatePadding();
+            SetPanelHeightParams();
         }
 
         internal void DisableVisualizationView()

@@ -1,4 +1,3 @@
-using CPC.BaseEngine;
 using UIC.AppWindows;
 
 namespace PriroRel.RightSideForms.SwipeActions
@@ -12,7 +11,7 @@ namespace PriroRel.RightSideForms.SwipeActions
 		{
 			_IsVert = isVert;
 			_PrevXY = isVert ? y : x;
-			_PrevValue = 0;
+			_PrevValue = _PrevXY;
 		}
 
 		/// <summary>

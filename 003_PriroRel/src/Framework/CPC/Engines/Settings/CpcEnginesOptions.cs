@@ -9,5 +9,12 @@ namespace CPC.Engines.Settings
         public static int Contrast = 50;
         public static int Saturation = 50;
         public static int Hue = 50;
+
+        /// <summary>
+        /// The engine stops when the application goes to the background (phones); a desktop
+        /// program plays on.
+        /// </summary>
+        public static bool bStopEngineInBackground;
+        public static bool IsPlaybackInBackGroundIsPossible = true;
     }
 }

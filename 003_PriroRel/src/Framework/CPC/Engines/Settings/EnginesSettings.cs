@@ -16,5 +16,14 @@ namespace CPC.Engines.Settings
             public string m_SecondFolder = "";
         }
         public static RecordSettings Record = new RecordSettings();
+
+        public class TimeShiftSettings
+        {
+            /// <summary>
+            /// The engine keeps a time-shift buffer of what plays, so it can pause and go back.
+            /// </summary>
+            public bool IsTimeshiftEnabled = true;
+        }
+        public static TimeShiftSettings TimeShift = new TimeShiftSettings();
     }
 }

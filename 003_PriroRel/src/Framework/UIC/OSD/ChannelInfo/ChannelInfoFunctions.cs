@@ -67,5 +67,43 @@ namespace UIC.OSD.ChannelInfo
         {
             return string.IsNullOrEmpty(error) ? "" : CPC.Loc.g.GetString("Hint_Check the source of the channel and try again");
         }
+
+        /// <summary>
+        /// The programmes of the channel's guide (ch null: the current channel; epg null: its
+        /// guide) around the time (MinValue: now; byPlaybackTime: the playback position): the one
+        /// before, the one running and the next, each null when the guide has none. The next is
+        /// uncertain when it does not start as the running one ends. curString is "21:00 Film" of
+        /// the running one, tmStr its time left ("25 min").
+        /// </summary>
+        public static void PrepareGuide(Channel ch, DateTime utcTime, EpgChannel epg, bool byPlaybackTime,
+            out UICurrentEventEx prev, out UICurrentEventEx cur, out UICurrentEventEx next, out bool nextIsUncertain,
+            out string curString, out string tmStr)
+        {
+            prev = cur = next = null;
+            nextIsUncertain = false;
+            curString = tmStr = "";
+            if (utcTime == DateTime.MinValue)
+                utcTime = byPlaybackTime ? CPC.Engines.ChannelTime.UtcNow() : DateTime.UtcNow;
+            if (ch == null)
+                ch = CPC.Engines.CurrentChannelStore.UI_GetCurrent_Channel();
+            if (epg == null && ch != null)
+                epg = EPG.EpgInstance.MainStorage.GetChannel(ch.m_ID);
+            if (epg == null)
+                return;
+            EpgEventList list = epg.Events;
+            int i = list.FindEventForTime(utcTime);
+            int after = i >= 0 ? i + 1 : list.Events.FindIndex(e => e.UtcTimeAsDT > utcTime);
+            int before = i >= 0 ? i - 1 : (after >= 0 ? after - 1 : list.Count - 1);
+            if (before >= 0)
+                prev = new UICurrentEventEx(list[before]);
+            if (after >= 0 && after < list.Count)
+                next = new UICurrentEventEx(list[after]);
+            if (i < 0)
+                return;
+            cur = new UICurrentEventEx(list[i]);
+            curString = GetStartAndNameStr(list[i]);
+            tmStr = GetTimeLeftStr(list[i], utcTime);
+            nextIsUncertain = next != null && next.Event.UtcTimeAsDT != list[i].UtcEndTimeAsDT;
+        }
     }
 }

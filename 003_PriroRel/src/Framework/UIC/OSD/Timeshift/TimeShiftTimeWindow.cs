@@ -80,5 +80,46 @@ namespace UIC.OSD.Timeshift
             }
             CPC.Engines.HybridTimeShift._m.SeekTo(utcTime);
         }
+
+        /// <summary>
+        /// A drag over the picture: each move shifts the position shown by the fraction dif of
+        /// the buffer's length (from the playback position at the first move); the end of the drag
+        /// (finished) moves the playback there.
+        /// </summary>
+        public void OnTimeshiftTouchPosition(bool finished, double dif)
+        {
+            if (finished)
+            {
+                DateTime target;
+                lock (_Lock)
+                {
+                    if (!IsTrakingMode)
+                        return;
+                    target = _TrackingTime;
+                }
+                SeekTo(target);
+                return;
+            }
+            lock (_Lock)
+            {
+                if (_Times.UtcEndTime <= _Times.UtcBeginTime)
+                    return;
+                DateTime from = IsTrakingMode ? _TrackingTime : _Times.UtcCurrentTime;
+                DateTime to = from + TimeSpan.FromTicks((long)((_Times.UtcEndTime - _Times.UtcBeginTime).Ticks * dif));
+                if (to < _Times.UtcBeginTime) to = _Times.UtcBeginTime;
+                if (to > _Times.UtcEndTime) to = _Times.UtcEndTime;
+                _TrackingTime = to;
+                IsTrakingMode = true;
+            }
+        }
+
+        /// <summary>
+        /// Ends tracking without moving the playback.
+        /// </summary>
+        public void CancelTracking()
+        {
+            lock (_Lock)
+                IsTrakingMode = false;
+        }
     }
 }

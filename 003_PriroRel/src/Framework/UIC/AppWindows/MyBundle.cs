@@ -1,0 +1,16 @@
+namespace UIC.AppWindows
+{
+    /// <summary>
+    /// Named values a panel saves when it goes away and reads back when it is made again; each
+    /// platform keeps them in its own store.
+    /// </summary>
+    public abstract class MyBundle
+    {
+        public abstract void PutString(string name, string value);
+        public abstract string GetString(string name, string defValue);
+        public abstract void PutBoolean(string name, bool value);
+        public abstract bool GetBoolean(string name, bool defValue);
+        public abstract void PutInt(string name, int value);
+        public abstract int GetInt(string name, int defValue);
+    }
+}
