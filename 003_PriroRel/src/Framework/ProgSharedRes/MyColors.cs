@@ -74,5 +74,10 @@ namespace ProgSharedRes
         }
         public static Color DisabledMainColor = ThirdColor;
         public static Color PopupBorderColor2 = ThirdColor;
+        /// <summary>
+        /// The radio screen's top bar, and its bar behind the buttons.
+        /// </summary>
+        public static Color RadioTopPanel = Color.FromRgba(0x00, 0x00, 0x00, 0x60);
+        public static Color RadioButtonsPanel = Color.FromRgba(0x00, 0x00, 0x00, 0xA0);
     }
 }

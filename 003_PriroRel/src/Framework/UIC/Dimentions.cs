@@ -76,5 +76,6 @@ namespace UIC
         {
             OnUpdateFontSize?.Invoke();
         }
+        public static double Font_ExtraLarge = 24;
     }
 }

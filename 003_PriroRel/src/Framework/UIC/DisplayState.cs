@@ -146,5 +146,12 @@ namespace UIC
             if (was != now)
                 OnKeepScreenOnChanged?.Invoke(now);
         }
+
+        /// <summary>
+        /// Narrowest screen, in dip, that has room for the extended-width panel beside the rest.
+        /// </summary>
+        public const double ExtWidthPanelMinScreenWidth = 1200;
+
+        public bool bIsPossibleForExtWidthPanel { get { return ScreenWidthDip >= ExtWidthPanelMinScreenWidth; } }
     }
 }

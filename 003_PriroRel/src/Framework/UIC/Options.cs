@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace UIC
 {
     /// <summary>
@@ -48,13 +50,32 @@ namespace UIC
         /// </summary>
         public static bool bCyclicMoving;
 
-        public static bool bShowRadioEqualizer;
+        /// <summary>
+        /// The equalizer preset chosen (BaseEngine.Equalizer.UserPresetID for the values set by
+        /// hand).
+        /// </summary>
         public static short EqualizerPreset;
 
+        private static System.Collections.Generic.List<short> _UserPresetValues;
+
         /// <summary>
-        /// The user's own equalizer preset, one value per band.
+        /// The equalizer bands the user set by hand, low bands first; keeping them makes the user
+        /// preset the one chosen.
         /// </summary>
-        public static System.Collections.Generic.List<short> UserPresetValues = new System.Collections.Generic.List<short>();
+        public static System.Collections.Generic.List<short> UserPresetValues
+        {
+            get { return _UserPresetValues; }
+            set
+            {
+                _UserPresetValues = value;
+                EqualizerPreset = BaseEngine.Equalizer.UserPresetID;
+            }
+        }
+
+        /// <summary>
+        /// The radio screen shows the equalizer's bands.
+        /// </summary>
+        public static bool bShowRadioEqualizer = true;
 
         /// <summary>
         /// How much one press of a volume key changes the volume (0-100 scale).

@@ -65,7 +65,7 @@ namespace UIC.AppWindows
         public void IUIMainApi_SwitchMode(ELeftSideMode left, ERightSideMode right, DlgPanelInitParams par)
         {
             LeftSideManager.LeftSideMode = left;
-            RightSideManager.RightSideMode = right;
+            RightSideManager.SwitchMode(right, par);
             ModeSwitched?.Invoke(left, right);
         }
 
@@ -283,6 +283,19 @@ namespace UIC.AppWindows
         {
             if (delta != 0)
                 ActionsManager._m.Execute(delta > 0 ? EAction.VodVolumePlusVolume : EAction.VodVolumeMinusVolume);
+        }
+
+        /// <summary>
+        /// The command goes to the right side's panel; true when it carried it out.
+        /// </summary>
+        public bool IUIMainApi_SendSimpleCommand(EUICSimpleCommands cmd)
+        {
+            return RightSideManager.SendSimpleCommand(cmd);
+        }
+
+        public EMenuMode IUIMainApi_GetMenuSubMode()
+        {
+            return LeftSideManager.MenuSubMode;
         }
     }
 

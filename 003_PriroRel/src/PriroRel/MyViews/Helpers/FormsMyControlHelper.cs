@@ -63,9 +63,10 @@ namespace PriroRel.MyViews.Helpers
         public delegate void MyKeyPressHandler(object sender, UIC.Helpers.UICKeyEventArgs args, ref bool handled);
 
         /// <summary>
-        /// A key while the view has the focus; a handler that uses it sets handled.
+        /// The keys that come to the view while it has the focus; a handler that sets handled
+        /// keeps the key from the others and from the window.
         /// </summary>
-        public event MyKeyPressHandler MyKeyPress;
+        public MyKeyPressHandler MyKeyPress;
 
         public bool RaiseMyKeyPress(UIC.Helpers.UICKeyEventArgs args)
         {
