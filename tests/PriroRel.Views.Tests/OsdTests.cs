@@ -31,7 +31,7 @@ namespace PriroRel.Views.Tests
         class Window : AppWindow
         {
             public readonly List<string> Calls = new List<string>();
-            public Window() : base(EWCID.Main) { }
+            public Window() : base(MultiAppWindow.EWCID.Main) { }
             public override void AsyncCloseWindow() { Calls.Add("close"); }
             public override void MinimizeWindow() { Calls.Add("minimize"); }
         }

@@ -26,5 +26,22 @@ namespace PriroRel
             view.SizeChanged += (s, e) => onSizeChanged();
             return true;
         }
+
+        /// <summary>
+        /// A frame without shadow or padding, with rounded corners on request.
+        /// </summary>
+        public class FrameBorder : Frame
+        {
+            public FrameBorder()
+            {
+                HasShadow = false;
+                Padding = new Thickness(0);
+            }
+
+            public void SetCornerRadius(float radius)
+            {
+                CornerRadius = radius;
+            }
+        }
     }
 }

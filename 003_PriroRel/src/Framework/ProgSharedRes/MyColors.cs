@@ -32,5 +32,11 @@ namespace ProgSharedRes
         public static Color FocusedColor = Color.FromRgba(0x3F, 0xA9, 0xF5, 0x80);
         public static Color ErrorColor = Color.FromRgb(0xFF, 0x50, 0x50);
         public static Color ButtonBackColor = Color.FromRgba(0x00, 0x00, 0x00, 0xA0);
+
+        /// <summary>
+        /// The background that marks a layout's bounds while debugging the layout; transparent
+        /// otherwise.
+        /// </summary>
+        public static Color DebugTransparent20 = Color.Transparent;
     }
 }

@@ -38,5 +38,11 @@ namespace UIC
         public static double TextBox2NumberWidth = 32;
         public static double ChannelInfoLogoWidth = 80;
         public static double ChannelInfoLogoHeight = 48;
+        public static double Font_ExtraLarge = 24;
+
+        /// <summary>
+        /// Space between a page and the row of buttons under it.
+        /// </summary>
+        public static double VerticalDivForButtons = 12;
     }
 }

@@ -67,5 +67,26 @@ namespace UIC
             if (!first && wasPortrait != IsPortrait)
                 OnChangeOrientation?.Invoke();
         }
+
+        private static readonly System.Collections.Generic.HashSet<object> _KeepScreenOnOwners = new System.Collections.Generic.HashSet<object>();
+
+        /// <summary>
+        /// The screen stays on while any owner asks for it.
+        /// </summary>
+        public static bool IsKeepScreenOn
+        {
+            get { lock (_KeepScreenOnOwners) return _KeepScreenOnOwners.Count > 0; }
+        }
+
+        public static void SetKeepScreenOn(object owner, bool on)
+        {
+            lock (_KeepScreenOnOwners)
+            {
+                if (on)
+                    _KeepScreenOnOwners.Add(owner);
+                else
+                    _KeepScreenOnOwners.Remove(owner);
+            }
+        }
     }
 }

@@ -14,5 +14,11 @@ namespace UIC
         /// A recording shows its size in bytes instead of its duration.
         /// </summary>
         public static bool bRecordSizeinBytes;
+
+        /// <summary>
+        /// The focus moves round: past the last item of a list to its first, and from a page's
+        /// buttons down to the window's Back button.
+        /// </summary>
+        public static bool bCyclicMoving;
     }
 }

@@ -1,54 +1,22 @@
 using System;
-using CPC.OSD;
-using CPC.Recording;
 using NoPCL;
-using PCLMultiplatformMediaPlayer;
 using PriroRel.FtvAppWindows;
 using PriroRel.Code;
 using PriroRel.MyViews;
 using PriroRel.PopupDialogs;
-using PriroRel.TVChannelList;
-using ProgMediaPanels;
 using ProgSharedRes;
 using UIC;
 using UIC.AppWindows;
 using UIC.DialogPanels;
-using UIC.EditTimer;
-using UIC.Freeze;
 using UIC.Helpers;
-using UIC.IDockView;
-using UIC.ListMenu;
-using UIC.MultiChannel;
 using UIC.OSD;
-using UIC.TopMenu;
-using UIC.UICSharedRes;
 using UIC.UIElementModels;
-using UIC.UIPopupList;
-using UIC.UIRecords;
-using UIC.Views;
-using UIC.Views.Buttons;
 using PriroRel.OSD;
 using UIC.OSD.ChannelInfo;
-using static UIC.Views.Buttons.ButtonsWithMarginLayouts;
-using UIC.ToastM;
 using Xamarin.Forms;
 using Application = Xamarin.Forms.Application;
-using PriroRel.FtvAppWindows.LeftPanel;
-using UIC.OSD.WindowsDesign.OsdLibControlPanel;
 using CPC.PlatformDepended;
 using UIC.Managers;
-using UIC.Helpers.Topmenu;
-using UIC.MultiChannel.DropDownChannelList;
-using UIC.Managers.Sensors;
-using CPC.ExceptionHandler;
-using UIC.OSD.ChannelInfo.EpgModels;
-using ProgSharedRes.Android_Google_UI_Helper;
-using CPC.EpgDB;
-using UIC.UIPlay;
-using UIC.Extentions;
-using UIC.UIPlay.TabletStyle;
-using UIC.SimpleCommands;
-using CPC.Helpers;
 
 
 namespace PriroRel.LeftSideForms
@@ -110,7 +78,7 @@ namespace PriroRel.LeftSideForms
 			if (parentView!=null)
 				parentView.AddChild(_ButtonPanelView);
 
-			var bOptionsMode = context.bRightOptionsMode && OwnerAppWindow.WindowClassID != EWindowClassID.LeftMenuControl;
+			var bOptionsMode = context.bRightOptionsMode && OwnerAppWindow.WindowClassID != MultiAppWindow.EWCID.LeftMenuControl;
 			// NO_OK_BUTTON suppresses the OK button. In right-options mode, OK appears only when a
 			// caption is given explicitly.
 			if (caption != BaseDlgPanel.NO_OK_BUTTON)

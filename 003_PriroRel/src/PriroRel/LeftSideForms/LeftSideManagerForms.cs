@@ -10,7 +10,6 @@ using PriroRel.MainForm;
 using PriroRel.UIElements;
 using PriroRel.Code;
 using UIC.UIElementModels;
-using UIC.SearchLayouts;
 using UIC.LeftSide;
 using UIC.RightSide;
 using System.Runtime.CompilerServices;

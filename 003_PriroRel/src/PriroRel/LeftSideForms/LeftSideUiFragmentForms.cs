@@ -1,10 +1,7 @@
-using MyShit;
-using PriroRel.MyViews.ProgTvViews;
 using UIC.AppWindows;
 using UIC.DialogPanels;
 using UIC.LeftSide;
 using UIC.UIElementModels;
-using UIC.Search;
 using UIC;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms;

@@ -1,22 +1,15 @@
-using MyShit;
 using System;
 using CPC;
-using PriroRel.MyViews.ProgTvViews;
 using UIC.AppWindows;
 using UIC.DialogPanels;
 using UIC.LeftSide;
 using UIC.UIElementModels;
-using UIC.Search;
 using UIC;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms;
 using UIC.Managers;
 using UIC.Helpers;
-using PriroRel.LeftMenu;
-using UIC.SearchLayouts;
 using UIC.Layouts;
-using UIC.Multicast;
-using PriroRel.RadioPlayer;
 using PriroRel.UIElements;
 
 namespace PriroRel.LeftSideForms
@@ -229,7 +222,7 @@ namespace PriroRel.LeftSideForms
 
 				if(bIsListMode)
 				{
-					TakeListViewValue();
+					TryAddListToParentIfNeed();
 					if (_ListView != null && _ListView.Height > 0)
 						AfterRealAddView(bIsListMode);
 				}
@@ -356,7 +349,7 @@ namespace PriroRel.LeftSideForms
 		}
 
 
-		public bool OnDialogButton(ELeftSideDialogButton btn, bool isHardwareKey)
+		public bool OnDialogButton(ELeftSideDialogButton btn, bool isHardwareKey = false)
 		{
 			try
 			{

@@ -11,7 +11,7 @@ namespace PriroRel.MainForm
     class ChannelSearchManagerForms : ChannelSearchManager
     {
         public ChannelSearchManagerForms()
-            : base( ((LeftPanelMenuCaptionForms)(MainUIManager.LeftMenuPanelCaptionModel))._SearchTextPanelModel )
+            : base( MainUIManager.LeftMenuPanelCaptionModel.SearchTextPanelController )
         {
 
         }

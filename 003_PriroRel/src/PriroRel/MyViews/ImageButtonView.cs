@@ -46,5 +46,15 @@ namespace PriroRel.MyViews
                 ? null
                 : ImageSource.FromFile(UIImagesManager.UIImagesID2ImageSourceFromFileWithPath(resourceId));
         }
+
+        /// <summary>
+        /// Sizes the button as a toolbar button after the sizes of Dimentions changed.
+        /// </summary>
+        public void AfterScale2()
+        {
+            WidthRequest = UIC.Dimentions.ToolBarButtonSize;
+            HeightRequest = UIC.Dimentions.ToolBarButtonSize;
+            Padding = new Thickness(UIC.Dimentions.ToolBarButtonDiv);
+        }
     }
 }

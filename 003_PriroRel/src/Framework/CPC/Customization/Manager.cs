@@ -45,5 +45,10 @@ namespace CPC.Customization
         /// The OSD buttons stand in a bottom row instead of beside the channel info.
         /// </summary>
         public static bool bOsdButtonsInBottom;
+
+        /// <summary>
+        /// The program shows without its own toolbars (a customized build hosts its pages).
+        /// </summary>
+        public static bool bNoProgTVUI;
     }
 }

@@ -26,5 +26,15 @@ namespace UIC.Actions
         KEYCODE_ENTER = ENTER,
         OK = ENTER,
         eNavCenter = ENTER,
+        DIGIT_0 = 7,
+        DIGIT_1 = 8,
+        DIGIT_2 = 9,
+        DIGIT_3 = 10,
+        DIGIT_4 = 11,
+        DIGIT_5 = 12,
+        DIGIT_6 = 13,
+        DIGIT_7 = 14,
+        DIGIT_8 = 15,
+        DIGIT_9 = 16,
     }
 }

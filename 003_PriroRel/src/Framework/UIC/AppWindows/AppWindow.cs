@@ -4,14 +4,10 @@ using UIC.LeftSide;
 using UIC.MenuModels;
 using UIC.OSD;
 using UIC.RightSide;
+using static UIC.AppWindows.MultiAppWindow;
 
 namespace UIC.AppWindows
 {
-    /// <summary>
-    /// Which window of the program this is.
-    /// </summary>
-    public enum EWCID { Main }
-
     /// <summary>
     /// A window of the program: its left side (menu), right side (main area), OSD over the
     /// picture, and display state. The platform's window class builds the sides.
@@ -55,7 +51,7 @@ namespace UIC.AppWindows
 
         public void IUIMainApi_SwitchMode(ELeftSideMode left, ERightSideMode right, DlgPanelInitParams par)
         {
-            LeftSideManager.LeftSideMode = left;
+            LeftSideManager.SwitchMode(left, par);
             RightSideManager.RightSideMode = right;
             ModeSwitched?.Invoke(left, right);
         }
@@ -89,6 +85,48 @@ namespace UIC.AppWindows
 
         public virtual void MinimizeWindow()
         {
+        }
+
+        public PanelsLayoutManager PanelsLayout;
+
+        /// <summary>
+        /// The toolbar over the left menu; null while the window shows none.
+        /// </summary>
+        public UIC.Layouts.ToolBarLayoutBase LeftMenuPanelCaptionModel;
+
+        /// <summary>
+        /// Set by the window's header when it has a Back button.
+        /// </summary>
+        public IBackButton BackButton;
+
+        /// <summary>
+        /// Finds a channel by the digits the user types on this window.
+        /// </summary>
+        public UIC.UIManager.ChannelSearchManager AppWindowSearchManager = new UIC.UIManager.ChannelSearchManager(null);
+
+        /// <summary>
+        /// The search panel while a search shows; null otherwise.
+        /// </summary>
+        public UIC.ChannelList.Search.SearchTextPanelController CurrentSearchPanel
+        {
+            get { return AppWindowSearchManager.IsSearchModeVisible() ? AppWindowSearchManager.SearchTextPanel : null; }
+        }
+
+        /// <summary>
+        /// A page of the left menu is done (its button was not handled by the page): the menu goes
+        /// back to the page before it, or closes.
+        /// </summary>
+        public void IUIMainApi_Back(EBackType bt, ELeftSideDialogButton btn)
+        {
+            LeftSideManager.GoBack();
+        }
+
+        /// <summary>
+        /// The left menu's page gets the command; returns whether it acted on it.
+        /// </summary>
+        public bool IUIMainApi_SendSimpleCommand(EUICSimpleCommands cmd)
+        {
+            return LeftSideManager.SendSimpleCommand(cmd);
         }
     }
 

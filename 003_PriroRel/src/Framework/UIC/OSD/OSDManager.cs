@@ -149,5 +149,14 @@ namespace UIC.OSD
         protected abstract bool IsPossibleForAutoHide();
         protected abstract void TickPanels();
         protected abstract void UpdateInformation();
+
+        /// <summary>
+        /// The left menu opened or closed: an opening menu takes the panel away from the picture.
+        /// </summary>
+        public void OnLeftMenuVisibleChanged(bool visible)
+        {
+            if (visible)
+                Show(EOSDMode.None);
+        }
     }
 }

@@ -10,5 +10,12 @@ namespace UIC.UIElementModels
         void AddChild(View view);
         object IGroup_GetParent();
         object IGroup_GetChild(int index);
+
+        /// <summary>
+        /// Adds view to take the room the other children leave.
+        /// </summary>
+        void AddStarChild(View view);
+        void ClearChilds();
+        int GetChildCount();
     }
 }

@@ -31,5 +31,26 @@ namespace UIC.UIElementModels
         {
             return _Grid.Children[index];
         }
+
+        public void AddStarChild(View view)
+        {
+            int column = _Grid.ColumnDefinitions.Count;
+            _Grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
+            _Grid.Children.Add(view, column, 0);
+        }
+
+        /// <summary>
+        /// Removes the children and the columns they were given; the columns before them go too.
+        /// </summary>
+        public void ClearChilds()
+        {
+            _Grid.Children.Clear();
+            _Grid.ColumnDefinitions.Clear();
+        }
+
+        public int GetChildCount()
+        {
+            return _Grid.Children.Count;
+        }
     }
 }

@@ -1,12 +1,9 @@
-using SharedUICode.CommonScreens.VolumeButton;
 using UIC.AppWindows;
 using UIC.LeftSide;
 using UIC.LeftSide.Caption;
 using UIC.RightSide;
-using UIC.UIElementModels.Group;
 using UIC.UIElementModels.TopButtons;
 using Xamarin.Forms;
-using static SharedUICode.CommonScreens.VolumeButton.VolumePanelVisibilityController;
 
 namespace PriroRel.LeftSideForms.CaptionForms
 {

@@ -1,13 +1,11 @@
 using PriroRel.FtvAppWindows;
 using ProgSharedRes;
-using ProgSharedRes.ViewSupport;
 using System;
 using System.Text;
 
 namespace PriroRel.LeftSideForms.CaptionForms
 {
     using PriroRel.MyViews;
-    using ProgSharedRes.MyImaging;
     using UIC;
     using UIC.AppWindows;
     using UIC.Layouts;

@@ -46,5 +46,23 @@ namespace PriroRel.MyViews.Helpers
             }
             remove { _Click -= value; }
         }
+
+        public delegate void MyKeyPressHandler(object sender, UIC.Helpers.UICKeyEventArgs args, ref bool handled);
+
+        /// <summary>
+        /// A key pressed while the view has the focus; a handler sets handled to keep the key
+        /// from the window.
+        /// </summary>
+        public event MyKeyPressHandler MyKeyPress;
+
+        /// <summary>
+        /// The window's key dispatch gives the focused view its key; true when handled.
+        /// </summary>
+        public bool DoKeyPress(UIC.Helpers.UICKeyEventArgs args)
+        {
+            bool handled = false;
+            MyKeyPress?.Invoke(_View, args, ref handled);
+            return handled;
+        }
     }
 }

@@ -1,0 +1,9 @@
+namespace UIC.LeftSide
+{
+    /// <summary>
+    /// What the menu key was pressed on.
+    /// </summary>
+    public class MenuEventParams
+    {
+    }
+}
