@@ -122,6 +122,7 @@ namespace UIC.LeftSide
         {
             LeftSideMode = ELeftSideMode.None;
             _Params = null;
+            SetMenuCaption("");
             if (_UiFragment != null)
                 DoHideWithAnimation(imps);
         }
