@@ -16,8 +16,8 @@ namespace UIC
         public static bool bRecordSizeinBytes;
 
         /// <summary>
-        /// The focus moves round: past the last item of a list to its first, and from a page's
-        /// buttons down to the window's Back button.
+        /// The focus moves round the window: Down from the buttons of a menu page goes on to the
+        /// window's Back button.
         /// </summary>
         public static bool bCyclicMoving;
     }

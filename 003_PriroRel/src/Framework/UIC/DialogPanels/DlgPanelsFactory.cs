@@ -38,7 +38,7 @@ namespace UIC.DialogPanels
         }
 
         /// <summary>
-        /// The page of cp.Mode on p; throws for a mode that has no page.
+        /// The page of cp.Mode (p is cp.Params); throws for a mode that has no page.
         /// </summary>
         public static BaseDlgPanel Create(CreateParams cp, DlgPanelInitParams p)
         {

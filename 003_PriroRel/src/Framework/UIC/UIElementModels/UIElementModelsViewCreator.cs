@@ -76,11 +76,6 @@ namespace UIC.UIElementModels
             _Owner.ILeftMenuPageOwnerApi_UpdateAfterVisibleChange();
         }
 
-        public void SetFocus(int index)
-        {
-            _Owner.ILeftMenuPageOwnerApi_SetFocus(index);
-        }
-
         public void AddButtonsTo(BaseDlgPanel context, IGroup panel)
         {
             _Owner.ILeftMenuPageOwnerApi_AddButtonsTo(context, panel);
