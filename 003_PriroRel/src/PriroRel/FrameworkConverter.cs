@@ -34,5 +34,22 @@ namespace PriroRel
         {
             layout.ForceLayout();
         }
+
+        /// <summary>
+        /// A frame without shadow or padding, with rounded corners on request.
+        /// </summary>
+        public class FrameBorder : Frame
+        {
+            public FrameBorder()
+            {
+                HasShadow = false;
+                Padding = new Thickness(0);
+            }
+
+            public void SetCornerRadius(float radius)
+            {
+                CornerRadius = radius;
+            }
+        }
     }
 }

@@ -79,5 +79,10 @@ namespace ProgSharedRes
         /// </summary>
         public static Color RadioTopPanel = Color.FromRgba(0x00, 0x00, 0x00, 0x60);
         public static Color RadioButtonsPanel = Color.FromRgba(0x00, 0x00, 0x00, 0xA0);
+        /// <summary>
+        /// The background that marks a layout's bounds while debugging the layout; transparent
+        /// otherwise.
+        /// </summary>
+        public static Color DebugTransparent20 = Color.Transparent;
     }
 }

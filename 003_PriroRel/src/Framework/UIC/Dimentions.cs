@@ -77,5 +77,10 @@ namespace UIC
             OnUpdateFontSize?.Invoke();
         }
         public static double Font_ExtraLarge = 24;
+
+        /// <summary>
+        /// Space between a page and the row of buttons under it.
+        /// </summary>
+        public static double VerticalDivForButtons = 12;
     }
 }

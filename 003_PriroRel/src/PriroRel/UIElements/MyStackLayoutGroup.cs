@@ -4,9 +4,9 @@ using Xamarin.Forms;
 namespace PriroRel.UIElements
 {
     /// <summary>
-    /// A stack layout as a group: each child goes after the others.
+    /// A stack layout as a group: children in the layout's order.
     /// </summary>
-    class MyStackLayoutGroup : IGroup
+    public class MyStackLayoutGroup : IGroup
     {
         readonly StackLayout _Layout;
 
@@ -18,6 +18,28 @@ namespace PriroRel.UIElements
         public void AddChild(View view)
         {
             _Layout.Children.Add(view);
+        }
+
+        /// <summary>
+        /// The view expands along the stack to take the room left.
+        /// </summary>
+        public void AddStarChild(View view)
+        {
+            if (_Layout.Orientation == StackOrientation.Vertical)
+                view.VerticalOptions = LayoutOptions.FillAndExpand;
+            else
+                view.HorizontalOptions = LayoutOptions.FillAndExpand;
+            _Layout.Children.Add(view);
+        }
+
+        public void ClearChilds()
+        {
+            _Layout.Children.Clear();
+        }
+
+        public int GetChildCount()
+        {
+            return _Layout.Children.Count;
         }
 
         public object IGroup_GetParent()

@@ -64,7 +64,7 @@ namespace UIC.AppWindows
 
         public void IUIMainApi_SwitchMode(ELeftSideMode left, ERightSideMode right, DlgPanelInitParams par)
         {
-            LeftSideManager.LeftSideMode = left;
+            LeftSideManager.SwitchMode(left, par);
             RightSideManager.SwitchMode(right, par);
             ModeSwitched?.Invoke(left, right);
         }
@@ -138,11 +138,6 @@ namespace UIC.AppWindows
 
         public readonly MouseManager MouseManager = new MouseManager();
         public readonly PlatformDependedMouseApi PlatformDependedMouseApi = new PlatformDependedMouseApi();
-
-        /// <summary>
-        /// The caption above the left side's page, while the page has one.
-        /// </summary>
-        public LeftSideCaptionLayout LeftMenuPanelCaptionModel;
 
         public virtual void OnActive()
         {
@@ -286,17 +281,46 @@ namespace UIC.AppWindows
         }
 
         /// <summary>
-        /// The command goes to the right side's panel; true when it carried it out.
+        /// The command goes to the left side's page, else to the right side's panel; true when one
+        /// carried it out.
         /// </summary>
         public bool IUIMainApi_SendSimpleCommand(EUICSimpleCommands cmd)
         {
-            return RightSideManager.SendSimpleCommand(cmd);
+            return LeftSideManager.SendSimpleCommand(cmd) || RightSideManager.SendSimpleCommand(cmd);
         }
 
         public EMenuMode IUIMainApi_GetMenuSubMode()
         {
             return LeftSideManager.MenuSubMode;
         }
+
+        /// <summary>
+        /// The toolbar over the left menu; null while the window shows none.
+        /// </summary>
+        public UIC.Layouts.ToolBarLayoutBase LeftMenuPanelCaptionModel;
+
+        /// <summary>
+        /// Finds a channel by the digits the user types on this window.
+        /// </summary>
+        public UIC.UIManager.ChannelSearchManager AppWindowSearchManager = new UIC.UIManager.ChannelSearchManager(null);
+
+        /// <summary>
+        /// The search panel while a search shows; null otherwise.
+        /// </summary>
+        public UIC.ChannelList.Search.SearchTextPanelController CurrentSearchPanel
+        {
+            get { return AppWindowSearchManager.IsSearchModeVisible() ? AppWindowSearchManager.SearchTextPanel : null; }
+        }
+
+        /// <summary>
+        /// A page of the left menu is done (its button was not handled by the page): the menu goes
+        /// back to the page before it, or closes.
+        /// </summary>
+        public void IUIMainApi_Back(EBackType bt, ELeftSideDialogButton btn)
+        {
+            LeftSideManager.GoBack();
+        }
+
     }
 
     /// <summary>

@@ -1,37 +1,52 @@
-using System;
+using NoPCL;
 
 namespace UIC.MenuModels
 {
     /// <summary>
-    /// An item of a menu. An item with a submenu makes it when it opens (Opening); the others
-    /// run Clicked.
+    /// An item of a menu: its text, its picture or check box, and either the command it runs
+    /// when chosen or the sub-menu it opens.
     /// </summary>
     public class UicMenuItem
     {
         public enum EMenuLogos { None, Record, BulletIcon, ListTV, ListRadio }
 
-        public string Text;
-        public EMenuLogos MenuLogos;
-        public Func<UicMenuItemList> Opening;
-        public Action Clicked;
+        public delegate UicMenuItemList OpeningEventHandler();
 
-        public UicMenuItem(string text, EMenuLogos logo = EMenuLogos.None)
-        {
-            Text = text;
-            MenuLogos = logo;
-        }
+        public string Text;
+        public bool IsCheckable;
+        public bool Checked;
+        public EMenuLogos MenuLogos = EMenuLogos.None;
 
         /// <summary>
-        /// The item's submenu, made now; null for an item without one.
+        /// Run when the item is chosen.
+        /// </summary>
+        public SimpleEventHandler ClickEvent;
+
+        /// <summary>
+        /// Builds the item's sub-menu when it opens; null for an item without one.
+        /// </summary>
+        public OpeningEventHandler OpeningEvent;
+
+        public UicMenuItem(string text, SimpleEventHandler click)
+        {
+            Text = text;
+            ClickEvent = click;
+        }
+
+        public bool IsSubMenu { get { return OpeningEvent != null; } }
+
+        /// <summary>
+        /// The sub-menu as it is now; null for an item without one.
         /// </summary>
         public UicMenuItemList DoOpeningEvent()
         {
-            return Opening == null ? null : Opening();
+            return OpeningEvent != null ? OpeningEvent() : null;
         }
 
         public void DoClick()
         {
-            Clicked?.Invoke();
+            if (ClickEvent != null)
+                ClickEvent();
         }
     }
 }

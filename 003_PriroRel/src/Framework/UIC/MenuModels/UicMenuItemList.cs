@@ -4,7 +4,7 @@ using UIC.AppWindows;
 namespace UIC.MenuModels
 {
     /// <summary>
-    /// The items of a menu of a window, in their order.
+    /// The items of a menu, in order, for a window.
     /// </summary>
     public class UicMenuItemList : List<UicMenuItem>
     {
@@ -13,6 +13,13 @@ namespace UIC.MenuModels
         public UicMenuItemList(AppWindow wnd)
         {
             OwnerAppWindow = wnd;
+        }
+
+        public UicMenuItem Add(string text, NoPCL.SimpleEventHandler clicked)
+        {
+            var item = new UicMenuItem(text, clicked);
+            Add(item);
+            return item;
         }
     }
 }

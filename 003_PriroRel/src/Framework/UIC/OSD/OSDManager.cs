@@ -198,5 +198,14 @@ namespace UIC.OSD
             if (Mode != EOSDMode.None)
                 ApplyMode(Mode);
         }
+
+        /// <summary>
+        /// The left menu opened or closed: an opening menu takes the panel away from the picture.
+        /// </summary>
+        public void OnLeftMenuVisibleChanged(bool visible)
+        {
+            if (visible)
+                Show(EOSDMode.None);
+        }
     }
 }

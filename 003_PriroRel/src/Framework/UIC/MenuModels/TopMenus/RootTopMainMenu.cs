@@ -33,8 +33,8 @@ namespace UIC.MenuModels.TopMenus
 
         static UicMenuItem CreateModeItem(AppWindow wnd, string text, UicMenuItem.EMenuLogos logo, bool radio)
         {
-            var item = new UicMenuItem(text, logo);
-            item.Opening = () =>
+            var item = new UicMenuItem(text, null) { MenuLogos = logo };
+            item.OpeningEvent = () =>
             {
                 wnd.IUIMainApi_SwitchMode(wnd.LeftSideManager.LeftSideMode, radio ? ERightSideMode.RadioPanel : ERightSideMode.TvPanel, null);
                 var channels = new UicMenuItemList(wnd);
@@ -42,7 +42,7 @@ namespace UIC.MenuModels.TopMenus
                     if (ch.m_bRadio == radio)
                     {
                         Channel channel = ch;
-                        channels.Add(new UicMenuItem(ch.m_Number + " " + ch.m_Caption) { Clicked = () => Main.PlayChannel(channel) });
+                        channels.Add(new UicMenuItem(ch.m_Number + " " + ch.m_Caption, () => Main.PlayChannel(channel)));
                     }
                 return channels;
             };
