@@ -42,5 +42,13 @@ namespace ProgSharedRes
         {
             return Path.Combine(MyFolders.GetApplicationPath().GetPath(), UIImagesID2ImageSourceFromFile(id));
         }
+
+        /// <summary>
+        /// The program's image by its ID; null for none.
+        /// </summary>
+        public static Xamarin.Forms.ImageSource MyImageFromResource(string id)
+        {
+            return id == null ? null : Xamarin.Forms.ImageSource.FromFile(UIImagesID2ImageSourceFromFile(id));
+        }
     }
 }

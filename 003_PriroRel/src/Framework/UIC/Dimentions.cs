@@ -38,5 +38,32 @@ namespace UIC
         public static double TextBox2NumberWidth = 32;
         public static double ChannelInfoLogoWidth = 80;
         public static double ChannelInfoLogoHeight = 48;
+
+        /// <summary>
+        /// The channel list's rows: logo sizes (the large ones in the menu's list), caption and
+        /// description fonts and line limits, the now-programme's progress line and the gap
+        /// between rows.
+        /// </summary>
+        public static double ChList_LogoWidthDip = 64;
+        public static double ChList_LogoHeightDip = 40;
+        public static double ChList_LargeLogoWidthDip = 96;
+        public static double ChList_LargeLogoHeightDip = 60;
+        public static double ChList_CaptionFont = Font_Large;
+        public static double ChList_DescriptionFont = Font_Medium;
+        public static int ChList_MaxCaptionLines = 2;
+        public static int ChList_LargeMaxCaptionLines = 3;
+        public static int ChList_MaxDescriptionLines = 2;
+        public static int ChList_LargeMaxDescriptionLines = 3;
+        public static double GuideProgressHeightDip = EpgDurationLineHeight;
+        public static double ChannelsItemsBorderDip = 4;
+        /// <summary>
+        /// Icons of a channel's attributes, such as its recording.
+        /// </summary>
+        public static double ChannelAttrLogoSizeDip = 16;
+        /// <summary>
+        /// The logo of a channel shown as a tile.
+        /// </summary>
+        public static double GridLogoWidth = 96;
+        public static double GridLogoHeight = 64;
     }
 }

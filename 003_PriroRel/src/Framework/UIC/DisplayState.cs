@@ -64,8 +64,14 @@ namespace UIC
             bool first = ScreenWidthDip < 1;
             ScreenWidthDip = width;
             ScreenHeightDip = height;
+            OnScreenSizeChanged?.Invoke(this, EventArgs.Empty);
             if (!first && wasPortrait != IsPortrait)
                 OnChangeOrientation?.Invoke();
         }
+
+        /// <summary>
+        /// Raised after each new screen size.
+        /// </summary>
+        public event EventHandler OnScreenSizeChanged;
     }
 }

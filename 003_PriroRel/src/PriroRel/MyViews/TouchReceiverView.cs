@@ -15,7 +15,7 @@ namespace PriroRel.MyViews
 
         public TouchReceiverView()
         {
-            _FormsMyControlHelper = new FormsMyControlHelper(this, ProgSharedRes.MyColors.Transparent, false);
+            _FormsMyControlHelper = new FormsMyControlHelper(this, ProgSharedRes.MyColors.Transparent);
             _FormsMyControlHelper.IsFocusable = false;
             _FormsMyControlHelper.IsPressEffect = false;
             InputTransparent = false;

@@ -10,11 +10,9 @@ using Xamarin.Forms;
 using UIC;
 using UIC.Actions;
 using UIC.AppWindows;
-using UIC.UIElemetModels.EPG;
-using UIC.UIElementModels.SearchPanel;
+using UIC.ChannelList.Search;
 using UIC.UIElementModels.TopButtons;
 using UIC.Layouts;
-using ProgUWP.UIController;
 using UIC.LeftSide;
 using UIC.RightSide;
 using UIC.UIElementModels;
@@ -35,7 +33,7 @@ namespace PriroRel.UIEpg
 		public EpgPanelToolbarBase(AppWindow o)
 		{
 			OwnerAppWindow = o;
-			_ButtonBaseParams = new TopButtonsParams(null, false, o);
+			_ButtonBaseParams = new TopButtonsParams(o);
 			_MainLayout.BackgroundColor = MyColors.EpgPanelBackground;
 			_MainLayout.RowDefinitions.Add(new RowDefinition() { Height = GridLength.Auto });
 
@@ -57,7 +55,7 @@ namespace PriroRel.UIEpg
             _MyMainLayoutGroup.AddChild(new LeftSideForms.CaptionForms.FakeTopButtonForFixHeight(_ButtonBaseParams));
 
             // empty space for drag wnd
-            int nindex = _MyMainLayoutGroup.AddStarChild(new Grid() { HorizontalOptions = LayoutOptions.FillAndExpand },false);
+            int nindex = _MyMainLayoutGroup.AddStarChild(new Grid() { HorizontalOptions = LayoutOptions.FillAndExpand });
             _MainLayout.GridAdd(new NativeTouchReceiverMoveWnd(this.OwnerAppWindow), nindex, 0);
 		}
 
@@ -91,7 +89,7 @@ namespace PriroRel.UIEpg
 	{
 		EpgListPanel _EpgListPanel;
 
-		SearchEpgPanelHelper _SearchEpgPanelHelper;
+		SearchEpgPanelHelper _SearchEpgPanelHelper = new SearchEpgPanelHelper();
 
 		List<ITopPanelItem> _TopButtons = new List<ITopPanelItem>();
 
@@ -189,7 +187,7 @@ namespace PriroRel.UIEpg
 
 			// Leaving or entering search mode can change which buttons apply, so their visibility
 			// is refreshed for the current side modes before the widths are redistributed.
-			ELeftSideMode lmode = _EpgListPanel.OwnerAppWindow.IUIMainApi_GetMenuMode();
+			ELeftSideMode lmode = _EpgListPanel.OwnerAppWindow.LeftSideManager.LeftSideMode;
 			ERightSideMode rmode = _EpgListPanel.OwnerAppWindow.IUIMainApi_VideoPanel_GetMode();
 			foreach (ITopPanelItem p in _TopButtons)
 			{

@@ -21,5 +21,10 @@ namespace EPG.Data
         {
             return Channels.Find(c => c.OrigenalChannel != null && c.OrigenalChannel.m_ID.CompareIDes(id) == 0);
         }
+
+        /// <summary>
+        /// The language in which the guide's texts are read.
+        /// </summary>
+        public BaseTypes.LanguageID MainBaseDefaultLanguage = BaseTypes.LanguageID.Default();
     }
 }

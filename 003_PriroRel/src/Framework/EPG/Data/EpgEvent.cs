@@ -19,5 +19,16 @@ namespace EPG.Data
         {
             return Text;
         }
+
+        /// <summary>
+        /// Set on a row that stands for a day's header in a flat list of programmes; its name is
+        /// the header's text.
+        /// </summary>
+        public bool IsFakeEventForDayHeader;
+
+        public static EpgEvent CreateFakeEventForDayHeader(string caption)
+        {
+            return new EpgEvent { IsFakeEventForDayHeader = true, Text = new EpgEventText { Name = caption, Description = "" } };
+        }
     }
 }

@@ -26,5 +26,7 @@ namespace UIC.Actions
         KEYCODE_ENTER = ENTER,
         OK = ENTER,
         eNavCenter = ENTER,
+        PAGE_UP = 92,
+        PAGE_DOWN = 93,
     }
 }

@@ -90,6 +90,22 @@ namespace UIC.AppWindows
         public virtual void MinimizeWindow()
         {
         }
+
+        /// <summary>
+        /// A mouse wheel step that no view took: up turns the volume up, down turns it down.
+        /// </summary>
+        public void OnGlobalMouseWheelHook(int delta)
+        {
+            if (delta > 0)
+                Actions.ActionsManager._m.Execute(Actions.EAction.VodVolumePlusVolume);
+            else if (delta < 0)
+                Actions.ActionsManager._m.Execute(Actions.EAction.VodVolumeMinusVolume);
+        }
+
+        /// <summary>
+        /// The window's place in the channel list.
+        /// </summary>
+        public readonly ChannelList.ChannelListState ChannelListState = new ChannelList.ChannelListState();
     }
 
     /// <summary>

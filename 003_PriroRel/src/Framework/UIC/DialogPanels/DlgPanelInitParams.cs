@@ -6,5 +6,11 @@ namespace UIC.DialogPanels
     public class DlgPanelInitParams
     {
         public object ObjectParam;
+
+        /// <summary>
+        /// The title and text of a message box page.
+        /// </summary>
+        public string Caption;
+        public string DialogText;
     }
 }

@@ -18,5 +18,17 @@ namespace UIC.Helpers
             UpdatedKey = key;
             bIsDown = isDown;
         }
+
+        /// <summary>
+        /// Set on the key going up after it was held long.
+        /// </summary>
+        public bool bIsLongPress;
+
+        /// <summary>
+        /// A key from a platform that counts its repeats; a repeat acts as a press here.
+        /// </summary>
+        public UICKeyEventArgs(MyKeycode key, int repeatCount, bool isUp) : this(key, !isUp)
+        {
+        }
     }
 }

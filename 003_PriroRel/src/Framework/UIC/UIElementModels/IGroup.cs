@@ -10,5 +10,10 @@ namespace UIC.UIElementModels
         void AddChild(View view);
         object IGroup_GetParent();
         object IGroup_GetChild(int index);
+
+        /// <summary>
+        /// Adds the view in a place that takes the room the others leave; returns its index.
+        /// </summary>
+        int AddStarChild(View view);
     }
 }

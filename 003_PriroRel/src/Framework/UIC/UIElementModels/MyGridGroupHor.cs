@@ -31,5 +31,16 @@ namespace UIC.UIElementModels
         {
             return _Grid.Children[index];
         }
+
+        /// <summary>
+        /// In a new Star column: the column's index.
+        /// </summary>
+        public int AddStarChild(View view)
+        {
+            int column = _Grid.ColumnDefinitions.Count;
+            _Grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
+            _Grid.Children.Add(view, column, 0);
+            return column;
+        }
     }
 }

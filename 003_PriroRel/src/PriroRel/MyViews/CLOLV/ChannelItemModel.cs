@@ -1,20 +1,11 @@
 using System.Drawing;
 using Xamarin.Forms;
-using ProgCommon;
 using PriroRel.Code;
 using ProgSharedRes;
 using UIC.ChannelList;
-using UIC.ChannelList.EpgList;
-using UIC.ChannelList.LcnList;
-using UIC.MAUtils;
 using UIC.OptionsElements;
-using UIC.PlatformDepended.IMenus;
 using UIC.UIElementModels.List;
-using ColorManager = PriroRel.Code.ColorManager;
 using Rectangle = Xamarin.Forms.Rectangle;
-using Device = UIC.UIElementModels.VPM.TopSide.FramePanel.P2_TopMain.IFormsDepended;
-using UIC.UIElementModels.VPM.TopSide.FramePanel.P2_TopMain;
-using MenuModelsFactory = UIC.PlatformDepended.API.Menus;
 using PriroRel.MyViews.Helpers;
 
 namespace PriroRel.MyViews.CLOLV

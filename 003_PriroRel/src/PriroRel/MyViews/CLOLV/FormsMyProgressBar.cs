@@ -1,5 +1,4 @@
 using Xamarin.Forms;
-using PriroRel.MyViews.Helpers.API;
 
 namespace PriroRel.MyViews.CLOLV
 {

@@ -1,22 +1,12 @@
 using ChList;
-using PriroRel.CodeUICommand.Code;
 using PriroRel.MyViews.Helpers;
 using JalneRia = ProgSharedRes;
 using UIC;
 using UIC.ChannelList;
-using UIC.CLORepositioningSchedulers;
-using UIC.Customization;
-using UIC.Theme;
 using UIC.UIElementModels.List;
-using UIC.UIViewModels.Background;
 using Xamarin.Forms;
-using PriroRel.Code.FtvPopupMenus;
-using UIC.FtvPopupMenus;
+using static PriroRel.Code.FtvPopupMenus;
 using CPC.Customization;
-using PriroRel.MyViews.Interfaces;
-using CPC.LogoCP;
-using CPC.LogoCP.SplitLiveServers;
-using PriroRel.MyViews.Menus;
 
 namespace PriroRel.MyViews.CLOLV
 {

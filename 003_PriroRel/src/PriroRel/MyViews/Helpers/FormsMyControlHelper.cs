@@ -46,5 +46,35 @@ namespace PriroRel.MyViews.Helpers
             }
             remove { _Click -= value; }
         }
+
+        public delegate void MyKeyPressHandler(object sender, UIC.Helpers.UICKeyEventArgs args, ref bool handled);
+
+        /// <summary>
+        /// The keys that come to the view while it has the focus; a handler sets handled when it
+        /// used the key. A field, so that an owner may replace the handlers another set.
+        /// </summary>
+        public MyKeyPressHandler MyKeyPress;
+
+        private Action<UIC.UIElementModels.List.EClickSource> _CallContextMenu;
+        private TapGestureRecognizer _SecondaryTap;
+
+        /// <summary>
+        /// Raised by a tap of the right mouse button on the view, which asks for its menu. Added
+        /// like Click, with the first handler.
+        /// </summary>
+        public event Action<UIC.UIElementModels.List.EClickSource> CallContextMenu
+        {
+            add
+            {
+                if (_SecondaryTap == null)
+                {
+                    _SecondaryTap = new TapGestureRecognizer { Buttons = ButtonsMask.Secondary };
+                    _SecondaryTap.Tapped += (s, e) => _CallContextMenu?.Invoke(UIC.UIElementModels.List.EClickSource.RightMouseButton);
+                    _View.GestureRecognizers.Add(_SecondaryTap);
+                }
+                _CallContextMenu += value;
+            }
+            remove { _CallContextMenu -= value; }
+        }
     }
 }

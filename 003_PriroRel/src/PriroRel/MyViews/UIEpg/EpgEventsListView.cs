@@ -3,25 +3,15 @@ using System.Collections.Generic;
 using CPC.Customization;
 using PriroRel.FtvAppWindows;
 using PriroRel.MyViews.Helpers;
-using PriroRel.MyViews.UIEpg.BaseDaysGroupedListViews;
 using UIC;
 using UIC.AppWindows;
 using UIC.DialogPanels;
 using UIC.Helpers;
 using UIC.LeftSide;
 using UIC.OptionsElements;
-using UIC.PlatformDepended.IMenus;
-using UIC._Debug;
-using UIC.Localize;
-using UIC.MenuCommands;
 using UIC.MenuModels;
 using UIC.RightSide.UicEpg;
 using UIC.UIElementModels.List;
-using UIC.UIElementModels.ListItems;
-using UIC.UIElementModels.P2;
-using UIC.UIElementModels.T1;
-using UIC.UIElementModels.VPM.TopSide.FramePanel;
-using UIC.UIElementModels.VPM.TopSide.FramePanel.P3_TopToolbar;
 using Xamarin.Forms;
 using UIC.PlatformDepended.API;
 using NoPCL;
@@ -252,7 +242,7 @@ namespace PriroRel.MyViews.UIEpg
                     Grid.SetRowSpan(markGrid, 2);
                 }
                 // The cell itself takes focus only on Windows CPC platforms and WindowsPhone7.
-                bool focusThis = GlobalCPC.IsAnyWindowsCpcPlatform || GlobalCPC.CpcPlatform == CPCPlatform.WindowsPhone7;
+                bool focusThis = GlobalCPC.IsAnyWindowsCpcPlatform || GlobalCPC.CpcPlatform == ECpcPlatform.WindowsPhone7;
                 AfterConstructor(_MainLayout, focusThis);
                 View = _MainLayout;
                 _MainLayout.SizeChanged += MainLayout_SizeChanged;

@@ -13,7 +13,7 @@ namespace PriroRel.WPF.NativeViews
     /// </summary>
     class NativeChannelListViewRenderer : ViewRenderer<View, System.Windows.Controls.ListView>, MyViews.NativeChannelListView.INativeChannelListViewRenderer
     {
-        public NativeChannelList.WpfChannelListView _List;
+        public Renderers.NativeChannelList.WpfChannelListView _List;
         RendererNavigationHelper _Helper;
         NativeChannelListView _View;
 
@@ -45,7 +45,7 @@ namespace PriroRel.WPF.NativeViews
 
                 if (_List != null)
                 {
-                    _List.OnDestory2();
+                    _List.OnDestroy();
                     _List = null;
                 }
             }
@@ -55,7 +55,7 @@ namespace PriroRel.WPF.NativeViews
                 _View = (NativeChannelListView)e.NewElement;
                 // The list is built on the view's model, so the model must be set before the
                 // element reaches the renderer.
-                _List = new NativeChannelList.WpfChannelListView(_View._Model, _View);
+                _List = new Renderers.NativeChannelList.WpfChannelListView(_View._Model, _View);
                 _View.Renderer = _List;
 
                 SetNativeControl(_List);
@@ -70,7 +70,7 @@ namespace PriroRel.WPF.NativeViews
 
 
                 // The list serves both as the menu target and as its owner.
-                PriroRel.Code.FtvPopupMenus.SetChannelListContextMenu(_List, _List);
+                PriroRel.Code.FtvPopupMenus.SetChannelListContextMenu(_List, _List, _View._Model.OwnerAppWindow);
 
             }
         }

@@ -1,6 +1,6 @@
 using Xamarin.Forms.Platform.WPF;
 using Xamarin.Forms;
-using PriroRel.MyViews.UIEPG;
+using PriroRel.MyViews.UIEpg;
 using PriroRel.MyViews;
 using PriroRel.WPF.NativeViews.Helpers;
 using PriroRel.WPF.Code;
@@ -15,7 +15,7 @@ namespace PriroRel.WPF.NativeViews
     /// </summary>
     class NativeEpgEventsListViewRenderer : ViewRenderer<View, System.Windows.Controls.ListView>, MyViews.NativeChannelListView.INativeChannelListViewRenderer
     {
-        public NativeEpg.WpfEpgEventsListView _List;
+        public Renderers.NativeEpg.WpfEpgEventsListView _List;
         RendererNavigationHelper _Helper;
         NativeEpgEventsListView _View;
 
@@ -50,7 +50,7 @@ namespace PriroRel.WPF.NativeViews
             {
                 _View = (NativeEpgEventsListView)e.NewElement;
             
-                _List = new NativeEpg.WpfEpgEventsListView(_View);
+                _List = new Renderers.NativeEpg.WpfEpgEventsListView(_View);
             
                 _List.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 // The view talks to the native list directly through Renderer; NavRenderer is set

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using UIC.Actions;
 using UIC.UIElementModels.TopButtons;
 
 namespace UIC.ChannelList.Search
@@ -25,5 +27,25 @@ namespace UIC.ChannelList.Search
         }
 
         public IPanel Panel;
+
+        public bool IsSearchMode { get; private set; }
+
+        /// <summary>
+        /// Raised after the search opened (true) or closed (false).
+        /// </summary>
+        public event Action<bool> SearchModeChanged;
+
+        /// <summary>
+        /// Opens the search (any mode but Off) or closes it. The search starts empty whatever key
+        /// opened it (firstKey, None for a button).
+        /// </summary>
+        public void SwitchSearchModeView(ESearchMode mode, MyKeycode firstKey)
+        {
+            bool on = mode != ESearchMode.Off;
+            if (on == IsSearchMode)
+                return;
+            IsSearchMode = on;
+            SearchModeChanged?.Invoke(on);
+        }
     }
 }

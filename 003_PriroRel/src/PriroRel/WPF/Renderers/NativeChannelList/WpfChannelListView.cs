@@ -5,21 +5,15 @@ using System.Windows.Input;
 using System.Windows;
 using BaseTypes;
 using ChList;
-using ChList.Tree;
-using BaseModels.List;
 using PriroRel.WPF.Code;
 using UIC.ChannelList;
 using UIC.Managers;
 using PriroRel.FtvAppWindows;
-using PriroRel.Tv;
 
 using System.Windows.Media;
 using UIC.Actions;
 using UIC.AppWindows;
 using UIC.Helpers;
-using UIC.Utils;
-using BaseModels.Associatecd;
-using UIC.Settings;
 using UIC;
 using UIC.UIElementModels.List;
 
@@ -160,7 +154,7 @@ namespace PriroRel.WPF.Renderers.NativeChannelList
     }
 
     #region IChannelListView
-    public void AfterFormsRendererInit(Helpers.RendererNavigationHelper helper)
+    public void AfterFormsRendererInit(NativeViews.Helpers.RendererNavigationHelper helper)
     {
     }
 
@@ -362,7 +356,7 @@ namespace PriroRel.WPF.Renderers.NativeChannelList
       if (noChannels)
       {
         sampleMode = UIC.ChannelList.ChannelItemBaseModel.EMode.Empty;
-        list.Add(new EmptyListModel("No channels"));
+        list.Add(new EmptyListModel());
       }
       this.ItemsSource = list;
       // Kept so SetSpecialItemMark can index the same list that was bound.

@@ -4,7 +4,7 @@ using ProgSharedRes;
 using CPC.Loc;
 using static UIC.Dimentions;
 
-namespace PriroRel.WPF.Renderers.NativeEpg
+namespace PriroRel.WPF.Renderers.NativeChannelList
 {
   /// <summary>
   /// Placeholder row bound to the empty-list template; list views exclude it from click handling by

@@ -1,7 +1,6 @@
 using BaseTypes;
 using System;
 using System.Runtime.CompilerServices;
-using UIC.DataRepresentations;
 using JalneRia = ProgSharedRes;
 using Xamarin.Forms.Platform.WPF;
 using System.Windows.Media;

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows;
 using UIC.RightSide.UicEpg;
-using BaseModels.List;
 using System;
 using System.Windows.Media;
 using Xamarin.Forms.Platform.WPF;
@@ -13,10 +12,7 @@ using UIC.Actions;
 using UIC.AppWindows;
 using UIC.Helpers;
 using UIC.Managers;
-using PriroRel.MyViews.UIEPG;
-using static UIC.UIElementModels.BaseListKeyImp.IBaseListKeyImpOwner_Static_Imp;
-using UIC.Settings;
-using BaseModels.Associatecd;
+using PriroRel.MyViews.UIEpg;
 using BaseTypes;
 using static UIC.RightSide.UicEpg.EpgListItemModelsList;
 using UIC.RightSide.Scheduler;
@@ -154,7 +150,7 @@ namespace PriroRel.WPF.Renderers.NativeEpg
     {
     }
 
-    public void AfterFormsRendererInit(Helpers.RendererNavigationHelper helper)
+    public void AfterFormsRendererInit(NativeViews.Helpers.RendererNavigationHelper helper)
     {
     }
 
@@ -280,7 +276,7 @@ namespace PriroRel.WPF.Renderers.NativeEpg
       _EpgListModel.ListStateAndBackground.OnMarkedItem(null, false);
       _oldSelectedIndex = -1;
       // Any non-normal events mode shows the empty template.
-      SetItemTemplateType(_EpgListModel.EventsMode != UIC.RightSide.UicEpg.EpgListModel.EpgListModelMode.Normal);
+      SetItemTemplateType(_EpgListModel.EventsMode != UIC.RightSide.UicEpg.EpgListModel.EEventsMode.Normal);
       this.ItemsSource = _ItemsList;
       // EndInit has no matching BeginInit here.
       this.EndInit();
@@ -288,7 +284,7 @@ namespace PriroRel.WPF.Renderers.NativeEpg
 
     public bool IsNoEvents()
     {
-      return _EpgListModel.EventsMode != UIC.RightSide.UicEpg.EpgListModel.EpgListModelMode.Normal;
+      return _EpgListModel.EventsMode != UIC.RightSide.UicEpg.EpgListModel.EEventsMode.Normal;
     }
 
     public bool SetSelectedItem(int index, EEnsureVisibleMode evm)

@@ -1,0 +1,13 @@
+namespace UIC.Actions
+{
+    public static class MyKeycodes
+    {
+        /// <summary>
+        /// The key that confirms: OK on the remote control, Enter on the keyboard.
+        /// </summary>
+        public static bool IsOKKey(MyKeycode key)
+        {
+            return key == MyKeycode.ENTER;
+        }
+    }
+}
