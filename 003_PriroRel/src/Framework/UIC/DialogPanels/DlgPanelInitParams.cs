@@ -12,5 +12,10 @@ namespace UIC.DialogPanels
         /// </summary>
         public string Caption;
         public string DialogText;
+
+        /// <summary>
+        /// A second object the page opens on, such as the programme a menu is about.
+        /// </summary>
+        public object TagForResultOrSecondParam;
     }
 }

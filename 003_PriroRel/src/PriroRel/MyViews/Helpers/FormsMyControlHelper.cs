@@ -56,21 +56,21 @@ namespace PriroRel.MyViews.Helpers
         public MyKeyPressHandler MyKeyPress;
 
         private Action<UIC.UIElementModels.List.EClickSource> _CallContextMenu;
-        private TapGestureRecognizer _SecondaryTap;
+        private ClickGestureRecognizer _SecondaryClick;
 
         /// <summary>
-        /// Raised by a tap of the right mouse button on the view, which asks for its menu. Added
+        /// Raised by a click of the right mouse button on the view, which asks for its menu. Added
         /// like Click, with the first handler.
         /// </summary>
         public event Action<UIC.UIElementModels.List.EClickSource> CallContextMenu
         {
             add
             {
-                if (_SecondaryTap == null)
+                if (_SecondaryClick == null)
                 {
-                    _SecondaryTap = new TapGestureRecognizer { Buttons = ButtonsMask.Secondary };
-                    _SecondaryTap.Tapped += (s, e) => _CallContextMenu?.Invoke(UIC.UIElementModels.List.EClickSource.RightMouseButton);
-                    _View.GestureRecognizers.Add(_SecondaryTap);
+                    _SecondaryClick = new ClickGestureRecognizer { Buttons = ButtonsMask.Secondary };
+                    _SecondaryClick.Clicked += (s, e) => _CallContextMenu?.Invoke(UIC.UIElementModels.List.EClickSource.RightMouseButton);
+                    _View.GestureRecognizers.Add(_SecondaryClick);
                 }
                 _CallContextMenu += value;
             }

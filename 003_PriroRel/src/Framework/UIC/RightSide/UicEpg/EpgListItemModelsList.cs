@@ -1,15 +1,19 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using EPG.Data;
 using UIC.RightSide.Scheduler;
 
 namespace UIC.RightSide.UicEpg
 {
     /// <summary>
-    /// The rows of an EPG list model, made by the platform's item factory when it set one.
+    /// The rows of an EPG list model, made by the platform's item factory when it set one. A list
+    /// bound to it hears when the rows are made again.
     /// </summary>
-    public class EpgListItemModelsList : IEnumerable<EpgEventItemModel>
+    public class EpgListItemModelsList : IEnumerable<EpgEventItemModel>, INotifyCollectionChanged
     {
+        public event NotifyCollectionChangedEventHandler CollectionChanged;
+
         public interface IItemFactory
         {
             EpgEventItemModel CreateItem(EpgEventItemModel.EpgEventItemModelParams p, EpgEvent ev);
@@ -60,6 +64,7 @@ namespace UIC.RightSide.UicEpg
             foreach (EpgEvent ev in events)
                 items.Add(_ItemFactory != null ? _ItemFactory.CreateItem(p, ev) : new EpgEventItemModel(p, ev));
             _Items = items;
+            CollectionChanged?.Invoke(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
         }
 
         internal void UpdateRecordIntervals(SchedulerTimeIntervals recordIntervals)
