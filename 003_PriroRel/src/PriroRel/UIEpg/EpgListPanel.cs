@@ -1,6 +1,5 @@
 using System;
 using System.Threading;
-using BaseTypes;
 using CPC.Engines;
 using CPC.PlatformDepended;
 using EPG;
