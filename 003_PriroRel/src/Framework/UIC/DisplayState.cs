@@ -59,6 +59,11 @@ namespace UIC
         public event Action OnChangeOrientation;
 
         /// <summary>
+        /// Raised after each new screen size.
+        /// </summary>
+        public event EventHandler OnScreenSizeChanged;
+
+        /// <summary>
         /// The density of the screen the process started on, before a change of scale.
         /// </summary>
         public static double OrigenalScaledDensity = 1.0;
@@ -72,6 +77,7 @@ namespace UIC
             bool first = ScreenWidthDip < 1;
             ScreenWidthDip = width;
             ScreenHeightDip = height;
+            OnScreenSizeChanged?.Invoke(this, EventArgs.Empty);
             if (!first && wasPortrait != IsPortrait)
                 OnChangeOrientation?.Invoke();
         }

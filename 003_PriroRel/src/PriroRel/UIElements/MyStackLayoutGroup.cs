@@ -23,13 +23,14 @@ namespace PriroRel.UIElements
         /// <summary>
         /// The view expands along the stack to take the room left.
         /// </summary>
-        public void AddStarChild(View view)
+        public int AddStarChild(View view)
         {
             if (_Layout.Orientation == StackOrientation.Vertical)
                 view.VerticalOptions = LayoutOptions.FillAndExpand;
             else
                 view.HorizontalOptions = LayoutOptions.FillAndExpand;
             _Layout.Children.Add(view);
+            return _Layout.Children.Count - 1;
         }
 
         public void ClearChilds()

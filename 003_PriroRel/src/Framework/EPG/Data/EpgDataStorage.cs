@@ -88,5 +88,10 @@ namespace EPG.Data
             int i = ch.Events.FindEventForTime(utcNow);
             return i >= 0 ? ch.Events[i] : null;
         }
+
+        /// <summary>
+        /// The language in which the guide's texts are read.
+        /// </summary>
+        public BaseTypes.LanguageID MainBaseDefaultLanguage = BaseTypes.LanguageID.Default();
     }
 }

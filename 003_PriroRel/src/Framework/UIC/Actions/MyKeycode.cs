@@ -36,5 +36,7 @@ namespace UIC.Actions
         DIGIT_7 = 14,
         DIGIT_8 = 15,
         DIGIT_9 = 16,
+        PAGE_UP = 92,
+        PAGE_DOWN = 93,
     }
 }

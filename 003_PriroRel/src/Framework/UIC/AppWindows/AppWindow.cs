@@ -321,6 +321,11 @@ namespace UIC.AppWindows
             LeftSideManager.GoBack();
         }
 
+
+        /// <summary>
+        /// The window's place in the channel list.
+        /// </summary>
+        public readonly ChannelList.ChannelListState ChannelListState = new ChannelList.ChannelListState();
     }
 
     /// <summary>

@@ -23,5 +23,15 @@ namespace UIC.Helpers
         /// 0 for the first key-down of a press; counts up while the key repeats.
         /// </summary>
         public int RepeatCount0ForFirst;
+        /// Set on the key going up after it was held long.
+        /// </summary>
+        public bool bIsLongPress;
+
+        /// <summary>
+        /// A key from a platform that counts its repeats; a repeat acts as a press here.
+        /// </summary>
+        public UICKeyEventArgs(MyKeycode key, int repeatCount, bool isUp) : this(key, !isUp)
+        {
+        }
     }
 }

@@ -12,9 +12,9 @@ namespace UIC.UIElementModels
         object IGroup_GetChild(int index);
 
         /// <summary>
-        /// Adds view to take the room the other children leave.
+        /// Adds the view in a place that takes the room the others leave; returns its index.
         /// </summary>
-        void AddStarChild(View view);
+        int AddStarChild(View view);
         void ClearChilds();
         int GetChildCount();
     }

@@ -33,13 +33,14 @@ namespace UIC.UIElementModels
         }
 
         /// <summary>
-        /// The child gets a Star column, which takes the width the others leave.
+        /// In a new Star column: the column's index.
         /// </summary>
-        public void AddStarChild(View view)
+        public int AddStarChild(View view)
         {
             int column = _Grid.ColumnDefinitions.Count;
             _Grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
             _Grid.Children.Add(view, column, 0);
+            return column;
         }
 
         /// <summary>

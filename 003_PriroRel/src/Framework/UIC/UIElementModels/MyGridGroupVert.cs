@@ -20,16 +20,17 @@ namespace UIC.UIElementModels
             Add(view, GridLength.Auto);
         }
 
-        public void AddStarChild(View view)
+        public int AddStarChild(View view)
         {
-            Add(view, GridLength.Star);
+            return Add(view, GridLength.Star);
         }
 
-        private void Add(View view, GridLength height)
+        private int Add(View view, GridLength height)
         {
             int row = _Grid.RowDefinitions.Count;
             _Grid.RowDefinitions.Add(new RowDefinition { Height = height });
             _Grid.Children.Add(view, 0, row);
+            return row;
         }
 
         public void ClearChilds()

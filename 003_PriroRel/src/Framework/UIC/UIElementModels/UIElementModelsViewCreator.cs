@@ -32,6 +32,11 @@ namespace UIC.UIElementModels
             void ILeftMenuPageOwnerApi_AddButtonsTo(BaseDlgPanel context, IGroup panel);
         }
 
+        /// <summary>
+        /// The platform's views of the lists; set at start.
+        /// </summary>
+        public static IUIElementsFactory Factory;
+
         public readonly IGroup Parent;
         public readonly IButtonsControl Buttons;
         private readonly ILeftMenuPageOwnerApi _Owner;

@@ -139,6 +139,28 @@ namespace PriroRel.MyViews.Helpers
                 _View.BackgroundColor = ProgSharedRes.MyColors.MouseOverColor;
             else
                 _View.BackgroundColor = _Background;
+
+        private Action<UIC.UIElementModels.List.EClickSource> _CallContextMenu;
+        private ClickGestureRecognizer _SecondaryClick;
+
+        /// <summary>
+        /// Raised by a click of the right mouse button on the view, which asks for its menu. Added
+        /// like Click, with the first handler.
+        /// </summary>
+        public event Action<UIC.UIElementModels.List.EClickSource> CallContextMenu
+        {
+            add
+            {
+                if (_SecondaryClick == null)
+                {
+                    _SecondaryClick = new ClickGestureRecognizer { Buttons = ButtonsMask.Secondary };
+                    _SecondaryClick.Clicked += (s, e) => _CallContextMenu?.Invoke(UIC.UIElementModels.List.EClickSource.RightMouseButton);
+                    _View.GestureRecognizers.Add(_SecondaryClick);
+                }
+                _CallContextMenu += value;
+            }
+            remove { _CallContextMenu -= value; }
+        }
         }
     }
 }

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using UIC.Actions;
 using UIC.UIElementModels.TopButtons;
 
 namespace UIC.ChannelList.Search
@@ -36,7 +38,7 @@ namespace UIC.ChannelList.Search
 
         public ISearchTextPanelOwner Owner;
 
-        public ESearchMode Mode = ESearchMode.Off;
+        public ESearchMode Mode { get; private set; } = ESearchMode.Off;
         public SearchState.ESearchMode SearchKind = SearchState.ESearchMode.EpgPrograms;
 
         /// <summary>
@@ -47,19 +49,31 @@ namespace UIC.ChannelList.Search
         public bool IsSearchMode { get { return Mode != ESearchMode.Off; } }
 
         /// <summary>
+        /// Raised after the search opened (true) or closed (false).
+        /// </summary>
+        public event Action<bool> SearchModeChanged;
+
+        /// <summary>
+        /// Opens the search (any mode but Off) or closes it. The search starts empty whatever key
+        /// opened it (firstKey, None for a button).
+        /// </summary>
+        public void SwitchSearchModeView(ESearchMode mode, MyKeycode firstKey)
+        {
+            if (mode == Mode)
+                return;
+            Mode = mode;
+            Text = "";
+            SearchModeChanged?.Invoke(IsSearchMode);
+        }
+
+        /// <summary>
         /// RC starts a search by the remote's digits; EpgPrograms leaves it for the programme
         /// search, which waits for its text.
         /// </summary>
         public void SwitchSearchModeView(SearchState.ESearchMode state)
         {
             SearchKind = state;
-            if (state == SearchState.ESearchMode.RC)
-                Mode = ESearchMode.Single;
-            else
-            {
-                Mode = ESearchMode.Off;
-                Text = "";
-            }
+            SwitchSearchModeView(state == SearchState.ESearchMode.RC ? ESearchMode.Single : ESearchMode.Off, MyKeycode.None);
         }
     }
 }
