@@ -41,5 +41,21 @@ namespace CPC.Engines
             bMute = mute;
             OnChanged?.Invoke();
         }
+
+        /// <summary>
+        /// The + and - keys' step.
+        /// </summary>
+        public int Step = 5;
+
+        /// <summary>
+        /// The sound starts with the saved volume (0-100), mute and step.
+        /// </summary>
+        public void OnStart(int volume100, bool mute, int step)
+        {
+            Volume = Math.Max(0, Math.Min(100, volume100));
+            bMute = mute;
+            Step = step;
+            OnChanged?.Invoke();
+        }
     }
 }

@@ -96,6 +96,12 @@ namespace BaseEngine
             Log.WriteLine("Record stopped: " + rec.FileName);
             StaticEngineEvents.DoUpdateRecordState(rec, ERecordUpdateType.Stop);
         }
+
+        /// <summary>
+        /// What a pause request did: paused (Yes), resumed (No), or nothing, as nothing can be
+        /// paused now.
+        /// </summary>
+        public enum EPauseResult { Yes, No, ErrorCommandNotAllowedNow }
     }
 
     /// <summary>
@@ -106,6 +112,14 @@ namespace BaseEngine
         public static GraphID Current()
         {
             return Main.GetCurrentGraph().ID;
+        }
+
+        /// <summary>
+        /// The graph the program's player plays in: the stand-in engine's one graph.
+        /// </summary>
+        public static GraphID MediaPlayerGraphID()
+        {
+            return Current();
         }
     }
 }

@@ -58,6 +58,9 @@ namespace CPC.Engines
             }
         }
 
+        /// <summary>
+        /// The program's player pauses and resumes with the buffer.
+        /// </summary>
         public void Pause()
         {
             lock (this)
@@ -67,6 +70,8 @@ namespace CPC.Engines
                 _UtcPausedAt = DateTime.UtcNow;
                 bPaused = true;
             }
+            if (Main.PlaybackEngine != null)
+                Main.PlaybackEngine.GetPlayer().DoPause();
         }
 
         public void Resume()
@@ -78,6 +83,8 @@ namespace CPC.Engines
                 _Delay += DateTime.UtcNow - _UtcPausedAt;
                 bPaused = false;
             }
+            if (Main.PlaybackEngine != null)
+                Main.PlaybackEngine.GetPlayer().DoPlay();
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 // Stand-in for the TV engine (a host that can't be had here): its channels and guide, read from
-// a small XML data file (format in TvEngine.xml beside this file), and the channel it plays.
+// a small XML data file (format in TvEngine.xml beside this file), and the channel it plays,
+// through the program's player when the platform makes one.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -8,6 +9,8 @@ using System.Linq;
 using System.Xml.Linq;
 using BaseEngine;
 using BaseTypes;
+using CPC.Engines.Settings;
+using CPC.PlatformDepended;
 using EPG;
 using EPG.Data;
 
@@ -29,7 +32,7 @@ namespace CPC.Engines
 
         public static string DefaultDataFile => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TvEngine.xml");
 
-        private static readonly Graph _Graph = new Graph();
+        private static readonly Graph _Graph = new ProgEngine.MeldaTraGraph();
 
         public static Graph GetCurrentGraph()
         {
@@ -39,7 +42,8 @@ namespace CPC.Engines
         /// <summary>
         /// Reads the channels and their guide, replacing what was loaded. A relative source is
         /// taken from the data file's folder. Throws on a file that can't be read or is not in
-        /// the format; then nothing changes.
+        /// the format; then nothing changes. The engine's log (engine.log in that folder) exists
+        /// from then on, off until logging is turned on.
         /// </summary>
         public static void Load(string file)
         {
@@ -99,6 +103,8 @@ namespace CPC.Engines
             Channels = channels;
             Nodes = nodes;
             IsProgEngineWorking = true;
+            if (Log.g_EngineLog == null)
+                Log.g_EngineLog = new Log(Path.Combine(dir, "engine.log"), false);
             PlatformDepended.EnginesCreator.bProgEngineLoaded = true;
             Log.WriteLine("TV engine: " + channels.Count + " channels from " + file);
         }
@@ -106,7 +112,9 @@ namespace CPC.Engines
         /// <summary>
         /// Plays the channel: it becomes the current one, with its guide; its source decides the
         /// graph status (an error when it is empty or a missing file) and a new time-shift buffer
-        /// begins. A recording of the previous channel stops.
+        /// begins. A recording of the previous channel stops. A good source plays through the
+        /// playback engine (PlaybackEngine), which reports its state as the graph status from
+        /// then on; a bad one stops what the engine played.
         /// </summary>
         public static void PlayChannel(Channel ch)
         {
@@ -119,6 +127,11 @@ namespace CPC.Engines
                 error = "The channel has no source";
             else if (!(Uri.TryCreate(ch.m_Source, UriKind.Absolute, out Uri uri) && !uri.IsFile) && !File.Exists(ch.m_Source))
                 error = "Source not found: " + ch.m_Source;
+
+            if (error == null)
+                error = PlayThroughPlayer(ch);
+            else if (PlaybackEngine != null)
+                PlaybackEngine.GetPlayer().MPStop();
 
             CurrentChannelStore.SetCurrent(ch);
             EpgInstance.MainStorage.CurrentEpgChannel = EpgInstance.MainStorage.GetChannel(ch.m_ID);
@@ -150,6 +163,57 @@ namespace CPC.Engines
             if (string.IsNullOrEmpty(s))
                 throw new InvalidDataException(e.Name + " without " + name + ": " + e);
             return s;
+        }
+
+        /// <summary>
+        /// Raised when a channel starts playing on an engine: ok is false when it could not play.
+        /// </summary>
+        public static event Action<bool, EPlaybackEngineType> OnCreatePlaybackEngine;
+
+        /// <summary>
+        /// The engine that plays the channels' sources through the program's player: made by the
+        /// platform's creator (EnginesCreator._m) of the kind EnginesSettings.PlaybackEngineType
+        /// when the first good channel plays; null before, and while no creator is set (then a
+        /// channel only changes the state).
+        /// </summary>
+        public static IBaseEngine PlaybackEngine { get; private set; }
+        private static EPlaybackEngineType _PlaybackEngineType;
+
+        /// <summary>
+        /// Plays the source through the playback engine, which takes the volume and mute; null,
+        /// or the error that stops it.
+        /// </summary>
+        private static string PlayThroughPlayer(Channel ch)
+        {
+            if (PlaybackEngine == null)
+            {
+                IPlaybackEnginesCreator creator = EnginesCreator._m;
+                if (creator == null)
+                    return null;
+                string error = null;
+                EPlaybackEngineType type = EnginesSettings.PlaybackEngineType;
+                IBaseEngine engine = creator.Engines_CreatePlaybackEngine(GraphID.MediaPlayerGraphID(), type, ref error);
+                if (engine == null)
+                {
+                    OnCreatePlaybackEngine?.Invoke(false, type);
+                    return "No playback engine " + type + (string.IsNullOrEmpty(error) ? "" : ": " + error);
+                }
+                PlaybackEngine = engine;
+                _PlaybackEngineType = type;
+                Audio._m.OnChanged += ApplyVolume;
+                ApplyVolume();
+            }
+            bool ok = PlaybackEngine.GetPlayer().Play2(new PlayParams(ch));
+            OnCreatePlaybackEngine?.Invoke(ok, _PlaybackEngineType);
+            return ok ? null : "The source cannot be played: " + ch.m_Source;
+        }
+
+        private static void ApplyVolume()
+        {
+            BaseUIPlayerImplementation player = PlaybackEngine.GetPlayer();
+            float line = Audio._m.Volume / 100f;
+            player.SetVolume(line > 0 ? (float)(20 * Math.Log10(line)) : -100, line);
+            player.DoMute(Audio._m.bMute);
         }
 
         private static int Int(XElement e, string name, int min, int max, int? def)

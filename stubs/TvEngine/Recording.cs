@@ -1,5 +1,6 @@
 // Stand-in for the TV engine (a host that can't be had here): a recording and the events that
-// report it. Nothing is written to disk; the size is what the channel's bitrate would have given.
+// report it (nothing is written to disk; the size is what the channel's bitrate would have given),
+// and the playback's events.
 using System;
 using BaseEngine;
 using CPC.Scheduler;
@@ -80,6 +81,26 @@ namespace CPC.Engines
         internal static void DoUpdateRecordState(RecordProcessID rec, ERecordUpdateType state)
         {
             UpdateRecordState?.Invoke(rec, state, rec.FileName, ESchedulerCommand.None);
+        }
+
+        /// <summary>
+        /// The graph's medium played to its end.
+        /// </summary>
+        public static event Action<GraphID> PlaybackFinished;
+
+        /// <summary>
+        /// The player learnt new properties of the medium it plays.
+        /// </summary>
+        public static event Action<GraphID, MediaProperties> MediaPropertiesChanged;
+
+        public static void DoPlaybackFinished(GraphID id)
+        {
+            PlaybackFinished?.Invoke(id);
+        }
+
+        public static void DoMediaProperties(GraphID id, MediaProperties mp)
+        {
+            MediaPropertiesChanged?.Invoke(id, mp);
         }
     }
 }

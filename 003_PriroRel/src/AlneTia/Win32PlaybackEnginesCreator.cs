@@ -1,16 +1,13 @@
 using BaseEngine;
-using BaseEngine.Graph;
+using static BaseEngine.Graph;
 using BaseEngine.VideoSurface;
 using CommonWin32;
 using CPC.Engines;
 using CPC.Engines.ProgEngine;
 using CPC.Engines.SystemPlayers;
-using CPC.Engines.SystemPlayers.LibVlc;
-using CPC.Engines.SystemPlayers.MediaPlayerPlus;
 using CPC.PlatformDepended;
 using PriroRel;
 using PriroRel.PlaybackEngines;
-using PriroRel.Utilites;
 using PriroRel.WPF.PlaybackEngines.MP;
 using Xamarin.Forms.Platform.WPF;
 using System.Windows;

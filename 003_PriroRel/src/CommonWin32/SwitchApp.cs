@@ -22,5 +22,22 @@ namespace CommonWin32
                     key.DeleteValue(CPC.Customization.GlobalCPC.AppFolderName, false);
             }
         }
+
+        /// <summary>
+        /// Starts the full TV program, MeldaTraNet.exe in the application folder; false when it
+        /// could not be started.
+        /// </summary>
+        public static bool SwitchApplicationToMeldaTra()
+        {
+            try
+            {
+                System.Diagnostics.Process.Start(System.IO.Path.Combine(Tools.MyFolders.GetApplicationPath().GetPath(), "MeldaTraNet.exe"));
+                return true;
+            }
+            catch (System.Exception)
+            {
+                return false;
+            }
+        }
     }
 }

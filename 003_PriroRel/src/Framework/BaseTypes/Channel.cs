@@ -54,5 +54,32 @@ namespace BaseTypes
         /// kbit/s.
         /// </summary>
         public int m_Bitrate;
+
+        /// <summary>
+        /// The picture's zoom in percent; 100 fits it to the video panel.
+        /// </summary>
+        public int m_Zoom = 100;
+        public Ratio m_Ratio = Ratio.Unknow();
+        public ETunerType m_TunerType;
+        /// <summary>
+        /// The channel's audio and subtitle streams and the user's choice among them; null while
+        /// the engine knows none (channels of the data file).
+        /// </summary>
+        public ChannelMpeg Mpeg;
+
+        /// <summary>
+        /// The source of a channel whose address is given only when it plays.
+        /// </summary>
+        public const string CHANNEL_DELAYED_URL = "<delayed>";
+
+        /// <summary>
+        /// Whether a player can open the source: an empty one (nothing to play), an absolute
+        /// path or an absolute URL. A relative path, which no folder completes, and the delayed
+        /// marker are not.
+        /// </summary>
+        public static bool IsReadableUrl(string url)
+        {
+            return string.IsNullOrEmpty(url) || System.Uri.TryCreate(url, System.UriKind.Absolute, out _);
+        }
     }
 }

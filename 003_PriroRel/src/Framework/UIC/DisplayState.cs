@@ -67,5 +67,8 @@ namespace UIC
             if (!first && wasPortrait != IsPortrait)
                 OnChangeOrientation?.Invoke();
         }
+
+        public double ScreenWidthPixels { get { return DipToPixels(ScreenWidthDip); } }
+        public double ScreenHeightPixels { get { return DipToPixels(ScreenHeightDip); } }
     }
 }

@@ -14,5 +14,10 @@ namespace UIC
         /// A recording shows its size in bytes instead of its duration.
         /// </summary>
         public static bool bRecordSizeinBytes;
+
+        /// <summary>
+        /// How much one press of a volume key changes the volume (0-100 scale).
+        /// </summary>
+        public static int VolumeStep = 5;
     }
 }

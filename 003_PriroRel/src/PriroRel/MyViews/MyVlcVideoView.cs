@@ -146,13 +146,13 @@ namespace PriroRel.MyViews
                 // parent of 1920x1080, a 1280x720 rectangle at (320,180) with no shift gives left
                 // 320, top 180, right 1920-1600=320 and bottom 1080-900=180.
                 this.Margin =
-                    new Thickness(displayState.PixelsToDip(p.LeftPx + p.ShiftX),
-                                displayState.PixelsToDip(p.TopPx + p.ShiftY),
+                    new Thickness(UIC.DisplayState.PixelsToDip(p.LeftPx + p.ShiftX),
+                                UIC.DisplayState.PixelsToDip(p.TopPx + p.ShiftY),
                                 parentWidth -
-                                displayState.PixelsToDip(p.WidthPx + p.LeftPx + p.ShiftX)
+                                UIC.DisplayState.PixelsToDip(p.WidthPx + p.LeftPx + p.ShiftX)
                                 ,
                                 parentHeight -
-                                displayState.PixelsToDip(p.HeightPx + p.TopPx + p.ShiftY)
+                                UIC.DisplayState.PixelsToDip(p.HeightPx + p.TopPx + p.ShiftY)
                                );
             }
 

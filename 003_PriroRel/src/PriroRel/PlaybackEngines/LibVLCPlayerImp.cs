@@ -4,7 +4,6 @@ using BaseTypes;
 using CPC.Engines;
 using CPC.Engines.SystemPlayers;
 using CPC.PlatformDepended;
-using MyXamarinForms;
 using PriroRel.WPF;
 using System;
 using System.Collections.Generic;
@@ -19,8 +18,8 @@ namespace PriroRel.PlaybackEngines
 {
     using LibVLCSharp.Shared;
     using Tools;
-    using Tracing;
     using Log = CPC.Engines.Log;
+    using Settings = CPC.Engines.Settings;
 
     /// <summary>
     /// Plays channels, files and network streams through a single LibVLC MediaPlayer drawn into the
@@ -93,8 +92,8 @@ namespace PriroRel.PlaybackEngines
                     if (!String.IsNullOrEmpty(Settings.EnginesSettings.LibVlc.AudioDevice))
                         _MediaPlayer.SetAudioOutput(Settings.EnginesSettings.LibVlc.AudioDevice);
 
-                    System.Windows.Interop.WindowInteropHelper w = new WindowInteropHelper(App.g_TvWindowOrNull);
-                    _MediaPlayer.Hwnd = w.Handle;
+                    if (!LibVLCEngine.IsVideoOutputNone)
+                        BindToTvWindow();
 
                     _bTerminated = false;
                     if (_VideoWindowController != null)
@@ -110,6 +109,15 @@ namespace PriroRel.PlaybackEngines
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// A method of its own, so that InitMediaPlayer also runs where WPF does not (Mono).
+        /// </summary>
+        private void BindToTvWindow()
+        {
+            System.Windows.Interop.WindowInteropHelper w = new WindowInteropHelper(App.g_TvWindowOrNull);
+            _MediaPlayer.Hwnd = w.Handle;
         }
 
         public override void intSetVideoWindowController(IVideoWindowController ipi)
@@ -233,7 +241,7 @@ namespace PriroRel.PlaybackEngines
                 // return early.
                 _bTerminated = true;
                 ResetPlayer();
-                Log.g_EngineLog.WriteLine("VLC.RCB");
+                Log.WriteLine("VLC.RCB");
                 if (_VideoWindowController != null)
                 {
                     _VideoWindowController.IVideoWindowController_OnPlayerEngineDisconnect();
@@ -605,7 +613,7 @@ namespace PriroRel.PlaybackEngines
                         case AudioOutputChannel.Right:
                             mi.m_AudioChannels = 2;
                             break;
-                        case AudioOutputChannel.VLCAudiRoutputChannelDolbys:
+                        case AudioOutputChannel.Dolbys:
                             mi.m_AudioChannels = 5;
                             break;
                     }

@@ -29,5 +29,32 @@ namespace CPC.Engines
                 File.AppendAllText(log._FileName, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff ") + text + Environment.NewLine);
             }
         }
+
+        /// <summary>
+        /// Begins a line, with its time, that later Writes continue.
+        /// </summary>
+        public void WriteLineNoEOF(string text)
+        {
+            if (!IsLogEnabled)
+                return;
+            lock (this)
+            {
+                File.AppendAllText(_FileName, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff ") + text);
+            }
+        }
+
+        /// <summary>
+        /// Appends the text as it is, continuing the line.
+        /// </summary>
+        public static void Write(string text)
+        {
+            Log log = g_EngineLog;
+            if (log == null || !log.IsLogEnabled)
+                return;
+            lock (log)
+            {
+                File.AppendAllText(log._FileName, text);
+            }
+        }
     }
 }

@@ -14,5 +14,10 @@ namespace CPC.PlatformDepended
         {
             return bProgEngineLoaded;
         }
+
+        /// <summary>
+        /// The platform's creator of playback engines; the host sets it at start.
+        /// </summary>
+        public static IPlaybackEnginesCreator _m;
     }
 }

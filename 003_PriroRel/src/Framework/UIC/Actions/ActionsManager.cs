@@ -75,5 +75,18 @@ namespace UIC.Actions
             i = i < 0 ? 0 : (i + step + list.Count) % list.Count;
             Main.PlayChannel(list[i]);
         }
+
+        /// <summary>
+        /// Runs the command named alias: "Exit" ends the program; another name does nothing.
+        /// </summary>
+        public void ExecuteByAlias(string alias)
+        {
+            switch (alias)
+            {
+                case "Exit":
+                    CPC.PlatformDepended.Application.FinalTerminateApp();
+                    break;
+            }
+        }
     }
 }

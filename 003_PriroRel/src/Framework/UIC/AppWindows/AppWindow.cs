@@ -90,6 +90,15 @@ namespace UIC.AppWindows
         public virtual void MinimizeWindow()
         {
         }
+
+        /// <summary>
+        /// The panel the window shows a TV or radio channel's playback in; none in a window
+        /// without a video area.
+        /// </summary>
+        public virtual MultiChannel.ProgTVMultiChannelManager.IPlaybackPanelBase CreatePlaybackPanel(bool isRadio)
+        {
+            return null;
+        }
     }
 
     /// <summary>

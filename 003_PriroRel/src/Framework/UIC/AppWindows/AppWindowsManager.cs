@@ -11,5 +11,10 @@ namespace UIC.AppWindows
 
         public static AppWindow CurrentWindow { get { return _m.MainWindow; } }
         public static AppWindow ProgDVBWindow { get { return _m.MainWindow; } }
+
+        /// <summary>
+        /// The window the picture plays in.
+        /// </summary>
+        public static AppWindow PlaybackWindow { get { return ProgDVBWindow; } }
     }
 }

@@ -47,6 +47,14 @@ namespace UIC.Managers
             public void DoIncStep() { SetValue(GetValue() + Step); }
             public void DoDecStep() { SetValue(GetValue() - Step); }
             public void Reset() { SetValue(Default); }
+
+            /// <summary>
+            /// Tells the listeners the value again, so that a new picture takes it.
+            /// </summary>
+            internal void Apply()
+            {
+                OnChanged?.Invoke();
+            }
         }
 
         static readonly ColorParameter _Brightness = new ColorParameter("Brightness", () => CpcEnginesOptions.Brightness, v => CpcEnginesOptions.Brightness = v);
@@ -79,6 +87,16 @@ namespace UIC.Managers
         public static float ToFloat(int v)
         {
             return (float)v / Max;
+        }
+
+        /// <summary>
+        /// The saved colour settings go to the graph's picture: each parameter tells its
+        /// listeners its value.
+        /// </summary>
+        public static void SetupColorParameters(BaseEngine.GraphID graphID)
+        {
+            foreach (ColorParameter p in _All)
+                p.Apply();
         }
     }
 }

@@ -9,5 +9,11 @@ namespace CPC.Engines.Settings
         public static int Contrast = 50;
         public static int Saturation = 50;
         public static int Hue = 50;
+
+        /// <summary>
+        /// The saved volume, 0..100, and mute.
+        /// </summary>
+        public static int Volume100 = 100;
+        public static bool Mute;
     }
 }

@@ -16,5 +16,29 @@ namespace CPC.Engines.Settings
             public string m_SecondFolder = "";
         }
         public static RecordSettings Record = new RecordSettings();
+
+        /// <summary>
+        /// How long a network source is buffered before it plays.
+        /// </summary>
+        public static int BufferingMS = 1000;
+
+        /// <summary>
+        /// The LibVLC player: hardware decoding, the sound output it uses (a LibVLC audio output
+        /// such as "pulse"; empty: its own choice), and no picture or no sound output at all (for
+        /// a machine without a display or a sound card).
+        /// </summary>
+        public class LibVlcSettings
+        {
+            public bool bUseHardware = true;
+            public string AudioDevice = "";
+            public bool bNoVideoOutput;
+            public bool bNoAudioOutput;
+        }
+        public static LibVlcSettings LibVlc = new LibVlcSettings();
+
+        /// <summary>
+        /// The engine that plays the channels' sources.
+        /// </summary>
+        public static EPlaybackEngineType PlaybackEngineType = EPlaybackEngineType.LibVlcPlayer;
     }
 }

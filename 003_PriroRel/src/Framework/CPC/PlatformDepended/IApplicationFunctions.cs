@@ -1,0 +1,13 @@
+using System;
+
+namespace CPC.PlatformDepended
+{
+    /// <summary>
+    /// What the platform does for the application as a whole.
+    /// </summary>
+    public interface IApplicationFunctions
+    {
+        void FinalTerminateApp();
+        IntPtr GetMainWinHandleForDialogs();
+    }
+}
