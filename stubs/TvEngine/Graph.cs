@@ -116,6 +116,10 @@ namespace BaseEngine
         /// The teletext of the graph's channel.
         /// </summary>
         public readonly TeletextApi Teletext = new TeletextApi();
+        /// What a pause request did: paused (Yes), resumed (No), or nothing, as nothing can be
+        /// paused now.
+        /// </summary>
+        public enum EPauseResult { Yes, No, ErrorCommandNotAllowedNow }
     }
 
     /// <summary>
@@ -126,6 +130,14 @@ namespace BaseEngine
         public static GraphID Current()
         {
             return Main.GetCurrentGraph().ID;
+        }
+
+        /// <summary>
+        /// The graph the program's player plays in: the stand-in engine's one graph.
+        /// </summary>
+        public static GraphID MediaPlayerGraphID()
+        {
+            return Current();
         }
     }
 }

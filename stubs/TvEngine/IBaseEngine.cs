@@ -1,8 +1,11 @@
 // Stand-in for the TV engine (a host that can't be had here): a playback engine of a graph.
+using CPC.Engines;
+
 namespace BaseEngine
 {
     /// <summary>
-    /// An engine that plays a graph's channel.
+    /// An engine that plays a graph's channel; the platform makes those that play through a
+    /// player of its own (IPlaybackEnginesCreator).
     /// </summary>
     public interface IBaseEngine
     {
@@ -11,5 +14,10 @@ namespace BaseEngine
         /// whether it also reports the sound's spectrum.
         /// </summary>
         bool Engine_IsEqualizerPossible(out bool spectrumPossible);
+
+        /// <summary>
+        /// The player the engine plays through.
+        /// </summary>
+        BaseUIPlayerImplementation GetPlayer();
     }
 }

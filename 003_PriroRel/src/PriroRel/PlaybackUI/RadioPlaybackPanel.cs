@@ -1,16 +1,28 @@
+using BaseEngine.VideoSurface;
 using PriroRel.FtvAppWindows;
 using UIC.MultiChannel;
+using Xamarin.Forms;
 
 namespace PriroRel.PlaybackUI
 {
     /// <summary>
-    /// The panel that plays a radio channel: a radio channel has no picture, so it puts nothing
-    /// in the window's layout; the right side's radio panel shows the channel.
+    /// The playback area of a radio channel: a radio has no picture, so the panel takes none of
+    /// the player's surfaces and stays empty (the radio content panel shows the channel).
     /// </summary>
     class RadioPlaybackPanel : ProgTVMultiChannelManager.IPlaybackPanelBase
     {
-        public RadioPlaybackPanel(AppWindowForms wnd)
+        private readonly AppWindowForms _Owner;
+        private readonly ContentView _Root = new ContentView();
+
+        public RadioPlaybackPanel(AppWindowForms owner)
         {
+            _Owner = owner;
+            _Owner.FtvPanelsLayout.VideoPanelsLayout.SetupVideoPanel(_Root, 0, this);
+        }
+
+        public void OnDestroy()
+        {
+            _Owner.FtvPanelsLayout.VideoPanelsLayout.RemoveVideoPanel(_Root);
         }
 
         public void OnRotate()
@@ -21,7 +33,19 @@ namespace PriroRel.PlaybackUI
         {
         }
 
-        public void OnDestroy()
+        public void IVideoWindowController_OnPlayerEngineConnect(EVideoSurfaceType type, IVideoSurfaceEvents engine)
+        {
+        }
+
+        public void IVideoWindowController_OnPlayerEngineDisconnect()
+        {
+        }
+
+        public void IVideoWindowController_RequestRecreateOfSurface()
+        {
+        }
+
+        public void IVideoWindowController_SetVideoSize(int width, int height, float ratio)
         {
         }
     }

@@ -16,5 +16,9 @@ namespace CPC.Engines.Settings
         /// </summary>
         public static bool bStopEngineInBackground;
         public static bool IsPlaybackInBackGroundIsPossible = true;
+        /// The saved volume, 0..100, and mute.
+        /// </summary>
+        public static int Volume100 = 100;
+        public static bool Mute;
     }
 }
