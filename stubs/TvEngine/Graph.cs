@@ -107,5 +107,10 @@ namespace BaseEngine
         {
             return Main.GetCurrentGraph().ID;
         }
+
+        /// <summary>
+        /// Names the graph playing the current channel.
+        /// </summary>
+        public bool IsCurrent { get { return Equals(Current()); } }
     }
 }

@@ -12,5 +12,13 @@ namespace ProgSharedRes
             public static double LogoMarginRight = 8;
             public static double LogoMarginBottom = 0;
         }
+
+        public static class Subtitles
+        {
+            /// <summary>
+            /// The largest font of text subtitles, however wide the picture.
+            /// </summary>
+            public static double MaxSubtitlesSize = 36;
+        }
     }
 }

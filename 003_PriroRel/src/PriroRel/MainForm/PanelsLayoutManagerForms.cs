@@ -428,7 +428,7 @@ namespace PriroRel.MainForm
 		{
 			FrameworkConverter.GridAdd(_RootLayout, p, 0, 0);
 			// Popups span every row so they cover the header as well as the content.
-			Grid.SetRowSpan(p, _RootLayout.RowDefinitions.Count);
+			Grid.SetRowSpan(p, Math.Max(1, _RootLayout.RowDefinitions.Count));
 		}
 		internal void RemovePopupDialog(PopupBaseDialog p)
 		{

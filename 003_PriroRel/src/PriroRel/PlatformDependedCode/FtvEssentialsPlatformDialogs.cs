@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using UIC.LeftSide;
 using System.IO;
 using VOD;
-using UIC.GridDialogs;
 
 namespace PriroRel.PlatformDependedCode
 {

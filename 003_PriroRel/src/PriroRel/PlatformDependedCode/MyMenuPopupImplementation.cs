@@ -1,6 +1,5 @@
 using UIC.AppWindows;
 using BaseEngine;
-using PriroRel.MyViews.WebView;
 using PriroRel.PopupDialogs;
 using UIC.PlatformDepended;
 using UIC.MenuModels;

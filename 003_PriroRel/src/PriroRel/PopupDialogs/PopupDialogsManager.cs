@@ -67,7 +67,7 @@ namespace PriroRel.PopupDialogs
     {
       _PopupStack.Add(p);
 
-      UIC.LeftSide.AutoHideLeftSide.bAnyContextMenu |= p is PopupMyContextMenu;
+      UIC.AppWindows.AutoHideTimer.bAnyContextMenu |= p is PopupMyContextMenu;
     }
 
     internal static void OnClose(PopupBaseDialog p, View focusBefore)
@@ -84,7 +84,7 @@ namespace PriroRel.PopupDialogs
       { //был открыт ранее фокус, ставим его (был сброшен при открытии нового)
         // On Win32 the target is announced first so the context menu does not flicker while focus
         // moves.
-        if (CPC.Customization.GlobalCPC.CpcPlatform == CPC.ECPCPlatform.Win32)
+        if (CPC.Customization.GlobalCPC.CpcPlatform == CPC.Customization.ECpcPlatform.Win32)
         { //для win32 - некрасиво моргает контекстное меню - учитываем направление
           (p.OwnerAppWindow as AppWindowForms).FocusManager.ForecastSetFocus(focusBefore);
         }
@@ -96,7 +96,7 @@ namespace PriroRel.PopupDialogs
       }
       
       // Recomputed from the whole stack, since closing one menu may leave others open.
-      UIC.LeftSide.AutoHideLeftSide.bAnyContextMenu = IsAnyPopupMenu();
+      UIC.AppWindows.AutoHideTimer.bAnyContextMenu = IsAnyPopupMenu();
     }
 
     public static bool TryCloseTopDialog()

@@ -16,5 +16,10 @@ namespace CPC.Customization
         /// </summary>
         public enum EScreenShotMode { None, RU_LOGOS }
         public static EScreenShotMode ScreenShortMode = EScreenShotMode.None;
+
+        /// <summary>
+        /// The platform the program runs on; set at start.
+        /// </summary>
+        public static ECpcPlatform CpcPlatform;
     }
 }

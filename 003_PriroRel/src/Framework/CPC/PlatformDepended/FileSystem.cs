@@ -22,5 +22,13 @@ namespace CPC.PlatformDepended
         {
             return null;
         }
+
+        /// <summary>
+        /// Asks the user for access to shared storage where the OS wants that (Android); a
+        /// desktop's file system needs no asking.
+        /// </summary>
+        public static void RequestExternalStoragePermissionsIfNeed()
+        {
+        }
     }
 }

@@ -63,6 +63,8 @@ namespace UIC.AppWindows
         public void RaisePopupDlgPanel(ELeftSideMode mode, DlgPanelInitParams par)
         {
             PopupDlgPanelRaised?.Invoke(mode, par);
+            if (PlatformDepended.API.PlatformDialogs._m != null)
+                PlatformDepended.API.PlatformDialogs.PopupBaseUIElementsDlg(mode, par);
         }
 
         public readonly VideoTapMode VideoTapMode = new VideoTapMode();
@@ -106,7 +108,14 @@ namespace UIC.AppWindows
 
         public bool IsElapsed(double seconds)
         {
+            if (bAnyContextMenu)
+                return false;
             return (DateTime.UtcNow - LastEventUtc).TotalSeconds >= seconds;
         }
+
+        /// <summary>
+        /// Set while a context menu is open over any window: then nothing hides by itself.
+        /// </summary>
+        public static bool bAnyContextMenu;
     }
 }

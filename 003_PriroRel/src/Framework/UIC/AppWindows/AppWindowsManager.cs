@@ -11,5 +11,10 @@ namespace UIC.AppWindows
 
         public static AppWindow CurrentWindow { get { return _m.MainWindow; } }
         public static AppWindow ProgDVBWindow { get { return _m.MainWindow; } }
+
+        /// <summary>
+        /// The window that dialogs open over: the current one.
+        /// </summary>
+        public static AppWindow DefaultDialogWindow { get { return CurrentWindow; } }
     }
 }

@@ -46,5 +46,13 @@ namespace PriroRel.MyViews.Helpers
             }
             remove { _Click -= value; }
         }
+
+        public delegate void MyKeyPressHandler(object sender, UIC.Helpers.UICKeyEventArgs args, ref bool handled);
+
+        /// <summary>
+        /// Gets the keys that reach the view while it has the focus; a handler that acts on the
+        /// key sets handled.
+        /// </summary>
+        public MyKeyPressHandler MyKeyPress;
     }
 }

@@ -8,7 +8,7 @@ using System.Windows.Media.Imaging;
 using PriroRel.WPF.Code;
 using System;
 using System.Collections.Generic;
-using CPC.UI;
+using UIC;
 using Xamarin.Forms.Platform.WPF.Extensions;
 
 namespace PriroRel.WPF.NativeViews

@@ -10,5 +10,10 @@ namespace CPC.Engines.Settings
         public static bool bSubtititlesBackRect = false;
         public static float SubtitlesScale = 1.0f;
         public static string SubtitlesFont = "Arial";
+
+        /// <summary>
+        /// Raised after the colours of the subtitles changed.
+        /// </summary>
+        public static event System.Action OnSubtitlesColorChanged;
     }
 }
