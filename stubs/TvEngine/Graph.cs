@@ -116,6 +116,8 @@ namespace BaseEngine
         /// The teletext of the graph's channel.
         /// </summary>
         public readonly TeletextApi Teletext = new TeletextApi();
+
+        /// <summary>
         /// What a pause request did: paused (Yes), resumed (No), or nothing, as nothing can be
         /// paused now.
         /// </summary>
@@ -139,5 +141,10 @@ namespace BaseEngine
         {
             return Current();
         }
+
+        /// <summary>
+        /// Names the graph playing the current channel.
+        /// </summary>
+        public bool IsCurrent { get { return Equals(Current()); } }
     }
 }

@@ -72,6 +72,8 @@ namespace UIC.AppWindows
         public void RaisePopupDlgPanel(ELeftSideMode mode, DlgPanelInitParams par)
         {
             PopupDlgPanelRaised?.Invoke(mode, par);
+            if (PlatformDepended.API.PlatformDialogs._m != null)
+                PlatformDepended.API.PlatformDialogs.PopupBaseUIElementsDlg(mode, par);
         }
 
         public readonly VideoTapMode VideoTapMode = new VideoTapMode();
@@ -342,12 +344,17 @@ namespace UIC.AppWindows
 
         public bool IsElapsed(double seconds)
         {
-            return !bLockButtonValue && (DateTime.UtcNow - LastEventUtc).TotalSeconds >= seconds;
+            return !bLockButtonValue && !bAnyContextMenu && (DateTime.UtcNow - LastEventUtc).TotalSeconds >= seconds;
         }
 
         /// <summary>
         /// The lock button is on: what shows stays, it does not hide by itself.
         /// </summary>
         public bool bLockButtonValue;
+
+        /// <summary>
+        /// Set while a context menu is open over any window: then nothing hides by itself.
+        /// </summary>
+        public static bool bAnyContextMenu;
     }
 }

@@ -1,3 +1,4 @@
+using BaseTypes;
 using CPC.Engines;
 using CPC.Loc;
 using UIC.AppWindows;
@@ -5,34 +6,36 @@ using UIC.AppWindows;
 namespace UIC.MenuModels.PopupContextMenus
 {
     /// <summary>
-    /// The menu of a channel of the channel list: play it, and record it while it plays.
+    /// The context menu of a channel of the channel list: play it and, while it plays, record it.
     /// </summary>
     public class ChannelContextMenu
     {
-        private readonly bool _bWithCaption;
+        readonly bool _bPlayOnly;
 
         /// <summary>
-        /// With bWithCaption the first item names the channel.
+        /// bPlayOnly leaves the menu with its play item alone.
         /// </summary>
-        public ChannelContextMenu(bool bWithCaption)
+        public ChannelContextMenu(bool bPlayOnly)
         {
-            _bWithCaption = bWithCaption;
+            _bPlayOnly = bPlayOnly;
         }
 
         /// <summary>
-        /// An empty menu for no channel.
+        /// Empty for no node or a node without a channel.
         /// </summary>
         public UicMenuItemList Create(AppWindow wnd, ChList.Node node)
         {
             var list = new UicMenuItemList(wnd);
-            if (node == null || node.Channel == null)
+            Channel ch = node != null ? node.Channel : null;
+            if (ch == null)
                 return list;
-            var ch = node.Channel;
-            if (_bWithCaption)
-                list.Add(ch.m_Caption, null);
-            list.Add(g.GetString("Menu_Play"), () => Main.PlayChannel(ch));
-            if (CurrentChannelStore.UI_GetCurrent_Channel() == ch && Main.GetCurrentGraph().IsAnyRecordingInGraph() == null)
-                list.Add(g.GetString("Menu_Record"), () => Main.GetCurrentGraph().StartRecord()).MenuLogos = UicMenuItem.EMenuLogos.Record;
+
+            list.Add(new UicMenuItem(g.GetString("Menu_Play"), () => Main.PlayChannel(ch))
+            {
+                MenuLogos = ch.m_bRadio ? UicMenuItem.EMenuLogos.ListRadio : UicMenuItem.EMenuLogos.ListTV
+            });
+            if (!_bPlayOnly && CurrentChannelStore.UI_GetCurrent_Channel() == ch)
+                ProgDvbVideoContextMenu.AddRecordItem(list, Main.GetCurrentGraph());
             return list;
         }
     }

@@ -6,28 +6,25 @@ using UIC.MenuModels;
 namespace UIC.PlatformDepended.API
 {
     /// <summary>
-    /// The menus of the platform; the host sets _m at start.
+    /// The platform's context menus; the host sets _m at start.
     /// </summary>
     public static class Menus
     {
         public static IMenus _m;
 
-        /// <summary>
-        /// Shows the menu at x, y of the view in the window.
-        /// </summary>
-        public static void ShowContextMenu(UicMenuItemList list, AppWindow wnd, GraphID id, object view, ChannelListModel modelOrNull, double x, double y)
+        public static void InitContextMenu(object v, IMenus.ContextMenuOpeningHandler onOpening)
         {
-            if (_m != null)
-                _m.ShowContextMenu(list, wnd, id, view, modelOrNull, x, y);
+            _m.InitContextMenu(v, onOpening);
         }
 
-        /// <summary>
-        /// The main window is made.
-        /// </summary>
+        public static void ShowContextMenu(UicMenuItemList uicMenuList, AppWindow wnd, GraphID id, object oview, ChannelListModel modelOrNull, double x, double y)
+        {
+            _m.ShowContextMenu(uicMenuList, wnd, id, oview, modelOrNull, x, y);
+        }
+
         public static void OnMainFormInit()
         {
-            if (_m != null)
-                _m.OnMainFormInit();
+            _m.OnMainFormInit();
         }
     }
 }
