@@ -8,5 +8,8 @@ namespace ChList
         public string Name;
         public bool bRadio;
         public BaseTypes.Channel Channel;
+
+        public enum EType { TV, Radio }
+        public EType Type { get { return bRadio ? EType.Radio : EType.TV; } }
     }
 }

@@ -22,5 +22,13 @@ namespace PriroRel.MyViews
         {
             BackgroundColor = color;
         }
+
+        /// <summary>
+        /// The bar's background in the gradient of the type (see NativeGradientBackground).
+        /// </summary>
+        public void SetBackgroundType(NativeGradientBackground.EBackgroundType type)
+        {
+            Background = NativeGradientBackground.CreateBrush(type);
+        }
     }
 }

@@ -58,5 +58,9 @@ namespace PriroRel.PlatformDependedCode
     public virtual void IAppMainWindow_SetTopmost(bool topmost) { }
 
     public virtual void IAppMainWindow_Minimize() { }
+
+    public virtual UIC.UIManager.EAppMainWindowFullScreenMode IAppMainWindow_GetFullscreenMode() { return UIC.UIManager.EAppMainWindowFullScreenMode.Normal; }
+
+    public virtual void IAppMainWindow_SetFullscreenMode(UIC.UIManager.EAppMainWindowFullScreenMode mode) { }
 }
 }

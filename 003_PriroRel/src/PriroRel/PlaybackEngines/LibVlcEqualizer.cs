@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using BaseEngine;
 using LibVLCSharp.Shared;
+using Equalizer = LibVLCSharp.Shared.Equalizer;
 
 namespace PriroRel.PlaybackEngines
 {

@@ -14,6 +14,7 @@ using Xamarin.Forms;
 using PriroRel.MyViews.UIEpg;
 using UIC.RightSide;
 using static PriroRel.MyViews.UIEpg.BaseDaysGroupedListView;
+using static PriroRel.MyViews.MyListView;
 
 namespace PriroRel.RightSideForms
 {

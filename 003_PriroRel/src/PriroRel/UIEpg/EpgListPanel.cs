@@ -11,6 +11,7 @@ using UIC.LeftSide;
 using UIC.MenuModels;
 using UIC.RightSide;
 using UIC.RightSide.UicEpg;
+using UIC.UIElementModels;
 using Xamarin.Forms;
 
 namespace PriroRel.UIEpg

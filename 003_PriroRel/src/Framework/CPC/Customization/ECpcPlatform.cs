@@ -23,5 +23,6 @@ namespace CPC.Customization
         FormsUniversal = 2048,
         WindowsDesktop = 4096,
         Wpf = Uwp | WindowsDesktop,
+        WindowsPhone7 = 8192,
     }
 }

@@ -8,6 +8,11 @@ namespace UIC.DialogPanels
     /// </summary>
     public class DlgPanelInitParams
     {
+        /// <summary>
+        /// The window a popup of this page opens over: the window dialogs open over.
+        /// </summary>
+        public AppWindows.AppWindow OwnerAppWindowForPpopup { get { return AppWindows.AppWindowsManager.DefaultDialogWindow; } }
+
         public object ObjectParam;
 
         /// <summary>

@@ -16,22 +16,6 @@ namespace UIC.PlatformDepended
         public delegate UicMenuItemListResult ContextMenuOpeningHandler();
 
         /// <summary>
-        /// A menu to open, with the channel node or the graph it is about (null when none).
-        /// </summary>
-        public class UicMenuItemListResult
-        {
-            public readonly UicMenuItemList List;
-            public readonly ChList.Node Node;
-            public GraphID GraphID;
-
-            public UicMenuItemListResult(UicMenuItemList list, ChList.Node node = null)
-            {
-                List = list;
-                Node = node;
-            }
-        }
-
-        /// <summary>
         /// Gives the view v a context menu built by onOpening each time it opens; a null
         /// onOpening takes the menu away.
         /// </summary>

@@ -139,6 +139,7 @@ namespace PriroRel.MyViews.Helpers
                 _View.BackgroundColor = ProgSharedRes.MyColors.MouseOverColor;
             else
                 _View.BackgroundColor = _Background;
+        }
 
         private Action<UIC.UIElementModels.List.EClickSource> _CallContextMenu;
         private ClickGestureRecognizer _SecondaryClick;
@@ -160,7 +161,6 @@ namespace PriroRel.MyViews.Helpers
                 _CallContextMenu += value;
             }
             remove { _CallContextMenu -= value; }
-        }
         }
     }
 }

@@ -12,6 +12,7 @@ using UIC.AppWindows;
 using UIC.PlatformDepended.API;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.WPF;
+using ExportRenderer = Xamarin.Forms.Platform.WPF.ExportRendererAttribute;
 
 // The WPF renderers of the program's views.
 [assembly: ExportRenderer(typeof(ScrollView), typeof(CommonViewRenderer))]
@@ -19,7 +20,6 @@ using Xamarin.Forms.Platform.WPF;
 [assembly: ExportRenderer(typeof(NativeChannelListView), typeof(NativeChannelListViewRenderer))]
 [assembly: ExportRenderer(typeof(NativeEpgEventsListView), typeof(NativeEpgEventsListViewRenderer))]
 [assembly: ExportRenderer(typeof(NativeRelativeLayout), typeof(NativeRelativeLayoutRenderer))]
-[assembly: ExportRenderer(typeof(NativeSpectrumView), typeof(NativeSpectrumViewRenderer))]
 [assembly: ExportRenderer(typeof(NativeSubtitlesView), typeof(NativeSubtitlesViewRenderer))]
 
 namespace PriroRel.WPF.MainLifeCycle

@@ -9,7 +9,6 @@ using PriroRel.WPF.Code;
 using System;
 using System.Collections.Generic;
 using UIC;
-using Xamarin.Forms.Platform.WPF.Extensions;
 
 namespace PriroRel.WPF.NativeViews
 {
