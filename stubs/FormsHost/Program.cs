@@ -64,6 +64,11 @@ namespace FormsHost
                 Console.WriteLine("Main page at " + WindowWidth + "x" + WindowHeight + ":");
                 Print(page, 1);
             }).Wait();
+            // The player stops before the process ends, as when the window closes: LibVLC's threads
+            // would otherwise hold Mono's shutdown.
+            var engine = CPC.Engines.Main.PlaybackEngine;
+            if (engine != null)
+                engine.GetPlayer().MPStop();
             return 0;
         }
 

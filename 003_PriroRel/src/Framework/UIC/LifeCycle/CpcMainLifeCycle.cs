@@ -1,12 +1,14 @@
 using System;
 using CPC.Engines;
+using UIC.AppWindows;
+using UIC.RightSide;
 
 namespace UIC.LifeCycle
 {
     /// <summary>
     /// The life cycle with the core: when the main window is first created the TV engine loads its
-    /// data file (a missing or broken file leaves it without channels); then the window starts and
-    /// resumes.
+    /// data file (a missing or broken file leaves it without channels); when it starts it shows the
+    /// TV, and when it resumes with no channel playing it plays the first one.
     /// </summary>
     public class CpcMainLifeCycle : MainLifeCycle
     {
@@ -29,11 +31,16 @@ namespace UIC.LifeCycle
         public void OnStart()
         {
             State = EState.Started;
+            AppWindow w = AppWindowsManager.MainWindow;
+            if (w != null)
+                w.IUIMainApi_SwitchMode(w.LeftSideManager.LeftSideMode, ERightSideMode.TvPanel, null);
         }
 
         public void OnResume()
         {
             State = EState.Resumed;
+            if (CurrentChannelStore.UI_GetCurrent_Channel() == null && Main.Channels.Count > 0)
+                Main.PlayChannel(Main.Channels[0]);
         }
     }
 }

@@ -42,6 +42,11 @@ namespace PriroRel.WPF.MainLifeCycle
             UiSounds._m = new Win32UiSounds();
             Sync._m = new WpfSync();
             DisplayPlatformApi._m = new WpfDisplayPlatformApi();
+            PlatformDialogs._m = new FtvEssentialsPlatformDialogs();
+            Menus._m = new MyMenuPopupImplementation();
+            UIC.PD.UicImplementOfCpcDialogs._m = new FtvCPCDialogs();
+            EnginesCreator._m = new Win32PlaybackEnginesCreator();
+            IMeldaTra._m = new Win32IMeldaTra();
             AppWindowsManager._m = new AppWindowsManagerForms();
             base.PrePreInit();
         }
