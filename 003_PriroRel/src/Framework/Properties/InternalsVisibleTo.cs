@@ -2,3 +2,4 @@
 // test state (GenerateAssemblyInfo is off).
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("PriroRel.Platform.Tests")]
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("PriroRel.Views.Tests")]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("PriroRel.App.Tests")]
