@@ -2,7 +2,8 @@
 // PriroRel.WPF.App's start-up does, without windows — the Forms platform (Forms.Init), a Forms
 // application, the command line, and the LoadingManager in the same order with a console splash.
 // Then it lays the main page out at a window size, prints the registration state, the
-// splash-delay decision and the main page's tree (type, text or name, visible, bounds) and exits.
+// splash-delay decision and the main page's tree (type, text or name, visible, bounds), and ends
+// as the program does, saving the settings.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -42,25 +43,30 @@ namespace FormsHost
             // The WPF host measures text with WPF; here the platform's plain UI measures nothing.
             FtvPlatformDepended.PlatformUI = new FtvPlatformDepended.IPlatformUI();
 
+            // App's start-up runs on the UI thread, which the loader takes for the main thread.
             var loading = new LoadingManager();
-            loading.First_PrePreInit();
-            Console.WriteLine("Registration: " + loading.RegState + (loading.RegState == CPC.PlatformDepended.IAppBilling.ERegState.TrialLicense ? ", " + loading.TrialDays + " days left" : ""));
-            if (!string.IsNullOrEmpty(loading.PoweredText))
-                Console.WriteLine(loading.PoweredText);
             var splash = new ConsoleSplash();
-            loading.AfterInitUI();
-            loading.StartLoader(splash);
-            Console.WriteLine("Splash delay: " + (loading.bNeedDelay ? "yes, " + AppLoading.SplashDelay.TotalSeconds + " s" : "no"));
+            Device.InvokeOnMainThreadAsync(() =>
+            {
+                loading.First_PrePreInit();
+                Console.WriteLine("Registration: " + loading.RegState + (loading.RegState == CPC.PlatformDepended.IAppBilling.ERegState.TrialLicense ? ", " + loading.TrialDays + " days left" : ""));
+                if (!string.IsNullOrEmpty(loading.PoweredText))
+                    Console.WriteLine(loading.PoweredText);
+                loading.AfterInitUI();
+                loading.StartLoader(splash);
+                Console.WriteLine("Splash delay: " + (loading.bNeedDelay ? "yes, " + AppLoading.SplashDelay.TotalSeconds + " s" : "no"));
+            }).Wait();
 
             if (!splash.Finished.Wait(AppLoading.SplashDelay + TimeSpan.FromSeconds(60)))
             {
                 Console.Error.WriteLine("The loading did not finish.");
                 return 1;
             }
+            Page page = app.MainPage;
+            Device.InvokeOnMainThreadAsync(() => page.Layout(new Rectangle(0, 0, WindowWidth, WindowHeight))).Wait();
+            // The layouts' own passes, which the first one queues on the UI thread, run before the print.
             Device.InvokeOnMainThreadAsync(() =>
             {
-                Page page = app.MainPage;
-                page.Layout(new Rectangle(0, 0, WindowWidth, WindowHeight));
                 Console.WriteLine("Main page at " + WindowWidth + "x" + WindowHeight + ":");
                 Print(page, 1);
             }).Wait();
@@ -69,6 +75,8 @@ namespace FormsHost
             var engine = CPC.Engines.Main.PlaybackEngine;
             if (engine != null)
                 engine.GetPlayer().MPStop();
+            // The settings are saved as when the program ends (App.OnExit).
+            UIC.Helpers.ShortFunctions.SaveAllSettings();
             return 0;
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for the Xamarin.Forms.Platform.WPF package (not served here): Forms.Init() installs
 // the Forms platform services without WPF — a UI thread of its own that runs posted actions,
-// timers on real clocks, named font sizes and a plain text measure so that pages lay out.
+// timers on real clocks, named font sizes, a plain text measure so that pages lay out, and a
+// screen of its own (Full HD at 96 dpi).
 using System;
 using System.Collections.Concurrent;
 using System.IO;
@@ -14,6 +15,7 @@ namespace Xamarin.Forms
     public static class Forms
     {
         static PlatformServices _Services;
+        static readonly Screen _Screen = new Screen();
 
         /// <summary>
         /// The last URI that Device.OpenUri was given; a stand-in has no browser to open it in.
@@ -32,6 +34,17 @@ namespace Xamarin.Forms
             }
             Device.PlatformServices = _Services;
             Device.SetIdiom(TargetIdiom.Desktop);
+            Device.Info = _Screen;
+        }
+
+        /// <summary>
+        /// The screen, which lists measure against: 1920x1080 units at one pixel a unit.
+        /// </summary>
+        class Screen : DeviceInfo
+        {
+            public override Size PixelScreenSize { get { return new Size(1920, 1080); } }
+            public override Size ScaledScreenSize { get { return PixelScreenSize; } }
+            public override double ScalingFactor { get { return 1; } }
         }
 
         class SystemResources : ISystemResourcesProvider

@@ -1,9 +1,23 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using CPC.Customization;
 using CPC.Engines;
-using UIC.OSD;
+using CPC.PlatformDepended;
+using PriroRel.FtvAppWindows.AppHeaderTopMenu;
+using PriroRel.PlatformDependedCode;
+using PriroRel.PopupDialogs;
+using PriroRel.UIElements;
+using PriroRel.WPF.Code;
+using UIC;
+using UIC.Actions;
+using UIC.Helpers;
+using UIC.LeftSide;
 using UIC.RightSide;
 using Xamarin.Forms;
 using Xunit;
+using ERegState = CPC.PlatformDepended.IAppBilling.ERegState;
 
 namespace PriroRel.App.Tests
 {
@@ -25,6 +39,287 @@ namespace PriroRel.App.Tests
             Assert.Same(_P.Window, UIC.AppWindows.AppWindowsManager.MainWindow);
             Assert.Equal(ERightSideMode.TvPanel, _P.Window.RightSideManager.RightSideMode);
             Assert.Equal(1, CurrentChannelStore.UI_GetCurrent_Channel().m_Number);
+        }
+
+        [Fact]
+        public void Registration_LicenceOptionBeforeBilling_HideFlagsMakeItInApp_BrandsShowPoweredBy()
+        {
+            try
+            {
+                AppBilling.SetStateForTest(ERegState.TrialLicense, 12);
+                LoadingManager l = PreInit();
+                Assert.Equal(ERegState.TrialLicense, l.RegState);
+                Assert.Equal(12, l.TrialDays);
+                Assert.Null(l.PoweredText);
+
+                // The licence option as the settings keep it.
+                Options.ProVersionRegistred = Options.EProVersionRegistredState.LicenseForUpdateFromMK;
+                ShortFunctions.SaveAllSettings();
+                Assert.Equal(ERegState.Activated_LicenseUpdate, PreInit().RegState);
+                Options.ProVersionRegistred = Options.EProVersionRegistredState.None;
+                ShortFunctions.SaveAllSettings();
+
+                AppBilling.SetStateForTest(ERegState.ExpiredTrial, 0);
+                Manager.OrigenalAppName = "CityTV";
+                Manager.Current = new Build(BaseCustom.EHideFlags.Registrations, "");
+                l = PreInit();
+                Assert.Equal(ERegState.InApp, l.RegState);
+                Assert.StartsWith("Powered by ProgTV", l.PoweredText);
+
+                Manager.Current = new Build(BaseCustom.EHideFlags.FreemiumAds | BaseCustom.EHideFlags.Space, "");
+                l = PreInit();
+                Assert.Equal(ERegState.InApp, l.RegState);
+                Assert.Null(l.PoweredText);
+            }
+            finally
+            {
+                Restore();
+            }
+        }
+
+        [Fact]
+        public void RegistrationBanner_OpensTheProPageInTrialStates_OtherwiseAsksForRegistration()
+        {
+            try
+            {
+                foreach (ERegState state in new[] { ERegState.TrialLicense, ERegState.ExpiredTrial, ERegState.Forgotten, ERegState.Registered })
+                {
+                    string url = "https://www.tvvendor.example/pro/" + state;
+                    Manager.Current = new Build(0, url);
+                    AppBilling.SetStateForTest(state, 3);
+                    Options.g_NeedRegistrationAfterStart = false;
+                    PreInit().DoRegBannerClick();
+                    bool trial = state != ERegState.Registered;
+                    Assert.Equal(trial, Forms.LastOpenedUri == new Uri(url));
+                    Assert.Equal(!trial, Options.g_NeedRegistrationAfterStart);
+                }
+
+                // A build without a pro page asks for the registration in the trial too.
+                Manager.Current = new Build(0, "");
+                AppBilling.SetStateForTest(ERegState.ExpiredTrial, 0);
+                Options.g_NeedRegistrationAfterStart = false;
+                Uri last = Forms.LastOpenedUri;
+                PreInit().DoRegBannerClick();
+                Assert.Same(last, Forms.LastOpenedUri);
+                Assert.True(Options.g_NeedRegistrationAfterStart);
+            }
+            finally
+            {
+                Restore();
+            }
+        }
+
+        [Fact]
+        public void HeaderTvAndRadioItems_SwitchTheWindowsMode()
+        {
+            var w = _P.Window;
+            try
+            {
+                ProgramFixture.Ui(() =>
+                {
+                    w.IUIMainApi_SwitchMode(ELeftSideMode.None, ERightSideMode.TvPanel, null);
+                    // The TV shows full screen: the header shows only under the pointer.
+                    Assert.DoesNotContain(Visible(_P.Page).OfType<MyTopMenuBarItem>(), i => i.Text == "Radio");
+                    WindowMouse.OnMouse(w, 600, 5, EMyTouchAction.Move);
+                    Tap(Visible(_P.Page).OfType<MyTopMenuBarItem>().Single(i => i.Text == "Radio"));
+                    Assert.Equal(ERightSideMode.RadioPanel, w.RightSideManager.RightSideMode);
+                });
+                ProgramFixture.Ui(() =>
+                {
+                    // It lists the radio channels.
+                    Assert.Contains(Visible(_P.Page).OfType<Label>(), l => l.Text == "2 Music");
+                    Tap(Visible(_P.Page).OfType<MyTopMenuBarItem>().Single(i => i.Text == "TV"));
+                    Assert.Equal(ERightSideMode.TvPanel, w.RightSideManager.RightSideMode);
+                });
+            }
+            finally
+            {
+                ProgramFixture.Ui(() =>
+                {
+                    PopupDialogsManager.CloseAll();
+                    WindowMouse.OnMouse(w, -1, -1, EMyTouchAction.Leave);
+                });
+            }
+        }
+
+        [Fact]
+        public void MenuPanel_ResizesByDragOnItsEdge_WithinItsBounds()
+        {
+            var w = _P.Window;
+            Func<double> menu = () => 0;
+            try
+            {
+                ProgramFixture.Ui(() => w.IUIMainApi_SwitchMode(ELeftSideMode.Epg, ERightSideMode.Epg, null));
+                ProgramFixture.Ui(() =>
+                {
+                    View place = Visible(_P.Page).OfType<DefaultFrameworkGrid>().Single(v => v.Debug == "LeftPanelMenuPlace");
+                    menu = () => Math.Round(place.Width);
+                    Assert.Equal(384, menu());
+                    // A press away from the edge moves nothing.
+                    Drag(w, 200, 640);
+                });
+                ProgramFixture.Ui(() =>
+                {
+                    Assert.Equal(384, menu());
+                    Drag(w, 384, 640);
+                });
+                ProgramFixture.Ui(() =>
+                {
+                    Assert.Equal(640, menu());
+                    Drag(w, 640, 10);
+                });
+                ProgramFixture.Ui(() =>
+                {
+                    Assert.Equal(128, menu());
+                    Drag(w, 128, 1270);
+                });
+                ProgramFixture.Ui(() => Assert.Equal(1152, menu()));
+            }
+            finally
+            {
+                ProgramFixture.Ui(() =>
+                {
+                    DisplayState.SetMenuWidth(w, UIC.AppWindows.PanelsLayoutManager.EMenuWidthMode.Landscape, 0.3f);
+                    w.IUIMainApi_SwitchMode(ELeftSideMode.None, ERightSideMode.TvPanel, null);
+                });
+            }
+        }
+
+        [Fact]
+        public void WindowButtons_ReachTheWindowsOsApi()
+        {
+            var w = _P.Window;
+            IFtvOsWindowApi old = w.OsWindowApi;
+            var os = new OsWindow();
+            try
+            {
+                ProgramFixture.Ui(() =>
+                {
+                    // As the host's window joins itself to the page's window.
+                    w.OsWindowApi = os;
+                    w.PlatformDependedWindowApi = os;
+                    w.IUIMainApi_SwitchMode(ELeftSideMode.None, ERightSideMode.RadioPanel, null);
+                });
+                ProgramFixture.Ui(() =>
+                {
+                    Tap(Visible(_P.Page).OfType<TopButtonWindowMinimization>().First());
+                    Assert.Equal("minimize", string.Join(",", os.Calls));
+                    Tap(Visible(_P.Page).OfType<TopButtonWindowClose>().First());
+                    Assert.Equal("minimize,close", string.Join(",", os.Calls));
+                });
+            }
+            finally
+            {
+                ProgramFixture.Ui(() =>
+                {
+                    w.OsWindowApi = old;
+                    w.PlatformDependedWindowApi = old;
+                    w.IUIMainApi_SwitchMode(ELeftSideMode.None, ERightSideMode.TvPanel, null);
+                });
+            }
+        }
+
+        [Fact]
+        public void Settings_AreSavedToTheDataFolder_AndLoadedFromThem()
+        {
+            string file = Path.Combine(_P.Folder, "data", "UIOptions.ini");
+            try
+            {
+                Options.ColorScheme = Options.EColorScheme.LightGreen;
+                Options.g_NeedRegistrationAfterStart = true;
+                ShortFunctions.SaveAllSettings();
+                var saved = new Tools.IniFile(file);
+                Assert.Equal("LightGreen", saved.ReadString("Options", "ColorScheme", null));
+                Assert.Null(saved.ReadString("Options", "g_NeedRegistrationAfterStart", null));
+
+                Options.ColorScheme = Options.EColorScheme.Dark;
+                ShortFunctions.LoadAllSettings(false);
+                Assert.Equal(Options.EColorScheme.LightGreen, Options.ColorScheme);
+            }
+            finally
+            {
+                Options.ColorScheme = Options.EColorScheme.Dark;
+                Options.g_NeedRegistrationAfterStart = false;
+                ShortFunctions.SaveAllSettings();
+            }
+        }
+
+        /// <summary>
+        /// A new loading, pre-initialised as the host does it on its UI thread.
+        /// </summary>
+        static LoadingManager PreInit()
+        {
+            var l = new LoadingManager();
+            ProgramFixture.Ui(l.First_PrePreInit);
+            return l;
+        }
+
+        static void Restore()
+        {
+            AppBilling.SetStateForTest(ERegState.ExpiredTrial, 0);
+            Manager.Current = new BaseCustom();
+            Manager.OrigenalAppName = "ProgTV";
+            Options.ProVersionRegistred = Options.EProVersionRegistredState.None;
+            Options.g_NeedRegistrationAfterStart = false;
+            ShortFunctions.SaveAllSettings();
+        }
+
+        /// <summary>
+        /// The mouse pressed at x on the menu's height, moved to toX and let go.
+        /// </summary>
+        static void Drag(PriroRel.FtvAppWindows.AppWindowForms w, double x, double toX)
+        {
+            WindowMouse.OnMouse(w, x, 300, EMyTouchAction.Down);
+            WindowMouse.OnMouse(w, toX, 300, EMyTouchAction.Move);
+            WindowMouse.OnMouse(w, toX, 300, EMyTouchAction.Up);
+        }
+
+        static IEnumerable<Element> Visible(Element e)
+        {
+            if (e is VisualElement v && !v.IsVisible)
+                yield break;
+            yield return e;
+            foreach (Element c in ((IElementController)e).LogicalChildren)
+                foreach (Element x in Visible(c))
+                    yield return x;
+        }
+
+        static void Tap(View v)
+        {
+            foreach (TapGestureRecognizer g in v.GestureRecognizers.OfType<TapGestureRecognizer>())
+                g.SendTapped(v);
+        }
+
+        /// <summary>
+        /// A branded build: what it hides, and where its pro version is sold.
+        /// </summary>
+        class Build : BaseCustom
+        {
+            readonly EHideFlags _Hide;
+            readonly string _Url;
+
+            public Build(EHideFlags hide, string url)
+            {
+                _Hide = hide;
+                _Url = url;
+            }
+
+            public override bool IsHide(EHideFlags flag)
+            {
+                return (_Hide & flag) != 0;
+            }
+
+            public override string ProVersionUrl { get { return _Url; } }
+        }
+
+        /// <summary>
+        /// The OS window, which notes what the page asks of it.
+        /// </summary>
+        class OsWindow : IFtvOsWindowApi
+        {
+            public readonly List<string> Calls = new List<string>();
+            public override void IAppMainWindow_Minimize() { Calls.Add("minimize"); }
+            public override void AsyncCloseWindow() { Calls.Add("close"); }
         }
     }
 }

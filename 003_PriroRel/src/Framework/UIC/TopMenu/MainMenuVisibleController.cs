@@ -82,10 +82,13 @@ namespace UIC.TopMenu
         }
 
         /// <summary>
-        /// The pointer at y over a header height high shows it.
+        /// The pointer at y over a header height high shows it. A header hidden since it was
+        /// made has no height yet: it counts as high as its buttons.
         /// </summary>
         public void OnMouseMove(double y, double headerHeight)
         {
+            if (headerHeight <= 0)
+                headerHeight = Dimentions.ToolBarButtonSize;
             _bMouseOver = y >= 0 && y <= headerHeight;
             Update(false);
         }
