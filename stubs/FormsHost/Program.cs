@@ -43,7 +43,9 @@ namespace FormsHost
             FtvPlatformDepended.PlatformUI = new FtvPlatformDepended.IPlatformUI();
 
             var loading = new LoadingManager();
-            loading.First_PrePreInit();
+            // As in the WPF host, the loading starts on the UI thread: the program's Sync service
+            // takes the thread it is made on for its UI thread.
+            Device.InvokeOnMainThreadAsync(() => loading.First_PrePreInit()).Wait();
             Console.WriteLine("Registration: " + loading.RegState + (loading.RegState == CPC.PlatformDepended.IAppBilling.ERegState.TrialLicense ? ", " + loading.TrialDays + " days left" : ""));
             if (!string.IsNullOrEmpty(loading.PoweredText))
                 Console.WriteLine(loading.PoweredText);

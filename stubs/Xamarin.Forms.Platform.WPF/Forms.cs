@@ -1,6 +1,6 @@
 // Stand-in for the Xamarin.Forms.Platform.WPF package (not served here): Forms.Init() installs
 // the Forms platform services without WPF — a UI thread of its own that runs posted actions,
-// timers on real clocks, named font sizes and a plain text measure so that pages lay out.
+// timers on real clocks, named font sizes, a screen and a plain text measure so that pages lay out.
 using System;
 using System.Collections.Concurrent;
 using System.IO;
@@ -31,7 +31,19 @@ namespace Xamarin.Forms
                 DependencyService.RegisterSingleton<ISystemResourcesProvider>(new SystemResources());
             }
             Device.PlatformServices = _Services;
+            Device.Info = new ScreenInfo();
             Device.SetIdiom(TargetIdiom.Desktop);
+        }
+
+        /// <summary>
+        /// The screen: 1920x1080 landscape at one pixel per unit, as WPF at 96 dpi (a list view
+        /// sizes itself by it).
+        /// </summary>
+        class ScreenInfo : DeviceInfo
+        {
+            public override Size PixelScreenSize => new Size(1920, 1080);
+            public override Size ScaledScreenSize => PixelScreenSize;
+            public override double ScalingFactor => 1;
         }
 
         class SystemResources : ISystemResourcesProvider

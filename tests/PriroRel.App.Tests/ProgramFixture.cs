@@ -44,7 +44,9 @@ namespace PriroRel.App.Tests
             FtvPlatformDepended.PlatformUI = new FtvPlatformDepended.IPlatformUI();
             Main.Load(Path.Combine(Folder, "TvEngine.xml"));
             Loading = new LoadingManager();
-            Loading.First_PrePreInit();
+            // As in the WPF host, the loading starts on the UI thread: the program's Sync service
+            // takes the thread it is made on for its UI thread.
+            Ui(() => Loading.First_PrePreInit());
             var splash = new Splash();
             Loading.AfterInitUI();
             Loading.StartLoader(splash);

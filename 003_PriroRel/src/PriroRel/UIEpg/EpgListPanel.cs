@@ -9,6 +9,7 @@ using UIC.DialogPanels;
 using UIC.Helpers;
 using UIC.LeftSide;
 using UIC.MenuModels;
+using UIC.PlatformDepended.API;
 using UIC.RightSide;
 using UIC.RightSide.UicEpg;
 using UIC.UIElementModels;
@@ -107,9 +108,14 @@ namespace PriroRel.UIEpg
             OwnerAppWindow.IUIMainApi_SwitchMode(ELeftSideMode.None, ERightSideMode.TvPanel, new DlgPanelInitParams());
         }
 
-        public void ShowMenu()
+        /// <summary>
+        /// Opens the guide's menu under the view (the toolbar's menu button).
+        /// </summary>
+        public void ShowMenu(View from)
         {
-            OwnerAppWindow.LeftSideManager.MenuMode = EMenuMode.Guide_Context_List;
+            int selected;
+            var list = MenuModelsFactory.CreateMenus3(OwnerAppWindow, EMenuMode.Guide_Context_List, new DlgPanelInitParams(), out selected);
+            Menus.ShowContextMenu(list, OwnerAppWindow, BaseEngine.GraphID.Current(), from, null, 0, from.Height);
         }
 
         public override bool OnBackPressed(EBackType bt, bool isHardwareKey)

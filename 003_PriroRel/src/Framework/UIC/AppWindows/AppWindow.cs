@@ -39,7 +39,7 @@ namespace UIC.AppWindows
         public event Action<ELeftSideMode, ERightSideMode> ModeSwitched;
 
         /// <summary>
-        /// Raised when the window asks for a dialog page on its left side.
+        /// Raised when the window asks for a dialog page and the platform has no popups for it.
         /// </summary>
         public event Action<ELeftSideMode, DlgPanelInitParams> PopupDlgPanelRaised;
 
@@ -69,11 +69,16 @@ namespace UIC.AppWindows
             ModeSwitched?.Invoke(left, right);
         }
 
+        /// <summary>
+        /// Shows the dialog page of mode: as the platform's popup where it has one, otherwise on
+        /// the left side.
+        /// </summary>
         public void RaisePopupDlgPanel(ELeftSideMode mode, DlgPanelInitParams par)
         {
-            PopupDlgPanelRaised?.Invoke(mode, par);
             if (PlatformDepended.API.PlatformDialogs._m != null)
                 PlatformDepended.API.PlatformDialogs.PopupBaseUIElementsDlg(mode, par);
+            else
+                PopupDlgPanelRaised?.Invoke(mode, par);
         }
 
         public readonly VideoTapMode VideoTapMode = new VideoTapMode();
@@ -240,7 +245,8 @@ namespace UIC.AppWindows
         /// <summary>
         /// A key of the keyboard or the remote control, from the platform's window. A text box
         /// with the focus keeps the keys; Back closes the top popup dialog, and the dialog's views
-        /// get the other keys. Otherwise the OSD's panel gets the key while it shows, then the
+        /// get the other keys. Otherwise the digits (and Back and Enter while digits are typed) go
+        /// to the channel search; the OSD's panel gets the key while it shows, then the
         /// focused view of the left or right side, then the OSD (Enter shows the channel info).
         /// Left and right with no view focused give the focus to that side. Returns whether the
         /// key was used.
@@ -260,6 +266,8 @@ namespace UIC.AppWindows
                     return back.MyKeyProcessor2(args);
                 }
             }
+            if (args.bIsDown && AppWindowSearchManager.OnKeyDown(args.UpdatedKey, null))
+                return true;
             bool osdShown = OSD != null && !OSD.IsNoneOrSubtitles;
             if (osdShown && OSD.OnKeyEvent(args))
                 return true;

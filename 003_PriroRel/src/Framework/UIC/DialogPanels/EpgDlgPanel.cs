@@ -1,38 +1,31 @@
-using System.Linq;
-using BaseTypes;
-using CPC.Engines;
-using EPG;
-using EPG.Data;
+using CPC.Loc;
+using UIC.ChannelList;
 using UIC.UIElementModels;
 using Xamarin.Forms;
 
 namespace UIC.DialogPanels
 {
     /// <summary>
-    /// The guide of the channel playing as a list, a programme a line ("start time  name"), with
-    /// the page's buttons under it.
+    /// The guide's page: the engine's channels, each with its programme on air and how far it
+    /// has run; a tap plays the channel, and the EPG panel beside it follows. The page's buttons
+    /// go under the list.
     /// </summary>
     public class EpgDlgPanel : BaseDlgPanel
     {
         private readonly Grid _View = new Grid();
-        public readonly ListView List = new ListView();
-        private readonly string _Caption = "";
+        private readonly ChannelListModel _List;
 
         public EpgDlgPanel(DlgPanelsFactory.CreateParams cp) : base(cp)
         {
-            Channel ch = CurrentChannelStore.UI_GetCurrent_Channel();
-            EpgChannel epg = ch == null ? null : EpgInstance.MainStorage.GetChannel(ch.m_ID);
-            if (ch != null)
-                _Caption = ch.m_Caption;
-            List.ItemsSource = epg == null ? new string[0] : epg.Events.Events.Select(e => e.UtcTimeAsDT.ToLocalTime().ToString("t") + "  " + e.Text.Name).ToArray();
+            _List = new ChannelListModel(OwnerAppWindow);
             var group = new MyGridGroupVert(_View);
-            group.AddStarChild(List);
+            group.AddStarChild((View)_List.GetViewObject());
             ViewCreator.AddButtonsTo(this, group);
         }
 
         public override string GetCaption()
         {
-            return _Caption;
+            return g.GetString("Caption_Guide");
         }
 
         public override object GetViewObjectForListMode()
@@ -43,6 +36,16 @@ namespace UIC.DialogPanels
         public override string GetOKButtonCaptionOrNull()
         {
             return NO_OK_BUTTON;
+        }
+
+        public override ChList.Node GetCurrentNodeIfChannelList()
+        {
+            return OwnerAppWindow.ChannelListState.CurrentNode;
+        }
+
+        public override void BeforeDestroy()
+        {
+            _List.OnDestroy();
         }
     }
 }

@@ -129,6 +129,8 @@ namespace UIC.LeftSide
             SetMenuCaption("");
             if (_UiFragment != null)
                 DoHideWithAnimation(imps);
+            else
+                DoSetMenuPanel(null);
         }
 
         protected void SetMenuCaption(string caption)
@@ -153,7 +155,8 @@ namespace UIC.LeftSide
         }
 
         /// <summary>
-        /// Puts panel in place of the page shown; null removes it.
+        /// Puts panel in place of the page shown; null removes it (and hides the platform's empty
+        /// left side, as at start).
         /// </summary>
         protected virtual void DoSetMenuPanel(UicLeftSideUiFragment panel)
         {

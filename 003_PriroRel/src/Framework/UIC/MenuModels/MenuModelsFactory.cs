@@ -16,7 +16,8 @@ namespace UIC.MenuModels
     {
         /// <summary>
         /// The menu of mode on p: the guide's (Guide_Context_List, Guide_Context_Grid) opens the
-        /// guide and the channel's format on the left; a programme's (EventsListContextMenu, the
+        /// guide and the channel's format on the left (over the page shown, which Back returns
+        /// to); a programme's (EventsListContextMenu, the
         /// EpgEvent in p.TagForResultOrSecondParam) shows its description on the left and records
         /// it while it runs on the channel playing. With bWithCaption the first item names the
         /// menu. selectedIndex is the checked item, -1 for none.
@@ -32,7 +33,7 @@ namespace UIC.MenuModels
                     if (bWithCaption)
                         list.Add(g.GetString("Caption_Guide"), null);
                     list.Add(g.GetString("Menu_Guide"), () => wnd.IUIMainApi_SwitchMode(ELeftSideMode.Epg, wnd.IUIMainApi_VideoPanel_GetMode(), new DlgPanelInitParams())).MenuLogos = UicMenuItem.EMenuLogos.ListTV;
-                    list.Add(g.GetString("Menu_Channel format"), () => wnd.RaisePopupDlgPanel(ELeftSideMode.CHANNEL_INFO__SELECT_RADIO_FORMAT, new DlgPanelInitParams()));
+                    list.Add(g.GetString("Menu_Channel format"), () => wnd.IUIMainApi_SwitchMode(ELeftSideMode.CHANNEL_INFO__SELECT_RADIO_FORMAT, wnd.IUIMainApi_VideoPanel_GetMode(), new DlgPanelInitParams()));
                     break;
                 case EMenuMode.EventsListContextMenu:
                     var ev = (EpgEvent)p.TagForResultOrSecondParam;

@@ -22,7 +22,7 @@ namespace PriroRel.UIElements.TopButtonsH
 
         protected override void OnClick()
         {
-            _Panel.ShowMenu();
+            _Panel.ShowMenu(this);
         }
     }
 }
