@@ -1,0 +1,290 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CPC.Engines;
+using PriroRel.MainForm;
+using PriroRel.MyViews;
+using PriroRel.MyViews.CLOLV;
+using PriroRel.PopupDialogs;
+using PriroRel.UIElements.TopButtonsH;
+using PriroRel.UIEpg;
+using UIC.Actions;
+using UIC.Helpers;
+using UIC.LeftSide;
+using UIC.OSD;
+using UIC.RightSide;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+using Xunit;
+
+namespace PriroRel.App.Tests
+{
+    /// <summary>
+    /// The left side and the lists: the guide opened from the OSD, its channel list and EPG
+    /// panel, the EPG toolbar, and the channel search by digits.
+    /// </summary>
+    [Collection("Program")]
+    public class LeftSideTests
+    {
+        readonly ProgramFixture _P;
+
+        public LeftSideTests(ProgramFixture p)
+        {
+            _P = p;
+            ProgramFixture.Ui(() =>
+            {
+                PopupDialogsManager.CloseAll();
+                _P.Window.IUIMainApi_SwitchMode(ELeftSideMode.None, ERightSideMode.TvPanel, null);
+                Main.PlayChannel(Main.Channels[0]);
+            });
+            ProgramFixture.Ui(() => { });
+        }
+
+        [Fact]
+        public void LeftMenu_OpensFromTheGuideBar_ItsMenuOpensAPageThatBackLeaves_AndClosesToTheTv()
+        {
+            OpenGuide();
+            Assert.Equal(ELeftSideMode.Epg, _P.Window.LeftSideManager.LeftSideMode);
+            Assert.Contains(Find<ChannelListOverListView>(), v => true);
+
+            Tap(Find<TopButtonEpgPanelMenu>().Single());
+            Tap(Find<FocusableGrid>().Single(r => Texts(r).Contains("Channel format")));
+            Assert.Equal(ELeftSideMode.CHANNEL_INFO__SELECT_RADIO_FORMAT, _P.Window.LeftSideManager.LeftSideMode);
+            Assert.Contains("Signal: 80%, Quality: 70%", Texts(LeftPanel));
+
+            Tap(Find<TextButtonView>().Single(b => b.Text == "Back"));
+            Assert.Equal(ELeftSideMode.Epg, _P.Window.LeftSideManager.LeftSideMode);
+            Assert.NotEmpty(Find<ChannelListOverListView>());
+
+            Tap(Find<TopButtonEpgPanelToTV>().Single());
+            Assert.Equal(ELeftSideMode.None, _P.Window.LeftSideManager.LeftSideMode);
+            Assert.Equal(ERightSideMode.TvPanel, _P.Window.RightSideManager.RightSideMode);
+            ProgramFixture.Ui(() => Assert.False(LeftPanel.IsVisible));
+        }
+
+        [Fact]
+        public void ChannelList_ShowsTheEnginesChannelsWithTheirProgrammeOnAir_AndATapPlaysOne()
+        {
+            OpenGuide();
+            var list = Find<ChannelListOverListView>().Single();
+            var rows = Rows(list);
+            Assert.Equal(new[] { "1 News", "Morning show" }, rows[0].Texts);
+            Assert.Equal(new[] { "2 Music", "Hits" }, rows[1].Texts);
+            Assert.Equal(new[] { "3 Broken" }, rows[2].Texts);
+            var onAir = EPG.EpgInstance.MainStorage.GetChannel(Main.Channels[0].m_ID).Events[0];
+            double run = (DateTime.UtcNow - onAir.UtcTimeAsDT).TotalSeconds * 100 / (onAir.UtcEndTimeAsDT - onAir.UtcTimeAsDT).TotalSeconds;
+            Assert.InRange(rows[0].Progress.Value, run - 2, run + 1);
+            Assert.Null(rows[2].Progress);
+            Assert.EndsWith("radio.png", rows[1].Logo);
+
+            TapRow(list, 1);
+            Assert.Equal(2, CurrentChannelStore.UI_GetCurrent_Channel().m_Number);
+            AssertEvents(new[] { "Hits" }, Rows(EpgList()));
+        }
+
+        [Fact]
+        public void EpgList_ShowsTheEventsByDayOnTheOneOnAir_AndATapShowsItsDescription()
+        {
+            OpenGuide();
+            var list = EpgList();
+            var rows = Rows(list);
+            DateTime now = DateTime.UtcNow;
+            Assert.Equal(now.AddMinutes(30).ToLocalTime().ToString("ddd, yyyy MMM d"), rows[0].Texts[0]);
+            AssertEvents(new[] { "Morning show", "Weather", "Sport" }, rows);
+            Assert.True(rows[1].Selected);
+
+            ProgramFixture.Ui(() => ((EpgListPanel)((RightSideForms.RightSideManagerForms)_P.Window.RightSideManager).UiFragment).GotoUtcTime(now.AddMinutes(65)));
+            Assert.EndsWith("Sport", Rows(list).Single(r => r.Selected).Texts[0]);
+
+            TapRow(list, 1);
+            Assert.Equal(ELeftSideMode.Epg, _P.Window.LeftSideManager.LeftSideMode);
+            var texts = Texts(PopupDialogsManager.GetTopOpenedDialog());
+            Assert.Contains(texts, t => t.EndsWith("Morning show"));
+            Assert.Contains(texts, t => t.EndsWith("\nGuests talk"));
+        }
+
+        [Fact]
+        public void EpgToolbar_SearchShowsTheMatchingEventsUntilItCloses()
+        {
+            OpenGuide();
+            var search = Find<TopButtonEpgPanelSearch>().Single();
+            Tap(search);
+            var box = Find<NativeEntry>().Single(e => e.WidthRequest > 0);
+            ProgramFixture.Ui(() =>
+            {
+                box.Text = "talk";
+                ((IEntryController)box).SendCompleted();
+            });
+            AssertEvents(new[] { "Morning show" }, Rows(EpgList()));
+
+            Tap(search);
+            Assert.Equal(3, Rows(EpgList()).Count(r => !r.IsDayHeader));
+        }
+
+        [Fact]
+        public void ChannelSearch_TypedDigitsPlayTheChannelOfThatNumber_AnUnknownNumberNone()
+        {
+            Key(MyKeycode.DIGIT_2);
+            Assert.Equal("Music", _P.Window.AppWindowSearchManager.FoundChannel.m_Caption);
+            Key(MyKeycode.ENTER);
+            Assert.Equal(2, CurrentChannelStore.UI_GetCurrent_Channel().m_Number);
+
+            Key(MyKeycode.DIGIT_9);
+            Assert.Null(_P.Window.AppWindowSearchManager.FoundChannel);
+            Key(MyKeycode.ENTER);
+            Assert.Equal(2, CurrentChannelStore.UI_GetCurrent_Channel().m_Number);
+            Assert.False(_P.Window.AppWindowSearchManager.IsSearchModeVisible());
+        }
+
+        [Fact]
+        public void ChannelSearch_BackTakesTheLastDigitAway()
+        {
+            Key(MyKeycode.DIGIT_1);
+            Key(MyKeycode.DIGIT_3);
+            Assert.Null(_P.Window.AppWindowSearchManager.FoundChannel);
+            Key(MyKeycode.BACK);
+            Assert.Equal("News", _P.Window.AppWindowSearchManager.FoundChannel.m_Caption);
+            Key(MyKeycode.BACK);
+            Assert.False(_P.Window.AppWindowSearchManager.IsSearchModeVisible());
+        }
+
+        [Fact]
+        public void EpgList_OfAChannelWithoutGuide_ShowsNoEventsAndTheListsMarkTheChannelPlaying()
+        {
+            OpenGuide();
+            var channels = Find<ChannelListOverListView>().Single();
+            TapRow(channels, 2);
+            var rows = Rows(EpgList());
+            Assert.Equal(new[] { "No EPG events" }, rows.Single().Texts);
+            TapRow(EpgList(), 0);
+            Assert.Null(PopupDialogsManager.GetTopOpenedDialog());
+            Assert.Equal(new[] { false, false, true }, Rows(channels).Select(r => r.Marked));
+        }
+
+        [Fact]
+        public void EpgList_GoesToTheNearestEventOfATimeOutsideTheGuide()
+        {
+            OpenGuide();
+            var panel = (EpgListPanel)((RightSideForms.RightSideManagerForms)_P.Window.RightSideManager).UiFragment;
+            ProgramFixture.Ui(() => panel.GotoUtcTime(DateTime.UtcNow.AddDays(-1)));
+            Assert.EndsWith("Morning show", Rows(EpgList()).Single(r => r.Selected).Texts[0]);
+            ProgramFixture.Ui(() => panel.GotoUtcTime(DateTime.UtcNow.AddDays(1)));
+            Assert.EndsWith("Sport", Rows(EpgList()).Single(r => r.Selected).Texts[0]);
+        }
+
+        // ---- what a user does and sees
+
+        /// <summary>
+        /// The channel info's guide bar, tapped: the guide on both sides.
+        /// </summary>
+        void OpenGuide()
+        {
+            ProgramFixture.Ui(() => _P.Window.OSD.Show(EOSDMode.ManualChannelInfo));
+            Tap(Find<MyProgressBar>().First(b => b.GestureRecognizers.Count > 0));
+            ProgramFixture.Ui(() => _P.Page.Layout(new Rectangle(0, 0, 1280, 720)));
+            Assert.Equal(ERightSideMode.Epg, _P.Window.RightSideManager.RightSideMode);
+        }
+
+        View LeftPanel { get { return ((PanelsLayoutManagerForms)_P.Window.PanelsLayout)._LeftPanel.Root2; } }
+
+        MyListView EpgList()
+        {
+            return Find<MyListView>().Single(l => !(l is ChannelListOverListView));
+        }
+
+        List<T> Find<T>() where T : Element
+        {
+            List<T> res = null;
+            ProgramFixture.Ui(() => res = Visible(_P.Page).OfType<T>().ToList());
+            return res;
+        }
+
+        static IEnumerable<Element> Visible(Element e)
+        {
+            if (e is VisualElement v && !v.IsVisible)
+                yield break;
+            yield return e;
+            foreach (Element c in ((IElementController)e).LogicalChildren)
+                foreach (Element x in Visible(c))
+                    yield return x;
+        }
+
+        static List<string> Texts(Element e)
+        {
+            List<string> res = null;
+            ProgramFixture.Ui(() => res = Visible(e).OfType<Label>().Select(l => l.Text).Where(t => !string.IsNullOrEmpty(t)).ToList());
+            return res;
+        }
+
+        static void Tap(View v)
+        {
+            ProgramFixture.Ui(() => v.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(v));
+            ProgramFixture.Ui(() => { });
+        }
+
+        /// <summary>
+        /// A row tap as the platform's list reports it.
+        /// </summary>
+        static void TapRow(ListView list, int index)
+        {
+            ProgramFixture.Ui(() => list.NotifyRowTapped(index, ((ITemplatedItemsView<Cell>)list).TemplatedItems[index]));
+            ProgramFixture.Ui(() => { });
+        }
+
+        void Key(MyKeycode key)
+        {
+            ProgramFixture.Ui(() =>
+            {
+                _P.Window.DispatchKeyEvent(new UICKeyEventArgs(key, true));
+                _P.Window.DispatchKeyEvent(new UICKeyEventArgs(key, false));
+            });
+            ProgramFixture.Ui(() => { });
+        }
+
+        /// <summary>
+        /// The events' rows (but the day headers) show these programmes, after their start time.
+        /// </summary>
+        static void AssertEvents(string[] names, List<Row> rows)
+        {
+            var events = rows.Where(r => !r.IsDayHeader).ToList();
+            Assert.Equal(names.Length, events.Count);
+            for (int i = 0; i < names.Length; i++)
+                Assert.EndsWith(" " + names[i], events[i].Texts[0]);
+        }
+
+        class Row
+        {
+            public List<string> Texts;
+            public int? Progress;
+            public string Logo;
+            public bool Selected, Marked, IsDayHeader;
+        }
+
+        /// <summary>
+        /// The rows of a list as its cells show them.
+        /// </summary>
+        static List<Row> Rows(ListView list)
+        {
+            var res = new List<Row>();
+            ProgramFixture.Ui(() =>
+            {
+                var items = (System.Collections.IList)list.ItemsSource;
+                for (int i = 0; i < items.Count; i++)
+                {
+                    View v = ((ViewCell)((ITemplatedItemsView<Cell>)list).TemplatedItems[i]).View;
+                    var model = (UIC.UIElementModels.List.ListItemBaseModel)items[i];
+                    res.Add(new Row
+                    {
+                        Texts = Visible(v).OfType<Label>().Select(l => l.Text).Where(t => !string.IsNullOrEmpty(t)).ToList(),
+                        Progress = Visible(v).OfType<MyProgressBar>().Select(b => (int?)b.Value100).FirstOrDefault(),
+                        Logo = Visible(v).OfType<Image>().Select(im => im.Source?.ToString()).FirstOrDefault(),
+                        Selected = list.SelectedItem == items[i],
+                        Marked = Visible(v).OfType<Label>().First().TextColor == ProgSharedRes.MyColors.SecondColor,
+                        IsDayHeader = (model as UIC.RightSide.UicEpg.EpgEventItemModel)?.Event.IsFakeEventForDayHeader == true,
+                    });
+                }
+            });
+            return res;
+        }
+    }
+}
