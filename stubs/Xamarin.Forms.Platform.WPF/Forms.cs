@@ -15,7 +15,6 @@ namespace Xamarin.Forms
     public static class Forms
     {
         static PlatformServices _Services;
-        static readonly Screen _Screen = new Screen();
 
         /// <summary>
         /// The last URI that Device.OpenUri was given; a stand-in has no browser to open it in.
@@ -34,7 +33,7 @@ namespace Xamarin.Forms
             }
             Device.PlatformServices = _Services;
             Device.SetIdiom(TargetIdiom.Desktop);
-            Device.Info = _Screen;
+            Device.Info = new Screen();
         }
 
         /// <summary>
