@@ -43,13 +43,17 @@ namespace FormsHost
             FtvPlatformDepended.PlatformUI = new FtvPlatformDepended.IPlatformUI();
 
             var loading = new LoadingManager();
-            loading.First_PrePreInit();
+            // App's start-up runs on the UI thread, which the services made there take as theirs.
+            Device.InvokeOnMainThreadAsync(loading.First_PrePreInit).Wait();
             Console.WriteLine("Registration: " + loading.RegState + (loading.RegState == CPC.PlatformDepended.IAppBilling.ERegState.TrialLicense ? ", " + loading.TrialDays + " days left" : ""));
             if (!string.IsNullOrEmpty(loading.PoweredText))
                 Console.WriteLine(loading.PoweredText);
             var splash = new ConsoleSplash();
-            loading.AfterInitUI();
-            loading.StartLoader(splash);
+            Device.InvokeOnMainThreadAsync(() =>
+            {
+                loading.AfterInitUI();
+                loading.StartLoader(splash);
+            }).Wait();
             Console.WriteLine("Splash delay: " + (loading.bNeedDelay ? "yes, " + AppLoading.SplashDelay.TotalSeconds + " s" : "no"));
 
             if (!splash.Finished.Wait(AppLoading.SplashDelay + TimeSpan.FromSeconds(60)))

@@ -1,6 +1,7 @@
 // Stand-in for the Xamarin.Forms.Platform.WPF package (not served here): Forms.Init() installs
 // the Forms platform services without WPF — a UI thread of its own that runs posted actions,
-// timers on real clocks, named font sizes and a plain text measure so that pages lay out.
+// timers on real clocks, named font sizes, a screen size and a plain text measure so that pages
+// lay out.
 using System;
 using System.Collections.Concurrent;
 using System.IO;
@@ -32,6 +33,18 @@ namespace Xamarin.Forms
             }
             Device.PlatformServices = _Services;
             Device.SetIdiom(TargetIdiom.Desktop);
+            Device.Info = new ScreenInfo();
+        }
+
+        /// <summary>
+        /// The screen, which lists size their rows against: a 1920x1080 display at 96 dpi (one
+        /// pixel a unit), as no screen is had here.
+        /// </summary>
+        class ScreenInfo : DeviceInfo
+        {
+            public override Size PixelScreenSize => new Size(1920, 1080);
+            public override Size ScaledScreenSize => PixelScreenSize;
+            public override double ScalingFactor => 1;
         }
 
         class SystemResources : ISystemResourcesProvider

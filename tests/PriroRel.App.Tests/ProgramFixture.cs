@@ -44,10 +44,14 @@ namespace PriroRel.App.Tests
             FtvPlatformDepended.PlatformUI = new FtvPlatformDepended.IPlatformUI();
             Main.Load(Path.Combine(Folder, "TvEngine.xml"));
             Loading = new LoadingManager();
-            Loading.First_PrePreInit();
             var splash = new Splash();
-            Loading.AfterInitUI();
-            Loading.StartLoader(splash);
+            // As in App's start-up, on the UI thread, which the services made there take as theirs.
+            Ui(() =>
+            {
+                Loading.First_PrePreInit();
+                Loading.AfterInitUI();
+                Loading.StartLoader(splash);
+            });
             Assert.True(splash.Finished.Wait(AppLoading.SplashDelay + TimeSpan.FromSeconds(60)));
             Ui(() =>
             {

@@ -103,8 +103,12 @@ namespace CPC.Scheduler
             return items;
         }
 
+        /// <summary>
+        /// The data folder is made when missing (a first run, or one given at start).
+        /// </summary>
         private static void Save(List<SchedulerItem> items)
         {
+            Directory.CreateDirectory(Path.GetDirectoryName(FilePath()));
             new XDocument(new XElement("Scheduler", items.Select(i => new XElement("Task",
                 new XAttribute("type", i.m_Type.ToString()),
                 new XAttribute("start", i.m_UtcStartTime.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)),

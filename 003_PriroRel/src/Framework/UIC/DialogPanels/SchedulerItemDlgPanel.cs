@@ -20,5 +20,19 @@ namespace UIC.DialogPanels
         {
             return Mode == ELeftSideMode.eSchedulerChannelItem ? g.GetString("Caption_Channel switch") : g.GetString("Caption_Task");
         }
+
+        public override string GetCustomButtonCaptionOrNull()
+        {
+            return g.GetString("Button_Delete");
+        }
+
+        /// <summary>
+        /// The task goes from the scheduler with its job in the OS, and the page closes.
+        /// </summary>
+        public override bool DoCustomButton()
+        {
+            CPCScheduler._m.Delete((SchedulerItem)Params.ObjectParam);
+            return false;
+        }
     }
 }

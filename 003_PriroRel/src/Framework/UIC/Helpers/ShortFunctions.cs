@@ -60,7 +60,9 @@ namespace UIC.Helpers
             var props = t.GetProperties(BindingFlags.Public | BindingFlags.Static)
                 .Where(p => p.GetSetMethod() != null && p.GetGetMethod() != null && IsSettingType(p.PropertyType))
                 .Select(p => new Setting { Name = p.Name, Type = p.PropertyType, Get = () => p.GetValue(null), Set = v => p.SetValue(null, v) });
-            return fields.Concat(props);
+            // Properties first: a property's setter may set a field (keeping the equalizer's user
+            // values chooses the user preset), and the field's own saved value then wins.
+            return props.Concat(fields);
         }
 
         static bool IsSettingType(Type t)
