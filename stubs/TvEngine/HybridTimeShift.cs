@@ -88,13 +88,13 @@ namespace CPC.Engines
         }
 
         /// <summary>
-        /// A channel starts: a new buffer from now, or none when it cannot play.
-        /// </summary>
-        /// <summary>
-        /// Moves the playback to the moment, kept inside the buffer.
+        /// Moves the playback to the moment, kept inside the buffer. The program's player, which
+        /// began playing with the buffer, goes as far into what it plays as the moment is from
+        /// the buffer's beginning.
         /// </summary>
         public void SeekTo(DateTime utc)
         {
+            DateTime begin;
             lock (this)
             {
                 if (_UtcBegin == DateTime.MinValue)
@@ -103,9 +103,15 @@ namespace CPC.Engines
                 if (utc < _UtcBegin) utc = _UtcBegin;
                 if (utc > now) utc = now;
                 _Delay = now - utc;
+                begin = _UtcBegin;
             }
+            if (Main.PlaybackEngine != null)
+                Main.PlaybackEngine.GetPlayer().intNavChangePosition(utc - begin, false, 0);
         }
 
+        /// <summary>
+        /// A channel starts: a new buffer from now, or none when it cannot play.
+        /// </summary>
         internal void Start(bool playing)
         {
             lock (this)

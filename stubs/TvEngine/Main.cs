@@ -100,7 +100,6 @@ namespace CPC.Engines
 
             _Graph.StopRecord();
             _Equalizer = equalizer;
-            _bEqualizerSettingsApplied = false;
             Engines.Current = null;
             CurrentChannelStore.SetCurrent(null);
             EpgInstance.MainStorage.CurrentEpgChannel = null;
@@ -237,7 +236,7 @@ namespace CPC.Engines
         public static readonly PlaybackEngines Engines = new PlaybackEngines();
 
         private static Equalizer _Equalizer;
-        private static bool _bEqualizerSettingsApplied;
+        private static IEqualizerImplementation _EqualizerWithSettings;
 
         /// <summary>
         /// The data file gives the engine an equalizer.
@@ -246,24 +245,30 @@ namespace CPC.Engines
 
         /// <summary>
         /// The equalizer: the playback engine's player's while one plays the sources, else the data
-        /// file's, set up from the user settings (UIC.Options.EqualizerPreset)
-        /// when first asked for; null when the engine has none. Without force it is null too while
-        /// no channel plays. isPossibleNow: a channel plays without error.
+        /// file's; each set up from the user settings (UIC.Options.EqualizerPreset) when first
+        /// asked for; null when the engine has none. Without force the data file's is null too
+        /// while no channel plays. isPossibleNow: a channel plays without error.
         /// </summary>
         public static IEqualizerImplementation GetEqualizer(bool force, out bool isPossibleNow)
         {
+            IEqualizerImplementation eq;
             if (PlaybackEngine != null)
-                return PlaybackEngine.GetPlayer().GetOrCreateEqualizer(force, out isPossibleNow);
-            GraphStatus status = GraphStatus.g_CurrentStatus;
-            isPossibleNow = CurrentChannelStore.UI_GetCurrent_Channel() != null && status != null && !status.IsError;
-            Equalizer eq = _Equalizer;
-            if (eq == null || (!force && !isPossibleNow))
+                eq = PlaybackEngine.GetPlayer().GetOrCreateEqualizer(force, out isPossibleNow);
+            else
+            {
+                GraphStatus status = GraphStatus.g_CurrentStatus;
+                isPossibleNow = CurrentChannelStore.UI_GetCurrent_Channel() != null && status != null && !status.IsError;
+                eq = _Equalizer;
+                if (!force && !isPossibleNow)
+                    return null;
+            }
+            if (eq == null)
                 return null;
             lock (eq)
             {
-                if (!_bEqualizerSettingsApplied)
+                if (_EqualizerWithSettings != eq)
                 {
-                    _bEqualizerSettingsApplied = true;
+                    _EqualizerWithSettings = eq;
                     eq.SetPreset(UIC.Options.EqualizerPreset);
                 }
             }

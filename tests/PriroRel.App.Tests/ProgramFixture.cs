@@ -43,11 +43,15 @@ namespace PriroRel.App.Tests
             });
             FtvPlatformDepended.PlatformUI = new FtvPlatformDepended.IPlatformUI();
             Main.Load(Path.Combine(Folder, "TvEngine.xml"));
+            // The start runs on the UI thread, as the host's, which the loader takes for the main thread.
             Loading = new LoadingManager();
-            Loading.First_PrePreInit();
             var splash = new Splash();
-            Loading.AfterInitUI();
-            Loading.StartLoader(splash);
+            Ui(() =>
+            {
+                Loading.First_PrePreInit();
+                Loading.AfterInitUI();
+                Loading.StartLoader(splash);
+            });
             Assert.True(splash.Finished.Wait(AppLoading.SplashDelay + TimeSpan.FromSeconds(60)));
             Ui(() =>
             {

@@ -35,6 +35,17 @@ namespace PriroRel.Views.Tests
             public override void MinimizeWindow() { Calls.Add("minimize"); }
         }
 
+        /// <summary>
+        /// Records the texts of the context menus that the views open.
+        /// </summary>
+        class Menus : UIC.PlatformDepended.IMenus
+        {
+            public readonly List<string> Shown = new List<string>();
+            public override void InitContextMenu(object v, ContextMenuOpeningHandler onOpening) { }
+            public override void ShowContextMenu(UIC.MenuModels.UicMenuItemList list, AppWindow wnd, BaseEngine.GraphID id, object oview, UIC.ChannelList.ChannelListModel modelOrNull, double x, double y) { Shown.AddRange(list.Select(i => i.Text)); }
+            public override void OnMainFormInit() { }
+        }
+
         readonly Window _Window = new Window();
         readonly OSDManagerForms _Osd;
         readonly SimpleGradientSingleLayout _Bottom = new SimpleGradientSingleLayout(true, false);
@@ -331,8 +342,10 @@ namespace PriroRel.Views.Tests
 
             Tap(buttons["description"]);
             Assert.True(_Window.ChRightDescriptionPanelManager.IsVisible);
+            var menus = new Menus();
+            UIC.PlatformDepended.API.Menus._m = menus;
             Tap(buttons["menu"]);
-            Assert.Equal(UIC.MenuModels.EMenuMode.eTvChannelsPanelMenu, _Window.LeftSideManager.MenuMode);
+            Assert.Equal(new[] { "Play", "Record" }, menus.Shown);
             Tap(buttons["minimize"]);
             Tap(buttons["close"]);
             Assert.Equal(new[] { "minimize", "close" }, _Window.Calls);

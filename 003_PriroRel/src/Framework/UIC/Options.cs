@@ -51,10 +51,10 @@ namespace UIC
         public static bool bCyclicMoving;
 
         /// <summary>
-        /// The equalizer preset chosen (BaseEngine.Equalizer.UserPresetID for the values set by
-        /// hand).
+        /// The equalizer preset chosen (BaseEngine.Equalizer.UserPresetID, the default, for the
+        /// values set by hand; with none kept the bands stay as the engine has them).
         /// </summary>
-        public static short EqualizerPreset;
+        public static short EqualizerPreset = BaseEngine.Equalizer.UserPresetID;
 
         private static System.Collections.Generic.List<short> _UserPresetValues;
 

@@ -10,7 +10,9 @@ namespace PriroRel.PlaybackEngines
 {
     /// <summary>
     /// The LibVLC playback engine: one LibVLC instance and the player on it. Video and sound go
-    /// to no device where there is none to go to (IsVideoOutputNone, IsAudioOutputNone).
+    /// to no device where there is none to go to (IsVideoOutputNone, IsAudioOutputNone). On
+    /// Linux the sound then goes to ALSA's null device, which keeps the player's volume and mute
+    /// (LibVLC's dummy output, used elsewhere, has neither).
     /// </summary>
     internal class LibVLCEngine : MediaPlayerOwnerForEngine, IBaseEngine
     {
@@ -60,7 +62,9 @@ namespace PriroRel.PlaybackEngines
             var options = new List<string>(vlcparams);
             if (IsVideoOutputNone)
                 options.Add("--vout=dummy");
-            if (IsAudioOutputNone)
+            if (IsAudioOutputNone && Environment.OSVersion.Platform == PlatformID.Unix)
+                options.AddRange(new[] { "--aout=alsa", "--alsa-audio-device=null" });
+            else if (IsAudioOutputNone)
                 options.Add("--aout=dummy");
             return new LibVLC(options.ToArray());
         }

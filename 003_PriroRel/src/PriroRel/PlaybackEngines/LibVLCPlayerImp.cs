@@ -419,10 +419,7 @@ namespace PriroRel.PlaybackEngines
                 return true;
             }
 
-            Task.Run(() =>
-            {
-                SystemPlayerImpOwner.ISystemPlayerImpOwner_SetState(true, ENetworkConnectionStatus.Preparing);
-            });
+            SystemPlayerImpOwner.ISystemPlayerImpOwner_SetState(true, ENetworkConnectionStatus.Preparing);
 
             _LastSetChannelTime = DateTime.UtcNow;
             try
@@ -519,7 +516,7 @@ namespace PriroRel.PlaybackEngines
             // VLC can change the volume on its own, for example when output starts. The wanted
             // level is pushed back from a worker task so that it is not set again inside VLC's own
             // callback.
-            if ((_MuteGraphLevel ? 0 : _LastVolumeLine) != e.Volume)
+            if ((int)((_MuteGraphLevel ? 0 : _LastVolumeLine) * 100) != (int)Math.Round(e.Volume * 100))
             {
                 Task.Run(() =>
                 {

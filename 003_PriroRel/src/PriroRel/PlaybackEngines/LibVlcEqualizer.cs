@@ -84,7 +84,8 @@ namespace PriroRel.PlaybackEngines
         }
 
         /// <summary>
-        /// A preset's gains go to the player; the user preset keeps the bands as they are. An
+        /// A preset's gains go to the player; the user preset sets the gains the user kept
+        /// (UIC.Options.UserPresetValues; the bands stay as they are when the user kept none). An
         /// unknown ID changes nothing.
         /// </summary>
         public void SetPreset(short id)
@@ -93,6 +94,15 @@ namespace PriroRel.PlaybackEngines
             {
                 if (id == UserPresetID)
                 {
+                    List<short> user = UIC.Options.UserPresetValues;
+                    if (user != null && user.Count > 0)
+                    {
+                        if (_Equalizer == null)
+                            _Equalizer = new Equalizer();
+                        for (int i = 0; i < user.Count && i < _Equalizer.BandCount; i++)
+                            _Equalizer.SetAmp(Math.Max(MinGain, Math.Min(MaxGain, user[i])), (uint)i);
+                        _MediaPlayer.SetEqualizer(_Equalizer);
+                    }
                     _PresetID = UserPresetID;
                     return;
                 }

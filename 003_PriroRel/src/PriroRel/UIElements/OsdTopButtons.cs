@@ -1,4 +1,9 @@
+using BaseEngine;
+using BaseTypes;
+using CPC.Engines;
 using UIC.MenuModels;
+using UIC.MenuModels.PopupContextMenus;
+using UIC.PlatformDepended.API;
 using UIC.UIElementModels;
 using UIC.UIElementModels.TopButtons;
 
@@ -45,7 +50,8 @@ namespace PriroRel.UIElements
     }
 
     /// <summary>
-    /// Opens the context menu of the current channel or playback.
+    /// Opens the context menu of the current channel (the picture's while no channel plays)
+    /// under the button.
     /// </summary>
     class TopButtonChannelOrPlaybackContextMenu : TopButtonMenuBase
     {
@@ -55,7 +61,10 @@ namespace PriroRel.UIElements
 
         protected override void OnClick()
         {
-            OwnerAppWindow.LeftSideManager.MenuMode = EMenuMode.eTvChannelsPanelMenu;
+            Channel ch = CurrentChannelStore.UI_GetCurrent_Channel();
+            UicMenuItemList list = ch != null ? new ChannelContextMenu(false).Create(OwnerAppWindow, Main.GetNode(ch))
+                : ProgDvbVideoContextMenu.CreateMain(OwnerAppWindow, GraphID.Current());
+            Menus.ShowContextMenu(list, OwnerAppWindow, GraphID.Current(), this, null, 0, Height);
         }
     }
 

@@ -315,12 +315,16 @@ namespace UIC.AppWindows
         }
 
         /// <summary>
-        /// A page of the left menu is done (its button was not handled by the page): the menu goes
-        /// back to the page before it, or closes.
+        /// A page is done (its button was not handled by the page): the popup dialog on top, which
+        /// shows it, closes; without one the left menu goes back to the page before it, or closes.
         /// </summary>
         public void IUIMainApi_Back(EBackType bt, ELeftSideDialogButton btn)
         {
-            LeftSideManager.GoBack();
+            IDispatchKeyEventBack back = DispatchKeyEventBack;
+            if (back != null && back.DispatchKeyEvent_IsAnyPopupDialog(false))
+                back.DispatchKeyEvent_TryCloseTopDialog();
+            else
+                LeftSideManager.GoBack();
         }
 
 
