@@ -133,7 +133,11 @@ namespace PriroRel.App.Tests
         /// </summary>
         void ShowOsd()
         {
-            ProgramFixture.Ui(() => _P.Window.OSD.Show(UIC.OSD.EOSDMode.ManualChannelInfo));
+            ProgramFixture.Ui(() =>
+            {
+                _P.Window.IUIMainApi_SwitchMode(UIC.LeftSide.ELeftSideMode.None, UIC.RightSide.ERightSideMode.TvPanel, null);
+                _P.Window.OSD.Show(UIC.OSD.EOSDMode.ManualChannelInfo);
+            });
             Assert.True(Poll(() => Visible<UIElements.TopButtonChannelOrPlaybackContextMenu>().Any()));
         }
 
