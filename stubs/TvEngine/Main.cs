@@ -48,6 +48,7 @@ namespace CPC.Engines
         public static void Load(string file)
         {
             string dir = Path.GetDirectoryName(Path.GetFullPath(file));
+            DateTime loaded = DateTime.UtcNow;
             XElement root = XDocument.Load(file).Root;
             if (root.Name != "TvEngine")
                 throw new InvalidDataException(file + ": the root element is not TvEngine");
@@ -83,8 +84,10 @@ namespace CPC.Engines
                 var epg = new EpgChannel { OrigenalChannel = ch };
                 foreach (XElement ev in e.Elements("Event"))
                 {
-                    DateTime start = DateTime.Parse(Text(ev, "start"), CultureInfo.InvariantCulture,
-                        DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal);
+                    string startText = Text(ev, "start");
+                    DateTime start = int.TryParse(startText, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out int fromLoad)
+                        ? loaded.AddMinutes(fromLoad)
+                        : DateTime.Parse(startText, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal);
                     epg.Events.Events.Add(new EpgEvent
                     {
                         UtcTimeAsDT = start,
