@@ -89,4 +89,42 @@ namespace PriroRel.UIElements
             Place = place;
         }
     }
+
+    /// <summary>
+    /// A toolbar button that shows while a state of the engine holds; it looks at the engine
+    /// every checkMs on a timer.
+    /// </summary>
+    abstract class TopButtonStateInd : TopButtonBase
+    {
+        readonly System.Threading.Timer _Timer;
+        bool _bOn;
+
+        protected TopButtonStateInd(IGroup group, TopButtonsParams p, string imageId, int checkMs) : base(group, p, imageId)
+        {
+            _bOn = IsStateOn();
+            OnUpdateVisible(ELeftSideMode.None, ERightSideMode.None);
+            _Timer = new System.Threading.Timer(s => OnTimer(), null, checkMs, checkMs);
+        }
+
+        protected abstract bool IsStateOn();
+
+        void OnTimer()
+        {
+            if (IsStateOn() == _bOn)
+                return;
+            _bOn = !_bOn;
+            CPC.PlatformDepended.Sync.UIRunAsync(() => OnUpdateVisible(OwnerAppWindow.LeftSideManager.LeftSideMode, OwnerAppWindow.RightSideManager.RightSideMode));
+        }
+
+        protected override bool IsNeedVisible(ELeftSideMode left, ERightSideMode right)
+        {
+            return _bOn;
+        }
+
+        public override void OnDestroy()
+        {
+            _Timer.Dispose();
+            base.OnDestroy();
+        }
+    }
 }
