@@ -33,12 +33,14 @@ namespace CPC.Engines
         public void SetVolume(int volume)
         {
             Volume = Math.Max(0, Math.Min(100, volume));
+            Settings.CpcEnginesOptions.Volume100 = Volume;
             OnChanged?.Invoke();
         }
 
         public void SetMute(bool mute)
         {
             bMute = mute;
+            Settings.CpcEnginesOptions.Mute = mute;
             OnChanged?.Invoke();
         }
 

@@ -128,6 +128,10 @@ namespace CPC.Engines
             if (ch == null)
                 throw new ArgumentNullException(nameof(ch));
             _Graph.StopRecord();
+            // The platform's UI player of the engine's own graph, made at the first channel; it
+            // starts the sound with the saved volume and mute.
+            if (_UiPlayer == null && EnginesCreator._m != null)
+                _UiPlayer = EnginesCreator._m.CreatePlayerForProgEngineManager((ProgEngine.MeldaTraGraph)_Graph, ProgEngine.IEnginePlatformApi.g_EnginePlatformApi);
 
             string error = null;
             if (string.IsNullOrEmpty(ch.m_Source))
@@ -279,6 +283,7 @@ namespace CPC.Engines
         }
 
         private static readonly TvEnginePlayer _Player = new TvEnginePlayer();
+        private static ProgEngine.IUIPlayerForProgEngineManager _UiPlayer;
 
         /// <summary>
         /// The TV engine's own graph: its sound goes through the engine's equalizer, when the

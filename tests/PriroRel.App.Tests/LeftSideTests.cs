@@ -158,7 +158,7 @@ namespace PriroRel.App.Tests
             Assert.Equal(new[] { "No EPG events" }, rows.Single().Texts);
             TapRow(EpgList(), 0);
             Assert.Null(PopupDialogsManager.GetTopOpenedDialog());
-            Assert.Equal(new[] { false, false, true }, Rows(channels).Select(r => r.Marked));
+            Assert.Equal(new[] { false, false, true, false }, Rows(channels).Select(r => r.Marked));
         }
 
         [Fact]

@@ -62,7 +62,7 @@ namespace PriroRel.App.Tests
 
         /// <summary>
         /// Channels: 1 News (a TV channel playing a short WAV file made here, with a programme now
-        /// and two next), 2 Music (radio, the same file), 3 Broken (no source).
+        /// and two next), 2 Music (radio, the same file), 3 Broken (no source), 4 Jazz (radio).
         /// </summary>
         void WriteData()
         {
@@ -78,6 +78,7 @@ namespace PriroRel.App.Tests
                 "<Channel number='2' name='Music' type='radio' source='tone.wav'>" +
                 $"<Event start='{at(-10)}' duration='20' name='Hits'/></Channel>" +
                 "<Channel number='3' name='Broken' source=''/>" +
+                "<Channel number='4' name='Jazz' type='radio' source='tone.wav'/>" +
                 "</TvEngine>");
         }
 

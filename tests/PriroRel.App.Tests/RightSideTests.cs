@@ -197,6 +197,28 @@ namespace PriroRel.App.Tests
         }
 
         [Fact]
+        public void RadioPanel_DownAndUpPlayTheNextAndThePreviousChannel()
+        {
+            Play(2);
+            SwitchTo(ERightSideMode.TvPanel);
+            SwitchTo(ERightSideMode.RadioPanel);
+            Action<MyKeycode> key = k => ProgramFixture.Ui(() =>
+            {
+                _P.Window.DispatchKeyEvent(new UICKeyEventArgs(k, true));
+                _P.Window.DispatchKeyEvent(new UICKeyEventArgs(k, false));
+            });
+            // From the equalizer Down goes to the panel of the channel's information, where Down
+            // and Up page through the radio channels.
+            key(MyKeycode.DPAD_DOWN);
+            Assert.Equal(2, CurrentChannelStore.UI_GetCurrent_Channel().m_Number);
+            key(MyKeycode.DPAD_DOWN);
+            Assert.Equal(4, CurrentChannelStore.UI_GetCurrent_Channel().m_Number);
+            key(MyKeycode.DPAD_UP);
+            Assert.Equal(2, CurrentChannelStore.UI_GetCurrent_Channel().m_Number);
+            SwitchTo(ERightSideMode.TvPanel);
+        }
+
+        [Fact]
         public void SchedulerList_ShowsTheTasks_AndDeletingOneRemovesItAndItsJob()
         {
             string jobs = Path.Combine(_P.Folder, "schtasks");
@@ -259,7 +281,7 @@ namespace PriroRel.App.Tests
             {
                 List<string> texts = Texts(RightView);
                 Assert.Equal("Info and about", texts[0]);
-                Assert.Contains("Channels: 3", texts);
+                Assert.Contains("Channels: 4", texts);
             });
         }
 

@@ -52,12 +52,13 @@ namespace PriroRel.App.Tests
                 Assert.Equal(12, l.TrialDays);
                 Assert.Null(l.PoweredText);
 
-                // The licence option as the settings keep it.
+                // The licence option counts as the program sets it; a line in the settings file
+                // does not set it.
                 Options.ProVersionRegistred = Options.EProVersionRegistredState.LicenseForUpdateFromMK;
-                ShortFunctions.SaveAllSettings();
                 Assert.Equal(ERegState.Activated_LicenseUpdate, PreInit().RegState);
                 Options.ProVersionRegistred = Options.EProVersionRegistredState.None;
-                ShortFunctions.SaveAllSettings();
+                CPC.UIOptions.Ini.WriteString("Options", "ProVersionRegistred", "LicenseForUpdateFromMK");
+                Assert.Equal(ERegState.TrialLicense, PreInit().RegState);
 
                 AppBilling.SetStateForTest(ERegState.ExpiredTrial, 0);
                 Manager.OrigenalAppName = "CityTV";
@@ -240,6 +241,44 @@ namespace PriroRel.App.Tests
             {
                 Options.ColorScheme = Options.EColorScheme.Dark;
                 Options.g_NeedRegistrationAfterStart = false;
+                ShortFunctions.SaveAllSettings();
+            }
+        }
+
+        [Fact]
+        public void VolumeAndMute_SetByTheUser_AreSavedAndGivenToTheEngineAtTheNextStart()
+        {
+            string file = Path.Combine(_P.Folder, "data", "UIOptions.ini");
+            try
+            {
+                ProgramFixture.Ui(() =>
+                {
+                    Audio._m.SetVolume(100);
+                    _P.Window.OnGlobalMouseWheelHook(-120);
+                    _P.Window.OnGlobalMouseWheelHook(-120);
+                    ActionsManager._m.Execute(EAction.VodToggleMuteFullVolume);
+                });
+                ShortFunctions.SaveAllSettings();
+                var saved = new Tools.IniFile(file);
+                Assert.Equal("90", saved.ReadString("CpcEnginesOptions", "Volume100", null));
+                Assert.Equal("True", saved.ReadString("CpcEnginesOptions", "Mute", null));
+
+                // The next start: the engine's sound as it begins, the settings read, the engine's
+                // UI player made.
+                ProgramFixture.Ui(() =>
+                {
+                    CPC.Engines.Settings.CpcEnginesOptions.Volume100 = 100;
+                    CPC.Engines.Settings.CpcEnginesOptions.Mute = false;
+                    Audio._m.OnStart(100, false, 5);
+                    ShortFunctions.LoadAllSettings(false);
+                    EnginesCreator._m.CreatePlayerForProgEngineManager((CPC.Engines.ProgEngine.MeldaTraGraph)Main.GetCurrentGraph(), CPC.Engines.ProgEngine.IEnginePlatformApi.g_EnginePlatformApi);
+                    Assert.Equal(90, Audio._m.Volume);
+                    Assert.True(Audio._m.bMute);
+                });
+            }
+            finally
+            {
+                ProgramFixture.Ui(() => { Audio._m.SetMute(false); Audio._m.SetVolume(100); });
                 ShortFunctions.SaveAllSettings();
             }
         }

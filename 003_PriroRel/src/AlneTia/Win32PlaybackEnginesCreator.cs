@@ -58,7 +58,7 @@ namespace AlneTia
 
         public override IUIPlayerForProgEngineManager CreatePlayerForProgEngineManager(MeldaTraGraph en, IEnginePlatformApi api)
         {
-            return base.CreatePlayerForProgEngineManager(en, api);
+            return new MeldaTraUIPlayerForProgEngineManager(en);
         }
 
         public class MeldaTraUIPlayerForProgEngineManager : IUIPlayerForProgEngineManager

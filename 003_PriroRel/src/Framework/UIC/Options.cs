@@ -27,8 +27,9 @@ namespace UIC
         public enum EProVersionRegistredState { None, LicenseForUpdateFromMK }
 
         /// <summary>
-        /// A licence that entitles to updates only, activated on this computer.
+        /// A licence that entitles to updates only, activated on this computer. Not a saved setting.
         /// </summary>
+        [System.NonSerialized]
         public static EProVersionRegistredState ProVersionRegistred;
 
         /// <summary>

@@ -57,6 +57,9 @@ namespace PriroRel.RightSideForms
             FrameworkConverter.GridAdd(_RootLayout, _TopOsdPanel.Root2, 0, 0);
             
             _BottomOsdPanel.VerticalOptions = LayoutOptions.Fill;
+            // The bottom panel, with the channel's information, takes the focus and the radio's keys.
+            new MyViews.Helpers.FormsMyControlHelper(_BottomOsdPanel, _BottomOsdPanel.BackgroundColor) { IsPressEffect = false }
+                .MyKeyPress += (object sender, UICKeyEventArgs args, ref bool handled) => handled = RadioPanel_KeyPress(sender, args);
             // Bottom panel goes in the last row, so this must come after all three rows are added.
             FrameworkConverter.GridAdd(_RootLayout, _BottomOsdPanel.Root2, 0, _RootLayout.RowDefinitions.Count - 1);
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using BaseTypes;
 using CPC.Engines;
 using UIC.Actions.Items;
@@ -57,10 +58,10 @@ namespace UIC.Actions
                     ShowOsd(EOSDMode.Zoom);
                     break;
                 case EAction.ePageUp:
-                    DoFirstLeftRight(AppWindowsManager.CurrentWindow, MyKeycode.LEFT);
+                    DoFirstLeftRight(AppWindowsManager.CurrentWindow, MyKeycode.LEFT, true);
                     break;
                 case EAction.ePageDown:
-                    DoFirstLeftRight(AppWindowsManager.CurrentWindow, MyKeycode.RIGHT);
+                    DoFirstLeftRight(AppWindowsManager.CurrentWindow, MyKeycode.RIGHT, true);
                     break;
             }
         }
@@ -74,14 +75,16 @@ namespace UIC.Actions
 
         /// <summary>
         /// Left and right switch to the previous and next channel of the list, going round at
-        /// its ends.
+        /// its ends; with sameKind (the radio panel's pages) of the radio or TV channels, as the
+        /// channel playing.
         /// </summary>
-        public void DoFirstLeftRight(AppWindow w, MyKeycode key)
+        public void DoFirstLeftRight(AppWindow w, MyKeycode key, bool sameKind = false)
         {
-            List<Channel> list = Main.Channels;
+            Channel current = CurrentChannelStore.UI_GetCurrent_Channel();
+            List<Channel> list = Main.Channels.Where(c => !sameKind || current == null || c.m_bRadio == current.m_bRadio).ToList();
             if (list.Count == 0)
                 return;
-            int i = list.IndexOf(CurrentChannelStore.UI_GetCurrent_Channel());
+            int i = list.IndexOf(current);
             int step = key == MyKeycode.LEFT ? -1 : 1;
             i = i < 0 ? 0 : (i + step + list.Count) % list.Count;
             Main.PlayChannel(list[i]);

@@ -42,7 +42,7 @@ namespace UIC.Helpers
         /// The classes whose public static fields and properties (with get and set) are the saved
         /// settings, each in the ini section of its name; a field marked NonSerialized is not saved.
         /// </summary>
-        static readonly Type[] SettingsClasses = { typeof(Options), typeof(CPC.UIOptions), typeof(CPC.Engines.Settings.CpcEnginesOptions) };
+        static readonly Type[] SettingsClasses = { typeof(Options), typeof(CPC.UIOptions), typeof(CPC.Engines.Settings.CpcEnginesOptions), typeof(OptionsElements.TopMostOptions) };
 
         class Setting
         {
