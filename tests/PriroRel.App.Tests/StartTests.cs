@@ -204,8 +204,11 @@ namespace PriroRel.App.Tests
                 {
                     Tap(Visible(_P.Page).OfType<TopButtonWindowMinimization>().First());
                     Assert.Equal("minimize", string.Join(",", os.Calls));
+                    Tap(Visible(_P.Page).OfType<TopButtonWindowFullscreen>().First());
+                    Tap(Visible(_P.Page).OfType<TopButtonWindowFullscreen>().First());
+                    Assert.Equal("minimize,FullScreen,Normal", string.Join(",", os.Calls));
                     Tap(Visible(_P.Page).OfType<TopButtonWindowClose>().First());
-                    Assert.Equal("minimize,close", string.Join(",", os.Calls));
+                    Assert.Equal("minimize,FullScreen,Normal,close", string.Join(",", os.Calls));
                 });
             }
             finally
@@ -320,6 +323,9 @@ namespace PriroRel.App.Tests
             public readonly List<string> Calls = new List<string>();
             public override void IAppMainWindow_Minimize() { Calls.Add("minimize"); }
             public override void AsyncCloseWindow() { Calls.Add("close"); }
+            UIC.UIManager.EAppMainWindowFullScreenMode _Mode;
+            public override UIC.UIManager.EAppMainWindowFullScreenMode IAppMainWindow_GetFullscreenMode() { return _Mode; }
+            public override void IAppMainWindow_SetFullscreenMode(UIC.UIManager.EAppMainWindowFullScreenMode mode) { _Mode = mode; Calls.Add(mode.ToString()); }
         }
     }
 }

@@ -338,7 +338,7 @@ namespace PriroRel.Views.Tests
             Play(1);
             Dictionary<string, ImageButtonView> buttons = null;
             Ui(() => buttons = ((IElementController)_Top.Content).LogicalChildren.OfType<PriroRel.UIElements.TopButtonBase>().ToDictionary(b => ImageName(b), b => (ImageButtonView)b));
-            Assert.Equal(new[] { "back", "close", "description", "menu", "minimize", "unlock" }, buttons.Keys.OrderBy(k => k));
+            Assert.Equal(new[] { "back", "close", "description", "fullscreen", "menu", "minimize", "unlock" }, buttons.Keys.OrderBy(k => k));
 
             Tap(buttons["description"]);
             Assert.True(_Window.ChRightDescriptionPanelManager.IsVisible);

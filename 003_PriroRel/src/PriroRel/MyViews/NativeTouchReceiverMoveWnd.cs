@@ -4,8 +4,8 @@ using Xamarin.Forms;
 namespace PriroRel.MyViews
 {
     /// <summary>
-    /// The free part of a toolbar, on which the user drags the window. It is transparent and does
-    /// nothing else: IFtvOsWindowApi offers no way to move the window.
+    /// The free part of a toolbar, on which the user drags the window. It is transparent; on WPF
+    /// its renderer (NativeTouchReceiverMoveWndRenderer) moves the window.
     /// </summary>
     class NativeTouchReceiverMoveWnd : View
     {

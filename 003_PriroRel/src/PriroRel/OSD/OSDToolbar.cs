@@ -185,6 +185,7 @@ namespace PriroRel.OSD
             if (bVolume && !_bVolumeInSecondLine)
                 res.Add(_TopPanelVolumeView);
             res.Add(_WindowButtonsHelper.TopButtonWindowMinimization);
+            res.Add(_WindowButtonsHelper.TopButtonWindowFullscreen);
             res.Add(_WindowButtonsHelper.TopButtonWindowClose);
             res.AddRange(ExpandedButtonPanelForLeftCaptionMenu.g_TopExpandedItems);
             res.Add(_TopButtonRightDescription);

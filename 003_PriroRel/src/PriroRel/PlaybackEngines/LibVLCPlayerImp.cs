@@ -112,12 +112,14 @@ namespace PriroRel.PlaybackEngines
         }
 
         /// <summary>
-        /// A method of its own, so that InitMediaPlayer also runs where WPF does not (Mono).
+        /// A method of its own, so that InitMediaPlayer also runs where WPF does not (Mono). The
+        /// first channel plays behind the splash, before the TV window shows, so its OS window is
+        /// made here.
         /// </summary>
         private void BindToTvWindow()
         {
             System.Windows.Interop.WindowInteropHelper w = new WindowInteropHelper(App.g_TvWindowOrNull);
-            _MediaPlayer.Hwnd = w.Handle;
+            _MediaPlayer.Hwnd = w.EnsureHandle();
         }
 
         public override void intSetVideoWindowController(IVideoWindowController ipi)

@@ -2,13 +2,14 @@ using System.Collections.Generic;
 using UIC;
 using UIC.UIElementModels;
 using UIC.UIElementModels.TopButtons;
+using UIC.UIManager;
 using Xamarin.Forms;
 
 namespace PriroRel.UIElements
 {
     /// <summary>
-    /// The window's minimize and close buttons at the end of a toolbar, after a divider that
-    /// parts them from the toolbar's own items.
+    /// The window's minimize, full-screen and close buttons at the end of a toolbar, after a
+    /// divider that parts them from the toolbar's own items.
     /// </summary>
     class WindowButtonsHelper
     {
@@ -17,6 +18,7 @@ namespace PriroRel.UIElements
         BoxView _Divider;
 
         public TopButtonWindowMinimization TopButtonWindowMinimization { get; private set; }
+        public TopButtonWindowFullscreen TopButtonWindowFullscreen { get; private set; }
         public TopButtonWindowClose TopButtonWindowClose { get; private set; }
 
         /// <summary>
@@ -38,6 +40,7 @@ namespace PriroRel.UIElements
             _Divider = new BoxView { Color = Color.Transparent, WidthRequest = Dimentions.VerticalGroupsDiv };
             group.AddChild(_Divider);
             TopButtonWindowMinimization = new TopButtonWindowMinimization(group, p);
+            TopButtonWindowFullscreen = new TopButtonWindowFullscreen(group, p);
             TopButtonWindowClose = new TopButtonWindowClose(group, p);
             if (bAddToList)
                 AddTopPanelItems(buttons);
@@ -46,6 +49,7 @@ namespace PriroRel.UIElements
         public void AddTopPanelItems(List<ITopPanelItem> items)
         {
             items.Add(TopButtonWindowMinimization);
+            items.Add(TopButtonWindowFullscreen);
             items.Add(TopButtonWindowClose);
         }
     }
@@ -59,6 +63,23 @@ namespace PriroRel.UIElements
         protected override void OnClick()
         {
             OwnerAppWindow.MinimizeWindow();
+        }
+    }
+
+    class TopButtonWindowFullscreen : TopButtonBase
+    {
+        public TopButtonWindowFullscreen(IGroup group, TopButtonsParams p) : base(group, p, "fullscreen")
+        {
+        }
+
+        /// <summary>
+        /// A full-screen window goes back to normal; any other goes full screen.
+        /// </summary>
+        protected override void OnClick()
+        {
+            UIC.AppWindows.IAppMainWindow w = OwnerAppWindow.PlatformDependedWindowApi;
+            w.IAppMainWindow_SetFullscreenMode(w.IAppMainWindow_GetFullscreenMode() == EAppMainWindowFullScreenMode.FullScreen
+                ? EAppMainWindowFullScreenMode.Normal : EAppMainWindowFullScreenMode.FullScreen);
         }
     }
 

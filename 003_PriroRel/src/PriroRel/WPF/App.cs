@@ -49,6 +49,9 @@ namespace PriroRel.WPF
             // The order of LoadingManager's steps: pre-initialise (registration state), show the
             // splash, then load behind it.
             _Loading = new LoadingManager();
+            // The picture shows in the TV window behind a transparent user interface; the
+            // background colour is chosen by this in First_PrePreInit.
+            GlobalUI.bTransparentUiBackground = true;
             _Loading.First_PrePreInit();
             var splash = new SplashWindow(_Loading, ShowMainWindow);
             splash.Show();

@@ -51,13 +51,18 @@ namespace PriroRel.WPF
             SourceInitialized += (s, e) => _UiHwndSource = (HwndSource)PresentationSource.FromVisual(this);
             LocationChanged += (s, e) => RememberNormalBounds();
             SizeChanged += (s, e) => RememberNormalBounds();
+            LocationChanged += (s, e) => KeepTvWindow();
+            SizeChanged += (s, e) => KeepTvWindow();
+            StateChanged += (s, e) => KeepTvWindow();
             Closing += (s, e) => _Config.Save();
+            Closed += (s, e) => App.g_TvWindowOrNull?.Close();
             MainUIManager.AppMainWindow = this;
             _Config = new AppWindowConfig(this);
             _Config.Load(DefaultBounds);
             // The place Load gave is the last normal one until the window moves.
             if (_FullScreenMode == EAppMainWindowFullScreenMode.Normal)
                 _MyLastNormalBounds = new Rect(Left, Top, Width, Height);
+            KeepTvWindow();
 
             AppWindowsManager.OnInitWindowBase += OnInitAppWindow;
             KeyDown += (s, e) => OnKey(e, false);
@@ -119,6 +124,19 @@ namespace PriroRel.WPF
         {
             if (WindowState == WindowState.Normal && _FullScreenMode == EAppMainWindowFullScreenMode.Normal && IsLoaded)
                 _MyLastNormalBounds = new Rect(Left, Top, ActualWidth, ActualHeight);
+        }
+
+        /// <summary>
+        /// The TV window, if there is one, lies behind this window: on its last normal bounds and
+        /// in its state (normal, minimized, or maximized for full screen).
+        /// </summary>
+        void KeepTvWindow()
+        {
+            Window tv = App.g_TvWindowOrNull;
+            if (tv == null)
+                return;
+            Win32GuiFunctions.MoveWindowDip(tv, _MyLastNormalBounds.Left, _MyLastNormalBounds.Top, _MyLastNormalBounds.Width, _MyLastNormalBounds.Height);
+            tv.WindowState = WindowState;
         }
 
         /// <summary>

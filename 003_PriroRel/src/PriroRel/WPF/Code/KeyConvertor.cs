@@ -10,7 +10,12 @@ namespace PriroRel.WPF.Code
         /// </summary>
         public static MyKeycode ToCPC(KeyEventArgs e)
         {
-            switch (e.Key == Key.System ? e.SystemKey : e.Key)
+            Key k = e.Key == Key.System ? e.SystemKey : e.Key;
+            if (k >= Key.D0 && k <= Key.D9)
+                return MyKeycode.DIGIT_0 + (k - Key.D0);
+            if (k >= Key.NumPad0 && k <= Key.NumPad9)
+                return MyKeycode.DIGIT_0 + (k - Key.NumPad0);
+            switch (k)
             {
                 case Key.Up: return MyKeycode.DPAD_UP;
                 case Key.Down: return MyKeycode.DPAD_DOWN;

@@ -12,7 +12,6 @@ using UIC.AppWindows;
 using UIC.PlatformDepended.API;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.WPF;
-using ExportRenderer = Xamarin.Forms.Platform.WPF.ExportRendererAttribute;
 
 // The WPF renderers of the program's views.
 [assembly: ExportRenderer(typeof(ScrollView), typeof(CommonViewRenderer))]
@@ -21,6 +20,7 @@ using ExportRenderer = Xamarin.Forms.Platform.WPF.ExportRendererAttribute;
 [assembly: ExportRenderer(typeof(NativeEpgEventsListView), typeof(NativeEpgEventsListViewRenderer))]
 [assembly: ExportRenderer(typeof(NativeRelativeLayout), typeof(NativeRelativeLayoutRenderer))]
 [assembly: ExportRenderer(typeof(NativeSubtitlesView), typeof(NativeSubtitlesViewRenderer))]
+[assembly: ExportRenderer(typeof(NativeTouchReceiverMoveWnd), typeof(NativeTouchReceiverMoveWndRenderer))]
 
 namespace PriroRel.WPF.MainLifeCycle
 {
