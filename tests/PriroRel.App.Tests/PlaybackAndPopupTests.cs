@@ -257,7 +257,7 @@ namespace PriroRel.App.Tests
             {
                 Tap(Visible<UIElements.TopButtonChannelOrPlaybackContextMenu>().Single());
                 PopupMyContextMenu menu = Visible<PopupMyContextMenu>().Single();
-                Assert.Equal(new[] { "Play", "Record" }, Rows(menu));
+                Assert.Equal(new[] { "Play", "Mute", "Record", "Zoom", "Brightness", "Picture colours", "Programme info" }, Rows(menu));
                 Assert.True(UIC.AppWindows.AutoHideTimer.bAnyContextMenu);
 
                 Tap(Find("Record", menu));

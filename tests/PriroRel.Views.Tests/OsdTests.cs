@@ -345,7 +345,7 @@ namespace PriroRel.Views.Tests
             var menus = new Menus();
             UIC.PlatformDepended.API.Menus._m = menus;
             Tap(buttons["menu"]);
-            Assert.Equal(new[] { "Play", "Record" }, menus.Shown);
+            Assert.Equal(new[] { "Play", "Mute", "Record", "Zoom", "Brightness", "Picture colours", "Programme info" }, menus.Shown);
             Tap(buttons["minimize"]);
             Tap(buttons["close"]);
             Assert.Equal(new[] { "minimize", "close" }, _Window.Calls);

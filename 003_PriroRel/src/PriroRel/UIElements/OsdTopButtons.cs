@@ -50,8 +50,8 @@ namespace PriroRel.UIElements
     }
 
     /// <summary>
-    /// Opens the context menu of the current channel (the picture's while no channel plays)
-    /// under the button.
+    /// Opens the picture's context menu under the button, after the current channel's play item
+    /// while a channel plays.
     /// </summary>
     class TopButtonChannelOrPlaybackContextMenu : TopButtonMenuBase
     {
@@ -62,8 +62,9 @@ namespace PriroRel.UIElements
         protected override void OnClick()
         {
             Channel ch = CurrentChannelStore.UI_GetCurrent_Channel();
-            UicMenuItemList list = ch != null ? new ChannelContextMenu(false).Create(OwnerAppWindow, Main.GetNode(ch))
-                : ProgDvbVideoContextMenu.CreateMain(OwnerAppWindow, GraphID.Current());
+            UicMenuItemList list = ProgDvbVideoContextMenu.CreateMain(OwnerAppWindow, GraphID.Current());
+            if (ch != null)
+                list.InsertRange(0, new ChannelContextMenu(true).Create(OwnerAppWindow, Main.GetNode(ch)));
             Menus.ShowContextMenu(list, OwnerAppWindow, GraphID.Current(), this, null, 0, Height);
         }
     }

@@ -2,6 +2,7 @@ using BaseEngine;
 using CPC.Engines;
 using CPC.Loc;
 using UIC.AppWindows;
+using UIC.OSD;
 
 namespace UIC.MenuModels.PopupContextMenus
 {
@@ -11,7 +12,8 @@ namespace UIC.MenuModels.PopupContextMenus
     public static class ProgDvbVideoContextMenu
     {
         /// <summary>
-        /// Mute (checked while the sound is off) and the recording of the graph.
+        /// Mute (checked while the sound is off), the recording of the graph, and the OSD panels of
+        /// the picture: zoom, brightness, all its colours and the programme's information.
         /// </summary>
         public static UicMenuItemList CreateMain(AppWindow wnd, GraphID graphID)
         {
@@ -22,6 +24,10 @@ namespace UIC.MenuModels.PopupContextMenus
                 Checked = Audio._m.bMute
             });
             AddRecordItem(list, FindGraph(graphID));
+            list.Add(g.GetString("Menu_Zoom"), () => wnd.OSD.Show(EOSDMode.Zoom));
+            list.Add(g.GetString("Menu_Brightness"), () => wnd.OSD.Show(EOSDMode.ColorParameters));
+            list.Add(g.GetString("Menu_Picture colours"), () => wnd.OSD.Show(EOSDMode.ManualColorParameters));
+            list.Add(g.GetString("Menu_Programme info"), () => wnd.OSD.Show(EOSDMode.GuideInfo));
             return list;
         }
 

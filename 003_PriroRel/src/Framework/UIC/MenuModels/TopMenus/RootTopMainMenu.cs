@@ -8,9 +8,10 @@ using UIC.RightSide;
 namespace UIC.MenuModels.TopMenus
 {
     /// <summary>
-    /// The items of the main menu in a window's header: TV and Radio. Opening one switches the
-    /// window to the TV's or the radio's mode and lists the channels of that kind, which play
-    /// when clicked.
+    /// The items of the main menu in a window's header: TV and Radio, the scheduler's tasks, and
+    /// info and about. Opening TV or Radio switches the window to the TV's or the radio's mode and
+    /// lists the channels of that kind, which play when clicked; opening one of the others
+    /// switches the window to its panel.
     /// </summary>
     public static class RootTopMainMenu
     {
@@ -29,6 +30,8 @@ namespace UIC.MenuModels.TopMenus
                 return;
             list.Add(CreateModeItem(list.OwnerAppWindow, g.GetString("Menu_TV"), UicMenuItem.EMenuLogos.ListTV, false));
             list.Add(CreateModeItem(list.OwnerAppWindow, g.GetString("Menu_Radio"), UicMenuItem.EMenuLogos.ListRadio, true));
+            list.Add(CreatePanelItem(list.OwnerAppWindow, g.GetString("Menu_Scheduler"), ERightSideMode.ProgDvb_TaskManager));
+            list.Add(CreatePanelItem(list.OwnerAppWindow, g.GetString("Menu_Info and about"), ERightSideMode.Admin));
         }
 
         static UicMenuItem CreateModeItem(AppWindow wnd, string text, UicMenuItem.EMenuLogos logo, bool radio)
@@ -45,6 +48,20 @@ namespace UIC.MenuModels.TopMenus
                         channels.Add(new UicMenuItem(ch.m_Number + " " + ch.m_Caption, () => Main.PlayChannel(channel)));
                     }
                 return channels;
+            };
+            return item;
+        }
+
+        /// <summary>
+        /// An item that switches the window to a panel of the right side; it has no sub-menu.
+        /// </summary>
+        static UicMenuItem CreatePanelItem(AppWindow wnd, string text, ERightSideMode mode)
+        {
+            var item = new UicMenuItem(text, null);
+            item.OpeningEvent = () =>
+            {
+                wnd.IUIMainApi_SwitchMode(wnd.LeftSideManager.LeftSideMode, mode, null);
+                return null;
             };
             return item;
         }
