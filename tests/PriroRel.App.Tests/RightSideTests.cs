@@ -228,12 +228,16 @@ namespace PriroRel.App.Tests
             if (!Environment.GetEnvironmentVariable("PATH").StartsWith(stub))
                 Environment.SetEnvironmentVariable("PATH", stub + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
             DateTime at = DateTime.UtcNow.AddDays(3).Date.AddHours(DateTime.UtcNow.Hour);
-            var news = new SchedulerItem { m_UtcStartTime = at, m_Duration = TimeSpan.FromMinutes(30), m_ChannelID = new BaseTypes.ChannelID(1) };
-            var music = new SchedulerItem { m_UtcStartTime = at.AddMinutes(-7), m_Duration = TimeSpan.FromMinutes(45), m_ChannelID = new BaseTypes.ChannelID(2) };
-            CPCScheduler._m.Add(news);
-            CPCScheduler._m.Add(music);
+            // The tasks as the scheduler keeps them, each with its job in the OS, read as at a start.
+            File.WriteAllText(Path.Combine(FileSystem.GetDefaultAppDataFolder().GetPath(), CPCScheduler.FileName), "<Scheduler>" +
+                $"<Task type='eChangeChannel' start='{at:yyyy-MM-ddTHH:mm:ssZ}' duration='30' channel='1'/>" +
+                $"<Task type='eChangeChannel' start='{at.AddMinutes(-7):yyyy-MM-ddTHH:mm:ssZ}' duration='45' channel='2'/></Scheduler>");
             string newsJob = Path.Combine(jobs, "PriroRel " + at.ToString("yyyyMMddHHmm") + ".xml");
-            Assert.True(File.Exists(newsJob));
+            File.WriteAllText(newsJob, "<Task/>");
+            File.WriteAllText(Path.Combine(jobs, "PriroRel " + at.AddMinutes(-7).ToString("yyyyMMddHHmm") + ".xml"), "<Task/>");
+            CPCScheduler._m = new CPCScheduler();
+            SchedulerItem news = CPCScheduler._m.GetList().Single(i => i.m_UtcStartTime == at);
+            SchedulerItem music = CPCScheduler._m.GetList().Single(i => i.m_UtcStartTime == at.AddMinutes(-7));
 
             SwitchTo(ERightSideMode.Scheduler);
             MyListView list = null;

@@ -156,7 +156,7 @@ namespace PriroRel.Views.Tests
         {
             Play(1);
             Assert.Equal(EOSDMode.ChannelInfo, _Osd.Mode);
-            Assert.IsType<PriroRel.OSD.ChannelInfo.OSDChannelInfo>(_Osd.BottomPanel);
+            Assert.NotNull(_Osd.InfoButtonPanelOrNull);
             var texts = Texts();
             Assert.Contains("1. News", texts);
             Assert.Contains("Morning show", texts);
@@ -180,7 +180,6 @@ namespace PriroRel.Views.Tests
         {
             Play(1);
             Ui(() => _Osd.Show(EOSDMode.GuideInfo));
-            Assert.IsType<PriroRel.OSD.GuideInfo.OSDGuideInfo>(_Osd.BottomPanel);
             var texts = Texts();
             Assert.Contains("1. News", texts);
             Assert.Contains("Morning show", texts);
@@ -195,7 +194,7 @@ namespace PriroRel.Views.Tests
         {
             Play(1);
             Ui(() => ActionsManager._m.Execute(EAction.VodVolumePlusVolume));
-            Assert.IsType<OSDVolume>(_Osd.BottomPanel);
+            Assert.Equal(EOSDMode.Volume, _Osd.Mode);
             Assert.Equal(55, Audio._m.Volume);
             Assert.Contains("55%", Texts());
 
@@ -216,7 +215,7 @@ namespace PriroRel.Views.Tests
         {
             Play(1);
             Ui(() => ActionsManager._m.Execute(EAction.ZoomPlusVolume));
-            Assert.IsType<OSDZoom>(_Osd.BottomPanel);
+            Assert.Equal(EOSDMode.Zoom, _Osd.Mode);
             Assert.Contains("105%", Texts());
             Key(MyKeycode.RIGHT);
             Assert.Equal(110, UIC.Actions.Items.ZoomIn.GetZoom());
@@ -261,7 +260,7 @@ namespace PriroRel.Views.Tests
             Ui(() => { });
             Ui(() => { });
             ImageButtonView[] shown = null;
-            var zone = ((PriroRel.OSD.ChannelInfo.ChannelInfoModel)((PriroRel.OSD.ChannelInfo.OSDChannelInfo)_Osd.BottomPanel).ChannelInfoModel).Zones.IndicatorsZone2;
+            var zone = ((PriroRel.OSD.ChannelInfo.ChannelInfoModel)_Osd.InfoButtonPanelOrNull.ChannelInfoModel).Zones.IndicatorsZone2;
             Ui(() => shown = Visible(zone).OfType<ImageButtonView>().ToArray());
             Assert.Equal(new[] { "toolbar_record", "toolbar_mute", "toolbar_prev", "toolbar_next" }, shown.Select(ImageName));
             Tap(shown[0]);

@@ -24,8 +24,6 @@ namespace PriroRel.FtvAppWindows
             _Wnd = wnd;
         }
 
-        public View FocusedView { get { return _Focused; } }
-
         public static void DoRequestFocus(AppWindow wnd, View v)
         {
             var w = wnd as AppWindowForms;

@@ -29,7 +29,6 @@ namespace PriroRel.OSD
         BaseUIBottomPanel _Bottom;
         BaseUITopPanel _Top;
 
-        public BaseUIBottomPanel BottomPanel { get { return _Bottom; } }
         public BaseUITopPanel TopPanel { get { return _Top; } }
         public OSDChannelInfo InfoButtonPanelOrNull { get { return _Bottom as OSDChannelInfo; } }
 

@@ -32,23 +32,6 @@ namespace CPC.Scheduler
         }
 
         /// <summary>
-        /// Keeps the task and makes its job in the OS.
-        /// </summary>
-        public void Add(SchedulerItem item)
-        {
-            lock (this)
-            {
-                List<SchedulerItem> items = Items();
-                items.Add(item);
-                items.Sort((a, b) => a.m_UtcStartTime.CompareTo(b.m_UtcStartTime));
-                Save(items);
-            }
-            if (SchedulerPlatformApi._m != null)
-                SchedulerPlatformApi._m.AddSchedulerJobInOs(item);
-            SchedulerProcessor.RaiseUpdateSchedulerList();
-        }
-
-        /// <summary>
         /// Drops the task and its job in the OS; false for a task not in the list.
         /// </summary>
         public bool Delete(SchedulerItem item)

@@ -18,13 +18,5 @@ namespace UIC.Managers
         /// Raised when a touch screen came or went.
         /// </summary>
         public static event NoPCL.SimpleEventHandler TouchPresentChanged;
-
-        public static void SetTouchPresent(bool present)
-        {
-            if (present == bTouchPressent)
-                return;
-            bTouchPressent = present;
-            TouchPresentChanged?.Invoke();
-        }
     }
 }
