@@ -272,6 +272,28 @@ namespace PriroRel.App.Tests
         }
 
         [Fact]
+        public void PictureMenu_BrightnessRightStepsTheBrightnessOfThePlayingPicture()
+        {
+            var brightness = UIC.Managers.VideoColorsController.GetBrightnessColorParameter();
+            Play(1);
+            ProgramFixture.Ui(brightness.Reset);
+            ShowOsd();
+            try
+            {
+                Tap(Visible<UIElements.TopButtonChannelOrPlaybackContextMenu>().Single());
+                Tap(Find("Brightness", Visible<PopupMyContextMenu>().Single()));
+                Assert.True(Key(MyKeycode.RIGHT));
+                Assert.Equal(55, CPC.Engines.Settings.CpcEnginesOptions.Brightness);
+                // VLC leaves the picture as it is at 1.
+                Assert.Equal(1.1, Mp.AdjustFloat(VideoAdjustOption.Brightness), 3);
+            }
+            finally
+            {
+                ProgramFixture.Ui(brightness.Reset);
+            }
+        }
+
+        [Fact]
         public void ContextMenu_ASubMenuOpensBesideAndAChoiceClosesTheChainAndATapBesideCloses()
         {
             string chosen = null;

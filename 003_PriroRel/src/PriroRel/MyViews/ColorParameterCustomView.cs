@@ -26,7 +26,7 @@ namespace PriroRel.MyViews
         /// </summary>
         public new void MyInvalidate()
         {
-            SetValume(VideoColorsController.ToFloat(_Parameter.GetValue()));
+            SetValume((double)_Parameter.GetValue() / VideoColorsController.Max);
         }
 
         public override bool IsDisabledColor()

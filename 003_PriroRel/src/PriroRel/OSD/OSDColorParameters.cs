@@ -88,9 +88,9 @@ namespace PriroRel.OSD
                 FrameworkConverter.GridAdd(_MainLayout, _ResetButton, 0, _ParametersView.Count);
             }
 
-            // Focus is set only with more than one bar; with a single bar _FocusedIndex stays -1
-            // and the bar is never highlighted.
-            if (_ParametersView.Count > 1)
+            // The first bar takes the focus, so that Left and Right step it at once; with no bar
+            // _FocusedIndex stays -1.
+            if (_ParametersView.Count > 0)
                 SetFocusIndex(0);
 
             _RootLayout.Children.Add(_MainLayout);

@@ -36,7 +36,7 @@ namespace PriroRel.PlaybackEngines
         private bool _bStillNoOnVideoChange;
         private bool _MuteGraphLevel;
         private MediaProperties _LastMediaProperties;
-        private int _LastZoom;
+        private int _LastZoom { get => UIC.Actions.Items.ZoomIn.GetZoom(); set => UIC.Actions.Items.ZoomIn.SetZoom(value); }
         private Ratio _LastRatio;
 
         private float _ProgDVB_ViewWidth;
@@ -87,6 +87,12 @@ namespace PriroRel.PlaybackEngines
                     var c = VideoColorsController.GetBrightnessColorParameter();
                     if (c != null)
                         c.OnChanged += OnBrightnessChanged;
+                    VideoColorsController.GetContrastColorParameter().OnChanged += OnContrastChanged;
+                    VideoColorsController.GetSaturationColorParameter().OnChanged += OnSaturationChanged;
+                    VideoColorsController.GetHueColorParameter().OnChanged += OnHueChanged;
+                    UIC.Actions.Items.ZoomIn.OnChanged += OnZoomChanged;
+                    // The new player starts with the saved colours.
+                    VideoColorsController.SetupColorParameters(GraphID.MediaPlayerGraphID());
 
                     _MediaPlayer.EnableHardwareDecoding = Settings.EnginesSettings.LibVlc.bUseHardware;
                     if (!String.IsNullOrEmpty(Settings.EnginesSettings.LibVlc.AudioDevice))
@@ -120,6 +126,16 @@ namespace PriroRel.PlaybackEngines
         {
             System.Windows.Interop.WindowInteropHelper w = new WindowInteropHelper(App.g_TvWindowOrNull);
             _MediaPlayer.Hwnd = w.EnsureHandle();
+            App.g_TvWindowOrNull.SizeChanged -= TvWindow_SizeChanged;
+            App.g_TvWindowOrNull.SizeChanged += TvWindow_SizeChanged;
+        }
+
+        /// <summary>
+        /// The TV window's size, in pixels, is the size the picture is zoomed in.
+        /// </summary>
+        private void TvWindow_SizeChanged(object sender, System.Windows.SizeChangedEventArgs e)
+        {
+            OnSize(UIC.DisplayState.DipToPixels(e.NewSize.Width), UIC.DisplayState.DipToPixels(e.NewSize.Height));
         }
 
         public override void intSetVideoWindowController(IVideoWindowController ipi)
@@ -135,6 +151,7 @@ namespace PriroRel.PlaybackEngines
 
         private void OnBrightnessChanged()
         {
+            _MediaPlayer.SetAdjustFloat(VideoAdjustOption.Brightness, VideoColorsController.ToFloat(Settings.CpcEnginesOptions.Brightness));
         }
 
         private void OnContrastChanged()
@@ -150,6 +167,11 @@ namespace PriroRel.PlaybackEngines
         private void OnHueChanged()
         {
             _MediaPlayer.SetAdjustFloat(VideoAdjustOption.Hue, VideoColorsController.ToFloat(Settings.CpcEnginesOptions.Hue));
+        }
+
+        private void OnZoomChanged()
+        {
+            VideoWindow_SetZoom2(_LastZoom);
         }
 
         #region --------------- TVP Functions -----------------
@@ -174,6 +196,8 @@ namespace PriroRel.PlaybackEngines
                 if (_MediaPlayer.Size(0, ref x, ref y))
                       if (x > 0) UpdateVideoResolution((int)x, (int)y);
             }
+            // VLC takes the colours only while the picture's adjust filter is on.
+            _MediaPlayer.SetAdjustInt(VideoAdjustOption.Enable, 1);
             VideoWindow_SetZoom2(_LastZoom);
         }
 
@@ -238,6 +262,10 @@ namespace PriroRel.PlaybackEngines
                 var c = VideoColorsController.GetBrightnessColorParameter();
                 if (c != null)
                     c.OnChanged -= OnBrightnessChanged;
+                VideoColorsController.GetContrastColorParameter().OnChanged -= OnContrastChanged;
+                VideoColorsController.GetSaturationColorParameter().OnChanged -= OnSaturationChanged;
+                VideoColorsController.GetHueColorParameter().OnChanged -= OnHueChanged;
+                UIC.Actions.Items.ZoomIn.OnChanged -= OnZoomChanged;
 
                 // The flag is set before stopping so that callbacks raised during Stop and Dispose
                 // return early.
@@ -923,9 +951,19 @@ namespace PriroRel.PlaybackEngines
             VideoWindow_SetZoom2(_LastZoom);
         }
 
+        /// <summary>
+        /// 100 fits the picture to the window (VLC's scale 0); another zoom scales the fitted
+        /// picture, once the picture's and the window's sizes are known.
+        /// </summary>
         public void VideoWindow_SetZoom2(int v)
         {
             _LastZoom = v;
+            if (_MediaPlayer == null)
+                return;
+            uint x = 0;
+            uint y = 0;
+            float fit = _MediaPlayer.Size(0, ref x, ref y) && x > 0 && y > 0 ? Math.Min(_ProgDVB_ViewWidth / x, _ProgDVB_ViewHeight / y) : 0;
+            _MediaPlayer.Scale = _LastZoom == 100 ? 0 : fit * _LastZoom / 100;
         }
 
         public Ratio VideoWindow_GetRatio()

@@ -58,17 +58,29 @@ namespace UIC.Managers
         }
 
         static readonly ColorParameter _Brightness = new ColorParameter("Brightness", () => CpcEnginesOptions.Brightness, v => CpcEnginesOptions.Brightness = v);
-        static readonly List<ColorParameter> _All = new List<ColorParameter>
-        {
-            _Brightness,
-            new ColorParameter("Contrast", () => CpcEnginesOptions.Contrast, v => CpcEnginesOptions.Contrast = v),
-            new ColorParameter("Saturation", () => CpcEnginesOptions.Saturation, v => CpcEnginesOptions.Saturation = v),
-            new ColorParameter("Hue", () => CpcEnginesOptions.Hue, v => CpcEnginesOptions.Hue = v),
-        };
+        static readonly ColorParameter _Contrast = new ColorParameter("Contrast", () => CpcEnginesOptions.Contrast, v => CpcEnginesOptions.Contrast = v);
+        static readonly ColorParameter _Saturation = new ColorParameter("Saturation", () => CpcEnginesOptions.Saturation, v => CpcEnginesOptions.Saturation = v);
+        static readonly ColorParameter _Hue = new ColorParameter("Hue", () => CpcEnginesOptions.Hue, v => CpcEnginesOptions.Hue = v);
+        static readonly List<ColorParameter> _All = new List<ColorParameter> { _Brightness, _Contrast, _Saturation, _Hue };
 
         public static ColorParameter GetBrightnessColorParameter()
         {
             return _Brightness;
+        }
+
+        public static ColorParameter GetContrastColorParameter()
+        {
+            return _Contrast;
+        }
+
+        public static ColorParameter GetSaturationColorParameter()
+        {
+            return _Saturation;
+        }
+
+        public static ColorParameter GetHueColorParameter()
+        {
+            return _Hue;
         }
 
         public static List<ColorParameter> GetAllColorParameters()
@@ -84,9 +96,13 @@ namespace UIC.Managers
             return (int)Math.Round(Math.Max(0, Math.Min(1, f)) * Max);
         }
 
+        /// <summary>
+        /// A value as the player's (VLC's adjust value): 0..100 gives 0..2, and the default 50
+        /// gives 1, which leaves the picture as it is.
+        /// </summary>
         public static float ToFloat(int v)
         {
-            return (float)v / Max;
+            return 2f * v / Max;
         }
 
         /// <summary>

@@ -1,7 +1,8 @@
 namespace UIC.Actions.Items
 {
     /// <summary>
-    /// Zoom of the video picture in percent; 100 shows it at its own size.
+    /// Zoom of the playing picture in percent (each channel starts at its own); 100 fits it to
+    /// the window.
     /// </summary>
     public static class ZoomIn
     {
@@ -9,6 +10,11 @@ namespace UIC.Actions.Items
         public const int ZoomMax = 200;
 
         static int _Zoom = 100;
+
+        /// <summary>
+        /// Raised when the zoom changes: the player zooms its picture.
+        /// </summary>
+        public static event System.Action OnChanged;
 
         public static int GetZoom()
         {
@@ -20,7 +26,11 @@ namespace UIC.Actions.Items
         /// </summary>
         public static void SetZoom(int zoom)
         {
-            _Zoom = zoom < ZoomMin ? ZoomMin : zoom > ZoomMax ? ZoomMax : zoom;
+            zoom = zoom < ZoomMin ? ZoomMin : zoom > ZoomMax ? ZoomMax : zoom;
+            if (zoom == _Zoom)
+                return;
+            _Zoom = zoom;
+            OnChanged?.Invoke();
         }
     }
 }
