@@ -275,6 +275,7 @@ namespace PriroRel.App.Tests
         public void PictureMenu_BrightnessRightStepsTheBrightnessOfThePlayingPicture()
         {
             var brightness = UIC.Managers.VideoColorsController.GetBrightnessColorParameter();
+            var hue = UIC.Managers.VideoColorsController.GetHueColorParameter();
             Play(1);
             ProgramFixture.Ui(brightness.Reset);
             ShowOsd();
@@ -286,10 +287,14 @@ namespace PriroRel.App.Tests
                 Assert.Equal(55, CPC.Engines.Settings.CpcEnginesOptions.Brightness);
                 // VLC leaves the picture as it is at 1.
                 Assert.Equal(1.1, Mp.AdjustFloat(VideoAdjustOption.Brightness), 3);
+                // VLC's hue is in degrees: 75 turns it by 90.
+                ProgramFixture.Ui(() => hue.SetValue(75));
+                Assert.Equal(90, Mp.AdjustFloat(VideoAdjustOption.Hue), 3);
             }
             finally
             {
                 ProgramFixture.Ui(brightness.Reset);
+                ProgramFixture.Ui(hue.Reset);
             }
         }
 

@@ -166,7 +166,8 @@ namespace PriroRel.PlaybackEngines
 
         private void OnHueChanged()
         {
-            _MediaPlayer.SetAdjustFloat(VideoAdjustOption.Hue, VideoColorsController.ToFloat(Settings.CpcEnginesOptions.Hue));
+            // VLC's hue is in degrees, -180..180, and 0 leaves the picture as it is: 50 gives 0.
+            _MediaPlayer.SetAdjustFloat(VideoAdjustOption.Hue, (VideoColorsController.ToFloat(Settings.CpcEnginesOptions.Hue) - 1) * 180);
         }
 
         private void OnZoomChanged()
