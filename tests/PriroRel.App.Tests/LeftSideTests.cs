@@ -195,24 +195,14 @@ namespace PriroRel.App.Tests
         List<T> Find<T>() where T : Element
         {
             List<T> res = null;
-            ProgramFixture.Ui(() => res = Visible(_P.Page).OfType<T>().ToList());
+            ProgramFixture.Ui(() => res = ProgramFixture.Visible(_P.Page).OfType<T>().ToList());
             return res;
-        }
-
-        static IEnumerable<Element> Visible(Element e)
-        {
-            if (e is VisualElement v && !v.IsVisible)
-                yield break;
-            yield return e;
-            foreach (Element c in ((IElementController)e).LogicalChildren)
-                foreach (Element x in Visible(c))
-                    yield return x;
         }
 
         static List<string> Texts(Element e)
         {
             List<string> res = null;
-            ProgramFixture.Ui(() => res = Visible(e).OfType<Label>().Select(l => l.Text).Where(t => !string.IsNullOrEmpty(t)).ToList());
+            ProgramFixture.Ui(() => res = ProgramFixture.Visible(e).OfType<Label>().Select(l => l.Text).Where(t => !string.IsNullOrEmpty(t)).ToList());
             return res;
         }
 
@@ -275,11 +265,11 @@ namespace PriroRel.App.Tests
                     var model = (UIC.UIElementModels.List.ListItemBaseModel)items[i];
                     res.Add(new Row
                     {
-                        Texts = Visible(v).OfType<Label>().Select(l => l.Text).Where(t => !string.IsNullOrEmpty(t)).ToList(),
-                        Progress = Visible(v).OfType<MyProgressBar>().Select(b => (int?)b.Value100).FirstOrDefault(),
-                        Logo = Visible(v).OfType<Image>().Select(im => im.Source?.ToString()).FirstOrDefault(),
+                        Texts = ProgramFixture.Visible(v).OfType<Label>().Select(l => l.Text).Where(t => !string.IsNullOrEmpty(t)).ToList(),
+                        Progress = ProgramFixture.Visible(v).OfType<MyProgressBar>().Select(b => (int?)b.Value100).FirstOrDefault(),
+                        Logo = ProgramFixture.Visible(v).OfType<Image>().Select(im => im.Source?.ToString()).FirstOrDefault(),
                         Selected = list.SelectedItem == items[i],
-                        Marked = Visible(v).OfType<Label>().First().TextColor == ProgSharedRes.MyColors.SecondColor,
+                        Marked = ProgramFixture.Visible(v).OfType<Label>().First().TextColor == ProgSharedRes.MyColors.SecondColor,
                         IsDayHeader = (model as UIC.RightSide.UicEpg.EpgEventItemModel)?.Event.IsFakeEventForDayHeader == true,
                     });
                 }

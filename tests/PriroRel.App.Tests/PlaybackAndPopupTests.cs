@@ -65,19 +65,9 @@ namespace PriroRel.App.Tests
         /// </summary>
         List<T> Visible<T>(Element root = null) where T : Element
         {
-            var found = new List<T>();
-            ProgramFixture.Ui(() => Walk(root ?? _P.Page, found));
+            List<T> found = null;
+            ProgramFixture.Ui(() => found = ProgramFixture.Visible(root ?? _P.Page).OfType<T>().ToList());
             return found;
-        }
-
-        static void Walk<T>(Element e, List<T> found) where T : Element
-        {
-            if (e is VisualElement v && !v.IsVisible)
-                return;
-            if (e is T t)
-                found.Add(t);
-            foreach (Element child in ((IElementController)e).LogicalChildren)
-                Walk(child, found);
         }
 
         static string TextOf(Element e)

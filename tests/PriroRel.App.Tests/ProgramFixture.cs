@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using CPC.Engines;
@@ -98,6 +99,19 @@ namespace PriroRel.App.Tests
                 for (int i = 0; i < samples; i++)
                     w.Write((short)(8000 * Math.Sin(2 * Math.PI * 440 * i / rate)));
             }
+        }
+
+        /// <summary>
+        /// The element and the visible elements under it, in the page's order; read on the UI thread.
+        /// </summary>
+        public static IEnumerable<Element> Visible(Element e)
+        {
+            if (e is VisualElement v && !v.IsVisible)
+                yield break;
+            yield return e;
+            foreach (Element c in ((IElementController)e).LogicalChildren)
+                foreach (Element x in Visible(c))
+                    yield return x;
         }
 
         /// <summary>

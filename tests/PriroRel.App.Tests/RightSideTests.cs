@@ -52,15 +52,7 @@ namespace PriroRel.App.Tests
         /// </summary>
         static List<T> Visible<T>(Element e) where T : Element
         {
-            var found = new List<T>();
-            var v = e as VisualElement;
-            if (v != null && !v.IsVisible)
-                return found;
-            if (e is T t)
-                found.Add(t);
-            foreach (Element c in ((IElementController)e).LogicalChildren)
-                found.AddRange(Visible<T>(c));
-            return found;
+            return ProgramFixture.Visible(e).OfType<T>().ToList();
         }
 
         static List<string> Texts(Element e)

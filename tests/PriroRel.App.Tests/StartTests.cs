@@ -128,16 +128,16 @@ namespace PriroRel.App.Tests
                 {
                     w.IUIMainApi_SwitchMode(ELeftSideMode.None, ERightSideMode.TvPanel, null);
                     // The TV shows full screen: the header shows only under the pointer.
-                    Assert.DoesNotContain(Visible(_P.Page).OfType<MyTopMenuBarItem>(), i => i.Text == "Radio");
+                    Assert.DoesNotContain(ProgramFixture.Visible(_P.Page).OfType<MyTopMenuBarItem>(), i => i.Text == "Radio");
                     WindowMouse.OnMouse(w, 600, 5, EMyTouchAction.Move);
-                    Tap(Visible(_P.Page).OfType<MyTopMenuBarItem>().Single(i => i.Text == "Radio"));
+                    Tap(ProgramFixture.Visible(_P.Page).OfType<MyTopMenuBarItem>().Single(i => i.Text == "Radio"));
                     Assert.Equal(ERightSideMode.RadioPanel, w.RightSideManager.RightSideMode);
                 });
                 ProgramFixture.Ui(() =>
                 {
                     // It lists the radio channels.
-                    Assert.Contains(Visible(_P.Page).OfType<Label>(), l => l.Text == "2 Music");
-                    Tap(Visible(_P.Page).OfType<MyTopMenuBarItem>().Single(i => i.Text == "TV"));
+                    Assert.Contains(ProgramFixture.Visible(_P.Page).OfType<Label>(), l => l.Text == "2 Music");
+                    Tap(ProgramFixture.Visible(_P.Page).OfType<MyTopMenuBarItem>().Single(i => i.Text == "TV"));
                     Assert.Equal(ERightSideMode.TvPanel, w.RightSideManager.RightSideMode);
                 });
             }
@@ -170,14 +170,14 @@ namespace PriroRel.App.Tests
                     PopupDialogsManager.CloseAll();
                     w.IUIMainApi_SwitchMode(ELeftSideMode.None, ERightSideMode.TvPanel, null);
                     WindowMouse.OnMouse(w, 600, 5, EMyTouchAction.Move);
-                    Tap(Visible(_P.Page).OfType<MyTopMenuBarItem>().Single(i => i.Text == "Scheduler"));
+                    Tap(ProgramFixture.Visible(_P.Page).OfType<MyTopMenuBarItem>().Single(i => i.Text == "Scheduler"));
                 });
                 List<string> rows = null;
                 for (int i = 0; i < 50 && !(rows?.Count > 0); i++, Thread.Sleep(100))
-                    ProgramFixture.Ui(() => rows = ((IEnumerable)Visible(_P.Page).OfType<MyListView>().Single().ItemsSource).Cast<IEnumerable>()
+                    ProgramFixture.Ui(() => rows = ((IEnumerable)ProgramFixture.Visible(_P.Page).OfType<MyListView>().Single().ItemsSource).Cast<IEnumerable>()
                         .SelectMany(day => day.OfType<SchedulerListView.SchedulerItemModel>()).Select(r => r.Caption + " " + r.Duration).ToList());
                 Assert.Equal(new[] { "Music 01:30:00", "News 00:30:00" }, rows);
-                ProgramFixture.Ui(() => Tap(Visible(_P.Page).OfType<TopButtonBackButton>().Single()));
+                ProgramFixture.Ui(() => Tap(ProgramFixture.Visible(_P.Page).OfType<TopButtonBackButton>().Single()));
                 Assert.Equal(ERightSideMode.TvPanel, w.RightSideManager.RightSideMode);
 
                 ZoomIn.SetZoom(120);
@@ -186,12 +186,12 @@ namespace PriroRel.App.Tests
                     WindowMouse.OnMouse(w, -1, -1, EMyTouchAction.Leave);
                     w.OSD.Show(EOSDMode.ManualChannelInfo);
                 });
-                ProgramFixture.Ui(() => Tap(Visible(_P.Page).OfType<UIElements.TopButtonChannelOrPlaybackContextMenu>().Single()));
-                ProgramFixture.Ui(() => Tap(Visible(_P.Page).OfType<FocusableGrid>().Single(r => Visible(r).OfType<MyLabel>().FirstOrDefault()?.Text == "Zoom")));
+                ProgramFixture.Ui(() => Tap(ProgramFixture.Visible(_P.Page).OfType<UIElements.TopButtonChannelOrPlaybackContextMenu>().Single()));
+                ProgramFixture.Ui(() => Tap(ProgramFixture.Visible(_P.Page).OfType<FocusableGrid>().Single(r => ProgramFixture.Visible(r).OfType<MyLabel>().FirstOrDefault()?.Text == "Zoom")));
                 ProgramFixture.Ui(() =>
                 {
                     Assert.Equal(EOSDMode.Zoom, w.OSD.Mode);
-                    var zoom = Visible(_P.Page).OfType<ZoomCustomView>().Single();
+                    var zoom = ProgramFixture.Visible(_P.Page).OfType<ZoomCustomView>().Single();
                     Assert.Equal("120%", ((StackLayout)zoom.Parent).Children.OfType<Label>().Single().Text);
                     w.DispatchKeyEvent(new UICKeyEventArgs(MyKeycode.BACK, true));
                     Assert.Equal(EOSDMode.None, w.OSD.Mode);
@@ -216,7 +216,7 @@ namespace PriroRel.App.Tests
                 ProgramFixture.Ui(() => w.IUIMainApi_SwitchMode(ELeftSideMode.Epg, ERightSideMode.Epg, null));
                 ProgramFixture.Ui(() =>
                 {
-                    View place = Visible(_P.Page).OfType<DefaultFrameworkGrid>().Single(v => v.Debug == "LeftPanelMenuPlace");
+                    View place = ProgramFixture.Visible(_P.Page).OfType<DefaultFrameworkGrid>().Single(v => v.Debug == "LeftPanelMenuPlace");
                     menu = () => Math.Round(place.Width);
                     Assert.Equal(384, menu());
                     // A press away from the edge moves nothing.
@@ -266,12 +266,12 @@ namespace PriroRel.App.Tests
                 });
                 ProgramFixture.Ui(() =>
                 {
-                    Tap(Visible(_P.Page).OfType<TopButtonWindowMinimization>().First());
+                    Tap(ProgramFixture.Visible(_P.Page).OfType<TopButtonWindowMinimization>().First());
                     Assert.Equal("minimize", string.Join(",", os.Calls));
-                    Tap(Visible(_P.Page).OfType<TopButtonWindowFullscreen>().First());
-                    Tap(Visible(_P.Page).OfType<TopButtonWindowFullscreen>().First());
+                    Tap(ProgramFixture.Visible(_P.Page).OfType<TopButtonWindowFullscreen>().First());
+                    Tap(ProgramFixture.Visible(_P.Page).OfType<TopButtonWindowFullscreen>().First());
                     Assert.Equal("minimize,FullScreen,Normal", string.Join(",", os.Calls));
-                    Tap(Visible(_P.Page).OfType<TopButtonWindowClose>().First());
+                    Tap(ProgramFixture.Visible(_P.Page).OfType<TopButtonWindowClose>().First());
                     Assert.Equal("minimize,FullScreen,Normal,close", string.Join(",", os.Calls));
                 });
             }
@@ -377,16 +377,6 @@ namespace PriroRel.App.Tests
             WindowMouse.OnMouse(w, x, 300, EMyTouchAction.Down);
             WindowMouse.OnMouse(w, toX, 300, EMyTouchAction.Move);
             WindowMouse.OnMouse(w, toX, 300, EMyTouchAction.Up);
-        }
-
-        static IEnumerable<Element> Visible(Element e)
-        {
-            if (e is VisualElement v && !v.IsVisible)
-                yield break;
-            yield return e;
-            foreach (Element c in ((IElementController)e).LogicalChildren)
-                foreach (Element x in Visible(c))
-                    yield return x;
         }
 
         static void Tap(View v)
