@@ -152,6 +152,22 @@ namespace PriroRel.App.Tests
             ProgramFixture.Ui(HybridTimeShift._m.Resume);
             Assert.True(Poll(() => Mp.State == VLCState.Playing && Mp.Time > at));
 
+            // A file with subtitles beside it: its subtitle track is listed and present, and is
+            // turned off and on again.
+            File.Copy(Path.Combine(_P.Folder, "tone.wav"), Path.Combine(_P.Folder, "sub.wav"), true);
+            File.WriteAllText(Path.Combine(_P.Folder, "sub.srt"), "1\n00:00:00,000 --> 00:01:00,000\nHello\n");
+            var sub = new Channel { m_ID = new ChannelID(91), m_Number = 91, m_Caption = "Sub", m_Source = Path.Combine(_P.Folder, "sub.wav") };
+            ProgramFixture.Ui(() => Main.PlayChannel(sub));
+            Assert.True(Poll(() => Mp.State == VLCState.Playing && Mp.SpuCount > 0));
+            List<StreamItem> subs = Player.intGetTracks(sub, false, out current);
+            Assert.Equal(new[] { "Track 1" }, subs.Select(s => s.Name));
+            Assert.Equal(0, current);
+            Assert.True(Player.intGetMediaInfo().m_IsSubtitlesPresent);
+            Player.SetSubtitlesTrack(null);
+            Assert.Equal(-1, Mp.Spu);
+            Player.SetSubtitlesTrack(subs[0]);
+            Assert.Equal(subs[0].IndexFromPid, Mp.Spu);
+
             // A channel without a source stops the player.
             Play(3);
             Assert.Equal(VLCState.Stopped, Mp.State);

@@ -81,6 +81,7 @@ namespace PriroRel.Platform.Tests
             Assert.Equal(Path.Combine(videos, "ProgTV"), fs.GetDefaultFolder(IFileSystem.EFolderType.Recrod));
             Assert.Equal(videos, fs.GetDefaultFolder(IFileSystem.EFolderType.VideoType));
             Assert.Equal(Environment.GetFolderPath(Environment.SpecialFolder.MyMusic), fs.GetDefaultFolder(IFileSystem.EFolderType.MusicType));
+            Assert.Equal(Environment.GetFolderPath(Environment.SpecialFolder.MyPictures), fs.GetDefaultFolder(IFileSystem.EFolderType.ImageType));
 
             // A Record folder with content in the data folder stays the default.
             var fs2 = new Win32FileSystem();

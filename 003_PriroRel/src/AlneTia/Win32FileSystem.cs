@@ -109,7 +109,7 @@ namespace AlneTia
 				case IFileSystem.EFolderType.VideoType:
 					return Environment.GetFolderPath(Environment.SpecialFolder.MyVideos);
 				case IFileSystem.EFolderType.ImageType:
-					return Environment.GetFolderPath(Environment.SpecialFolder.MyMusic);
+					return Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
 			}
 			return "";
 		}

@@ -126,7 +126,7 @@ namespace CommonWin32
         {
             try
             {
-                System.Diagnostics.Process.Start("explorer.exe", folder);
+                System.Diagnostics.Process.Start("explorer.exe", folder)?.Dispose();
             }
             catch { SystemFunctions.ErrorBeep(); }
         }

@@ -77,7 +77,7 @@ namespace PriroRel.Code
                 }
             }catch(Exception ex)
             {
-
+                CPC.UILog.Log("Write config " + fname + " error. " + ex.ToString());
             }
         }      
 

@@ -49,15 +49,14 @@ namespace PriroRel.MainLifeCycle
       // в этом методе там в берем версию, не из конфигурации, а из Xamarin.Forms
       AppVersion.Init(System.Reflection.Assembly.GetExecutingAssembly());
 
-      // The assignment after the switch always overwrites the Android value, so the platform
-      // always ends up as UWP_ with WindowsDesktop.
+      // The platform is UWP_ with WindowsDesktop unless the switch finds Android.
+      GlobalCPC.CpcPlatform = ECpcPlatform.UWP_ | ECpcPlatform.WindowsDesktop;
       switch (Device.RuntimePlatform)
       {
         case Device.Android:
           GlobalCPC.CpcPlatform = ECpcPlatform.Android;
           break;
       }
-      GlobalCPC.CpcPlatform = ECpcPlatform.UWP_ | ECpcPlatform.WindowsDesktop;
 
       AppParamsProcessor._m.SetParams(g_CommandLineArgs);
 

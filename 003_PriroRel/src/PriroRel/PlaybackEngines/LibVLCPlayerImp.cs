@@ -484,6 +484,8 @@ namespace PriroRel.PlaybackEngines
                     if (!string.IsNullOrEmpty(p.UserAgent))
                         media.AddOption(string.Format(":http-user-agent='{0}'", p.UserAgent));
                     _MediaPlayer.Media = media;
+                    // The player keeps its own reference to the media.
+                    media.Dispose();
                     _MediaPlayer.Play();
                     // The stored volume and mute state are applied again after Play, because the
                     // player may have just been created by InitMediaPlayer.
@@ -639,7 +641,7 @@ namespace PriroRel.PlaybackEngines
                             mi.m_AudioChannels = 1;
                             break;
                         case AudioOutputChannel.Right:
-                            mi.m_AudioChannels = 2;
+                            mi.m_AudioChannels = 1;
                             break;
                         case AudioOutputChannel.Dolbys:
                             mi.m_AudioChannels = 5;
@@ -671,7 +673,7 @@ namespace PriroRel.PlaybackEngines
                         mi.m_AudioStreams = _MediaPlayer.AudioTrackCount - 1;
                         mi.m_AudioPid = 100;
                     }
-                    if (_MediaPlayer.TitleCount > 0)
+                    if (_MediaPlayer.SpuCount > 0)
                     {
                         mi.m_IsSubtitlesPresent = true;
                     }
@@ -723,12 +725,12 @@ namespace PriroRel.PlaybackEngines
                         {
                             var currentSubtitle = ch.Mpeg.m_LngStreams[ch.Mpeg.m_rawCurrentSubtitle];//== Not Used
                         }
-                        for (int i = 0; i < _MediaPlayer.TitleCount; ++i)
+                        for (int i = 0; i < _MediaPlayer.SpuCount; ++i)
                         {
-                            var fTrack = _MediaPlayer.TitleDescription[i];
+                            var fTrack = _MediaPlayer.SpuDescription[i];
                             if (fTrack.Id < 0)
                                 continue;
-                            if (_MediaPlayer.Title == fTrack.Id)
+                            if (_MediaPlayer.Spu == fTrack.Id)
                             {
                                 current = list.Count;
                             }
@@ -752,13 +754,13 @@ namespace PriroRel.PlaybackEngines
                 {
                     if (item == null)
                     {
-                        _MediaPlayer.Title = -1;
+                        _MediaPlayer.SetSpu(-1);
                     }
                     else if (item.IsSubtitles)
                     {
                         // When subtitles are turned off in settings, selecting a subtitle track
                         // turns subtitles off with -1 instead.
-                        _MediaPlayer.Title = (Settings.EnginesSettings.bEnableSubtitles) ? item.IndexFromPid : -1;
+                        _MediaPlayer.SetSpu((Settings.EnginesSettings.bEnableSubtitles) ? item.IndexFromPid : -1);
                     }
                     else
                     {
@@ -867,8 +869,11 @@ namespace PriroRel.PlaybackEngines
         {
             // This locks on _MediaPlayer and then on this, while InitMediaPlayer and
             // DestroyMediaPlayer take only this. The termination checks repeat under the inner
-            // lock because a destroy can run in between.
-            lock (_MediaPlayer)
+            // lock because a destroy can run in between; a destroy that has already ended has
+            // left no player to lock on.
+            var mp = _MediaPlayer;
+            if (mp == null) return;
+            lock (mp)
             {
                 if (_bTerminated) return;
                 if (_VideoWindowController != null && _MediaPlayer != null)
@@ -879,7 +884,7 @@ namespace PriroRel.PlaybackEngines
                         // when VLC exposes more than one track, since the single entry may be a
                         // "disable" entry.
                         int index = ((Settings.EnginesSettings.bEnableSubtitles) ? _LastPlayParams.Channel.Mpeg.GetSubtitlesIndexOrMinus() : -1);
-                        if (index >= 0 && _MediaPlayer.TitleCount > 1) _MediaPlayer.Title = _LastPlayParams.Channel.Mpeg.m_LngStreams[index].ID;
+                        if (index >= 0 && _MediaPlayer.SpuCount > 1) _MediaPlayer.SetSpu(_LastPlayParams.Channel.Mpeg.m_LngStreams[index].ID);
 
                         index = _LastPlayParams.Channel.Mpeg.slowGetAudioIndex();
                         if (index >= 0 && _MediaPlayer.AudioTrackCount > 1) _MediaPlayer.SetAudioTrack(_LastPlayParams.Channel.Mpeg.m_LngStreams[index].ID);

@@ -140,9 +140,10 @@ namespace PriroRel.PlaybackEngines
             var vlcEngine = receiver as LibVLCEngine;
             if (vlcEngine != null)
             {
-                _LibVLCPlayer = vlcEngine.Player;
+                // If the engine has no player yet, the previous MediaPlayer stays attached, with
+                // the player it came from.
+                _LibVLCPlayer = vlcEngine.Player ?? _LibVLCPlayer;
 
-                // If the engine has no player yet, the previous MediaPlayer stays attached.
                 if (_LibVLCPlayer != null)
                 {
                     MediaPlayer = _LibVLCPlayer.MediaPlayer;
