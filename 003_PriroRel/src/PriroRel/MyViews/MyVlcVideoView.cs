@@ -170,7 +170,8 @@ namespace PriroRel.MyViews
             var vlcEngine = receiver as LibVLCEngine;
             if (vlcEngine != null)
             {
-                _LibVLCPlayer = vlcEngine.Player;
+                // With no player in the engine yet, the renderer's media player keeps its player.
+                _LibVLCPlayer = vlcEngine.Player ?? _LibVLCPlayer;
 
                 if (_LibVLCPlayer != null && Renderer != null)
                 {
