@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CPC.Engines;
+using PriroRel.LeftSideForms;
+using PriroRel.LeftSideForms.CaptionForms;
 using PriroRel.MainForm;
 using PriroRel.MyViews;
 using PriroRel.MyViews.CLOLV;
@@ -9,10 +11,12 @@ using PriroRel.PopupDialogs;
 using PriroRel.UIElements.TopButtonsH;
 using PriroRel.UIEpg;
 using UIC.Actions;
+using UIC.DialogPanels;
 using UIC.Helpers;
 using UIC.LeftSide;
 using UIC.OSD;
 using UIC.RightSide;
+using UIC.UIElementModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xunit;
@@ -170,6 +174,103 @@ namespace PriroRel.App.Tests
             Assert.EndsWith("Morning show", Rows(EpgList()).Single(r => r.Selected).Texts[0]);
             ProgramFixture.Ui(() => panel.GotoUtcTime(DateTime.UtcNow.AddDays(1)));
             Assert.EndsWith("Sport", Rows(EpgList()).Single(r => r.Selected).Texts[0]);
+        }
+
+        [Fact]
+        public void LeftMenu_RebuiltInPlace_ShowsItsNewListWhichMarksTheChannelPlayed()
+        {
+            OpenGuide();
+            ProgramFixture.Ui(() => _P.Window.LeftSideManager.UpdateMenuPanelView());
+            var channels = Find<ChannelListOverListView>().Single();
+            TapRow(channels, 1);
+            Assert.Equal(2, CurrentChannelStore.UI_GetCurrent_Channel().m_Number);
+            Assert.Equal(new[] { false, true, false, false }, Rows(channels).Select(r => r.Marked));
+        }
+
+        [Fact]
+        public void PageButtons_TheSecondCustomButtonIsItsOwn_AndBackGoesBackBeforeThePageIsKept()
+        {
+            ProgramFixture.Ui(() => _P.Window.IUIMainApi_SwitchMode(ELeftSideMode.InfoAndAbout, ERightSideMode.TvPanel, null));
+            Grid grid = null;
+            ProgramFixture.Ui(() =>
+            {
+                grid = new Grid();
+                // The page's buttons as a page makes them while the wrapper does not hold it yet.
+                var wrapper = new UICLeftMenuFormsWrapper(new DlgPanelInitParams(), ELeftSideMode.PopupMessageBox, false, _P.Window);
+                var page = new MessageBoxDlgPanel(new DlgPanelsFactory.CreateParams(ELeftSideMode.PopupMessageBox, null, null, null, _P.Window, false, -1));
+                wrapper.ButtonsPanel.AddButtonsPanelToView(new MyGridGroupVert(grid), page, null, "Menu", "More");
+                wrapper.SetButtonText(ELeftSideDialogButton.SecondOptionMenu, "Second");
+            });
+            Assert.Equal(new[] { "OK", "Cancel", "Menu", "Second" }, Texts(grid));
+            TextButtonView cancel = null;
+            ProgramFixture.Ui(() => cancel = ProgramFixture.Visible(grid).OfType<TextButtonView>().Single(b => b.Text == "Cancel"));
+            Tap(cancel);
+            Assert.Equal(ELeftSideMode.None, _P.Window.LeftSideManager.LeftSideMode);
+        }
+
+        [Fact]
+        public void RadioButtonsPanel_SizedTwiceBeforeItsButtonsAreMade_MakesThemOnce()
+        {
+            ProgramFixture.Ui(() => _P.Window.OSD.Show(EOSDMode.ManualChannelInfo));
+            ButtonsPanelForRadio once = null, twice = null;
+            ProgramFixture.Ui(() =>
+            {
+                once = new ButtonsPanelForRadio(_P.Window, false, true);
+                once.RootLayout.Layout(new Rectangle(0, 0, 1000, 64));
+                twice = new ButtonsPanelForRadio(_P.Window, false, true);
+                twice.RootLayout.Layout(new Rectangle(0, 0, 900, 64));
+                twice.RootLayout.Layout(new Rectangle(0, 0, 1000, 64));
+            });
+            ProgramFixture.Ui(() => { });
+            ProgramFixture.Ui(() =>
+            {
+                Assert.NotEmpty(once.ButtonsLayout.Children);
+                Assert.Equal(once.ButtonsLayout.Children.Count, twice.ButtonsLayout.Children.Count);
+            });
+        }
+
+        [Fact]
+        public void LeftCaption_InRightMenuModeLeavesItsBorderOut_AndItsSearchTakesTheKeyboardsDigits()
+        {
+            double width = 0, padding = 0;
+            ChannelSearchManagerForms search = null;
+            ProgramFixture.Ui(() =>
+            {
+                UIC.Options.RightMenuMode = true;
+                var caption = new LeftSideCaptionForms(new StackLayout(), _P.Window, false, false, ERightSideMode.EpgList);
+                UIC.Options.RightMenuMode = false;
+                caption.MainLayout.Layout(new Rectangle(0, 0, 400, 48));
+                width = caption.GetWidth(out padding);
+                _P.Window.LeftMenuPanelCaptionModel = caption.Layout;
+                search = new ChannelSearchManagerForms();
+                _P.Window.LeftMenuPanelCaptionModel = null;
+            });
+            Assert.Equal(UIC.Dimentions.LeftRightBorder, padding);
+            Assert.Equal(400 - UIC.Dimentions.LeftRightBorder, width);
+
+            PriroRel.Code.DFOS_VirtKeyboard.bIsPressent = true;
+            try
+            {
+                Assert.True(search.OnKeyDown(MyKeycode.DIGIT_2, null));
+                Assert.Equal("Music", search.FoundChannel.m_Caption);
+            }
+            finally
+            {
+                PriroRel.Code.DFOS_VirtKeyboard.bIsPressent = false;
+            }
+        }
+
+        [Fact]
+        public void RemoteDigitsHint_IsLaidOutAsAKeypad()
+        {
+            var keys = new string[4, 3];
+            ProgramFixture.Ui(() =>
+            {
+                var grid = ProgramFixture.Visible(new RcNumberToolTipPanel().Create()).OfType<Grid>().First();
+                foreach (View key in grid.Children)
+                    keys[Grid.GetRow(key), Grid.GetColumn(key)] = ProgramFixture.Visible(key).OfType<CaptionLabel>().Single().Text;
+            });
+            Assert.Equal(new[] { "1", "2", "3", "4", "5", "6", "7", "8", "9", null, "0", null }, keys.Cast<string>());
         }
 
         // ---- what a user does and sees

@@ -50,6 +50,17 @@ namespace PriroRel.App.Tests
         }
 
         [Fact]
+        public void MainPage_SizedAsTheHostShowsItBeforeItsWindowIsMade_TakesTheSize()
+        {
+            ProgramFixture.Ui(() =>
+            {
+                var page = new PriroRel.FtvAppWindows.AppMainWindowContentPage();
+                page.Layout(new Rectangle(0, 0, 1280, 720));
+                Assert.Equal(1280, page.Width);
+            });
+        }
+
+        [Fact]
         public void Registration_LicenceOptionBeforeBilling_HideFlagsMakeItInApp_BrandsShowPoweredBy()
         {
             try

@@ -83,7 +83,7 @@ namespace PriroRel.FtvAppWindows
                 // A plain resize; rotations are handled below instead, so both paths never run for
                 // one allocation.
                 if (!bIDSameSize && !isFirst && !bChangedOrientation)
-                    MyAppWindow.OnResize(width, height);
+                    MyAppWindow?.OnResize(width, height);
 
                 bool bCanUpdateOrientation = !isFirst && bChangedOrientation;
                 // The base layout runs before the rotation handler, so views hold their new bounds

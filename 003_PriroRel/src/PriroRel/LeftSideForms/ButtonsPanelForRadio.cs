@@ -91,6 +91,9 @@ namespace PriroRel.LeftSideForms
 				if (info != null)
 				Sync.UIRunAsync(() =>
 				{
+					// A later size change queued before this ran finds the buttons made.
+					if (_IndicatorNavigationButtons != null)
+						return;
 					// In split mode, playback shows next/previous buttons and live shows
 					// favorites; otherwise all buttons are shown.
 					_IndicatorNavigationButtons = new IndicatorsManager(ButtonsLayout, null, info.ChannelInfoModel, OwnerAppWindow, false, false, UICIndicatorsManager.IsNeedSplitMode(OwnerAppWindow) ?

@@ -103,11 +103,9 @@ namespace PriroRel.LeftSideForms
 				_CustomButton = CreateButton(customCaption, customButton_Click);
 			}
 
-			// This button replaces _CustomButton as well, so afterwards OptionMenu refers to it
-			// and _SecondButton stays null.
 			if (!string.IsNullOrEmpty(custom2OrNull))
 			{
-				 _CustomButton = CreateButton(custom2OrNull, secondCustomButton_Click);
+				 _SecondButton = CreateButton(custom2OrNull, secondCustomButton_Click);
 			}
 		}
 
@@ -223,7 +221,7 @@ namespace PriroRel.LeftSideForms
 
 		private void backButton_Click()
 		{
-			_Owner.Model.IsCancelBackButton();
+			_Owner.Model?.IsCancelBackButton();
 
 			if (!_Owner.OnDialogButton(ELeftSideDialogButton.Back))
 			{

@@ -52,7 +52,9 @@ namespace PriroRel.LeftSideForms
 
 		public View CreateView(MyBundle state, IGroup dbgParent, ref View buttonsLayoutOrNull)
 		{
-			// Resetting the flags lets one wrapper build its view again after an earlier build.
+			// Resetting the flags and the list lets one wrapper build its view again after an
+			// earlier build.
+			_ListView = null;
 			_bBeforeDestroy = false;
 			_bAdded = false;
 			_bAfterRealAddViewComplited = false;
@@ -419,6 +421,8 @@ namespace PriroRel.LeftSideForms
 				if (_Model != null)
 					_Model.BeforeDestroy();
 				_bBeforeDestroy = true;
+				(_Parent.IGroup_GetParent() as View).SizeChanged -= _Parent_SizeChanged;
+				DisplayState.SetKeepScreenOn(this, false);
 			}
 
 			if (_MenuListKeyImp != null)

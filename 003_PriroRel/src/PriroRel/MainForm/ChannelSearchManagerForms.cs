@@ -31,7 +31,7 @@ namespace PriroRel.MainForm
         //********************************************
         protected override bool IsEventFromVirualKeyboard(Object nativeArgs)
         {
-            return DFOS_VirtKeyboard.IsEventFromHardwareKeyboard(nativeArgs);
+            return !DFOS_VirtKeyboard.IsEventFromHardwareKeyboard(nativeArgs);
         }
         
         //********************************************

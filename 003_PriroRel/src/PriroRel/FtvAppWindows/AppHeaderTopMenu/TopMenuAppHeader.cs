@@ -315,6 +315,7 @@ namespace PriroRel.FtvAppWindows.AppHeaderTopMenu
       OwnerAppWindow.AutoHideLeftSide.bLockButtonValue = false;
       // Отключаем событие
       OwnerAppWindow.ModeSwitched -= OnSwitchedMode;
+      (OwnerAppWindow as AppWindowForms).OnSkinChange -= OnSkinChange;
       if (_PlaybackEventInited)
       {
         ProgTVMultiChannelManager._m.IsTvPlaybackChanged -= IsTvPlaybackChanged;

@@ -134,9 +134,9 @@ namespace PriroRel.LeftSideForms.CaptionForms
 
         public double GetWidth(out double horizontalPadding)
         {
-            // Only one of Left and Right is ever non-zero here, so this difference gives the
-            // border width, with a negative sign in right-menu mode.
-            horizontalPadding = _MainLayout.Padding.Left - _MainLayout.Padding.Right;
+            // Only one of Left and Right is ever non-zero here, so this sum gives the border
+            // width on either side.
+            horizontalPadding = _MainLayout.Padding.Left + _MainLayout.Padding.Right;
             // In fullscreen _MainLayout may not span the screen, so the screen width is used
             // instead.
             return (_bFullscreen ? OwnerAppWindow.DisplayState.ScreenWidthDip : _MainLayout.Width) - horizontalPadding;
@@ -218,10 +218,11 @@ namespace PriroRel.LeftSideForms.CaptionForms
                 });
             }
 
-            // Items 0 to 9 fill rows left to right, three per row; item 9 lands in row 3, column
-            // 0.
+            // Items 0 to 9 fill rows left to right, three per row, with keys 1 to 9 and then 0;
+            // item 9 (key 0) lands in row 3, column 0.
             for (int item = 0; item < 10; item++)
             {
+                int key = (item + 1) % 10;
                 int column = item % 3;
                 int row = item / 3;
                 // Row 3 holds only one key, so it moves to the middle column, e.g. item 9 goes
@@ -249,7 +250,7 @@ namespace PriroRel.LeftSideForms.CaptionForms
                 mainLayout.HorizontalOptions = LayoutOptions.Center;
                 CaptionLabel lbl = new CaptionLabel()
                 {
-                    Text = "" + item
+                    Text = "" + key
                 };
                 mainLayout.Children.Add(lbl);
 
@@ -257,7 +258,7 @@ namespace PriroRel.LeftSideForms.CaptionForms
 
                 lblChars.TextColor = MyColors.MainColor;
                 lblChars.VerticalOptions = LayoutOptions.End;
-                var str = global::UIC.ChannelList.Search.RcNumberTextBoxHelper.g_DigitKeyLetters[(UIC.Actions.MyKeycode)(KeyCodesForSers.Digit0 + item)];
+                var str = global::UIC.ChannelList.Search.RcNumberTextBoxHelper.g_DigitKeyLetters[(UIC.Actions.MyKeycode)(KeyCodesForSers.Digit0 + key)];
                 // For the bottom-row key the first character of the letter string is dropped and
                 // spaces are shown as underscores so they are visible.
                 if (row == 3)
