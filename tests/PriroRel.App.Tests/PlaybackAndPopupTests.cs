@@ -370,6 +370,33 @@ namespace PriroRel.App.Tests
         }
 
         [Fact]
+        public void Popup_ShowsOverAWindowWithoutTheAppHeader()
+        {
+            // On a TV no window has the app header, so the window's root grid has no rows.
+            var format = UIC.DisplayState.DisplayFormat2;
+            var desktop = UIC.DisplayState.ForceIsDesktop;
+            try
+            {
+                ProgramFixture.Ui(() =>
+                {
+                    UIC.DisplayState.DisplayFormat2 = UIC.EDisplayFormat.TV;
+                    UIC.DisplayState.ForceIsDesktop = false;
+                    var page = new FtvAppWindows.AppWindowContentPage();
+                    page.CreateAppWindow(null, UIC.AppWindows.MultiAppWindow.EWCID.VideoEpg);
+                    var tip = new PopupToolTipTextMessage(page.MyAppWindow);
+                    Assert.True(tip.Show("Recording started"));
+                    Assert.Contains(tip, page.MyAppWindow.FtvPanelsLayout.RootLayout.Children);
+                    tip.Close();
+                });
+            }
+            finally
+            {
+                UIC.DisplayState.DisplayFormat2 = format;
+                UIC.DisplayState.ForceIsDesktop = desktop;
+            }
+        }
+
+        [Fact]
         public void Back_ClosesTheTopPopupOfTheStackOnly()
         {
             ProgramFixture.Ui(() => PlatformDialogs._m.MessageBox_WithCustom("Caption", "The message", () => { }, "Details", () => { }));

@@ -270,6 +270,37 @@ namespace PriroRel.App.Tests
         }
 
         [Fact]
+        public void DescriptionPanel_ShownOverTheTv_KeepsItsCellWhenTheGuideSetsTheMenuBeside()
+        {
+            var w = _P.Window;
+            var layout = (PanelsLayoutManagerForms)w.PanelsLayout;
+            try
+            {
+                ProgramFixture.Ui(() =>
+                {
+                    w.IUIMainApi_SwitchMode(UIC.LeftSide.ELeftSideMode.None, ERightSideMode.TvPanel, null);
+                    w.ChRightDescriptionPanelManager.SetVisible(true, false);
+                    w.IUIMainApi_SwitchMode(UIC.LeftSide.ELeftSideMode.Epg, ERightSideMode.TvPanel, null);
+                });
+                ProgramFixture.Ui(() =>
+                {
+                    // The OSD's column, as when the panel is shown with the menu beside; the OSD keeps the height.
+                    Assert.Equal(2, Grid.GetColumn(layout._RightDescriptionLayout));
+                    Assert.Equal(0, Grid.GetRow(layout._RightDescriptionLayout));
+                    Assert.Equal(720, layout._OsdParentPanel.Height);
+                });
+            }
+            finally
+            {
+                ProgramFixture.Ui(() =>
+                {
+                    w.ChRightDescriptionPanelManager.SetVisible(false, false);
+                    w.IUIMainApi_SwitchMode(UIC.LeftSide.ELeftSideMode.None, ERightSideMode.TvPanel, null);
+                });
+            }
+        }
+
+        [Fact]
         public void RightOptionsPanel_ShowsItsPage()
         {
             SwitchTo(ERightSideMode.Admin);

@@ -38,6 +38,9 @@ namespace AlneTia
         {
             var tb = new TextBlock();
             tb.FontSize = label.FontSize;
+            if (!string.IsNullOrEmpty(label.FontFamily)) tb.FontFamily = new System.Windows.Media.FontFamily(label.FontFamily);
+            if ((label.FontAttributes & Xamarin.Forms.FontAttributes.Bold) != 0) tb.FontWeight = FontWeights.Bold;
+            if ((label.FontAttributes & Xamarin.Forms.FontAttributes.Italic) != 0) tb.FontStyle = FontStyles.Italic;
             maxheight = 0;
             sumHeights = 0;
             double maxWidth = 0;

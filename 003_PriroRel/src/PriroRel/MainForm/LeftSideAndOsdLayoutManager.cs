@@ -176,8 +176,8 @@ namespace PriroRel.MainForm
 
                     if (_RightChListDescriptionFrame != null)
                     {
-                        Grid.SetColumn(_RightChListDescriptionFrame, 3);
-                        Grid.SetRow(_RightChListDescriptionFrame, 1);
+                        Grid.SetColumn(_RightChListDescriptionFrame, _bLastRightMenuMode ? 0 : 2);
+                        Grid.SetRow(_RightChListDescriptionFrame, 0);
                     }
 
                     Grid.SetColumnSpan(_Background, 3);

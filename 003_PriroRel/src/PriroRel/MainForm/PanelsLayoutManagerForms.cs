@@ -192,9 +192,8 @@ namespace PriroRel.MainForm
 
 			var xyz    = OwnerAppWindow.PlatformDependedMouseApi.GetMousePosition(_LeftPanel.Root2);
 
-				// Only the X coordinate is tested, so any point in the panel's column counts,
-				// whatever its height.
-				return xyz[0] >= 0 && xyz[0] < _LeftPanel.Width;
+				// Both coordinates are tested, as the panel stands under the OSD in portrait.
+				return xyz[0] >= 0 && xyz[0] < _LeftPanel.Width && xyz[1] >= 0 && xyz[1] < _LeftPanel.Height;
 		}
 
 		public override void OnMainScreenResize()

@@ -48,11 +48,11 @@ namespace PriroRel.Renderers
 		}
 
 		/// <summary>
-		/// Unhooks only the native events; if the control was never found, the SizeChanged handler
-		/// stays attached to the view.
+		/// Unhooks the native events, and the SizeChanged handler if the control was never found.
 		/// </summary>
 		public void Dispose()
 		{
+			_View.SizeChanged -= View_SizeChanged;
 			if (this._Control != null)
 			{
 				this._Control.MouseEnter -= this.Control_MouseEnter;

@@ -66,8 +66,8 @@ namespace PriroRel.WPF.NativeViews
             {
                 _View = (NativeSimpleSignalIndicator)view;
 
-                // The shapes are built only once; a reattach reuses them and only moves the size
-                // subscription.
+                // The shapes are built only once; a reattach reuses them, moves the size
+                // subscription and takes the new view's value and lock below.
                 if (Control == null)
                 {
                     SetNativeControl(new System.Windows.Controls.Grid());
@@ -102,6 +102,9 @@ namespace PriroRel.WPF.NativeViews
                 }
 
                 _View.SizeChanged += _View_SizeChanged;
+                _Value = _View.Value100;
+                _Locked = _View.LockedOrMinus;
+                MyInvalidate();
             }
         }
 

@@ -253,6 +253,7 @@ namespace PriroRel.WPF.NativeViews
 
                             // Example: width 800 at 40 columns gives size 20 before the limit.
                             double fontSize = w / charsPerLine;
+                            fontSize = Math.Min(fontSize, ProgSharedRes.OSDValues.Subtitles.MaxSubtitlesSize);
                             float fsc = 1;
 
                             var FText = new FormattedText("WWWWW", System.Globalization.CultureInfo.CurrentCulture, System.Windows.FlowDirection.LeftToRight, new Typeface(App.g_UiWindow.FontFamily.Source), fontSize, System.Windows.Media.Brushes.White, DisplayState.Density);
@@ -260,7 +261,6 @@ namespace PriroRel.WPF.NativeViews
                             // "WWWWW" times columns divided by 5.
                             double dw = (FText.Width * charsPerLine) / 5;
 
-                            fontSize = Math.Min(fontSize, ProgSharedRes.OSDValues.Subtitles.MaxSubtitlesSize);
                             var fontSize2 = fontSize;
 
                             var bl = _LeftBorder * 2;
@@ -272,7 +272,7 @@ namespace PriroRel.WPF.NativeViews
                                 fsc = (float)(((float)w * 0.9f) / (dw + bl));
                                 fontSize *= fsc;
 
-                                var FText2 = new FormattedText("WWWWW", System.Globalization.CultureInfo.CurrentCulture, System.Windows.FlowDirection.LeftToRight, new Typeface(App.g_UiWindow.FontFamily.Source), fontSize2, System.Windows.Media.Brushes.White, DisplayState.Density);
+                                var FText2 = new FormattedText("WWWWW", System.Globalization.CultureInfo.CurrentCulture, System.Windows.FlowDirection.LeftToRight, new Typeface(App.g_UiWindow.FontFamily.Source), fontSize, System.Windows.Media.Brushes.White, DisplayState.Density);
                                 dw = dw = (FText2.Width * charsPerLine) / 5;
                             }
 
@@ -283,20 +283,23 @@ namespace PriroRel.WPF.NativeViews
 
                             var textLines = Tools.MyStrings.SplitLines(_TextLines);
 
-                            if (textLines.Length <= 2) h += fontSize2;
+                            if (textLines.Length <= 2) height += fontSize;
 
                             foreach (var line in textLines)
                             {
-                                DrawLine(line, dc, x, height, fontSize2);
-                                height += fontSize2;
+                                DrawLine(line, dc, x, height, fontSize);
+                                height += fontSize;
                             }
                         }
                     }
-                    catch
-                    { }
+                    catch (Exception ex)
+                    {
+                        CPC.UILog.Log("Subtitles drawing error " + ex.ToString());
+                        drawingGroup = null;
+                    }
                 }
 
-                Control.Source = new DrawingImage(drawingGroup);
+                Control.Source = drawingGroup == null ? null : new DrawingImage(drawingGroup);
             }
         }
 

@@ -299,7 +299,8 @@ namespace PriroRel.WPF.Renderers.NativeChannelList
 
     public void UpdateChannelAttrs(ChList.Node node)
     {
-      if (Items == null)
+      // The empty list's only item is its placeholder, which has no attributes.
+      if (Items == null || _bLastTimeInEmptyMode)
         return;
 
       // A null node refreshes every item; otherwise only the first item for that node is
