@@ -355,6 +355,10 @@ namespace DaldeRix.SkinEditor
 			}
 			catch (Exception error)
 			{
+				// The skin open before goes with its tabs, so only a new or opened skin can follow.
+				_mode = ModeType.OpenedApplication;
+				_needSave = false;
+				SetFormTitle();
 				// The long action ends before the prompt so the cursor is restored and the window
 				// can be closed while the message is up.
 				EndLongAction();
@@ -369,6 +373,7 @@ namespace DaldeRix.SkinEditor
 				propertyGrid.SelectedObject = null;
 				tabControl.TabPages.Clear();
 				treeView.Nodes.Clear();
+				SetEnables();
 			}
 
 			// Requires at least one form host, since EditForms reads TabPages[0].
@@ -405,31 +410,35 @@ namespace DaldeRix.SkinEditor
 		private void SaveSkin(string filename)
 		{
 			BeginLongAction();
+			try
+			{
+				SkinObjectCollection skins = _fhm.GetSkins();
 
-			SkinObjectCollection skins = _fhm.GetSkins();
+				_skinInfo.ApplicationVersion = _appInfo.Assembly.FullName;
+				_skinInfo.InterfaceVersion = Assembly.GetExecutingAssembly().FullName;
+				_skinInfo.Definition = _fhm.Definition.Name;
+				SetSkinInfoMode();
+				// The skin is stamped with the application's and this editor's assembly names and with
+				// the version the application declares for this mode. SetSkinInfoMode must run first
+				// because the lookup uses _skinInfo.Mode.
+				SkinVersion version = SkinVersionAttribute.GetVersion(_appInfo.Assembly, _skinInfo.Mode);
+				_skinInfo.MajorVersion = version.MajorVersion;
+				_skinInfo.MinorVersion = version.MinorVersion;
 
-			_skinInfo.ApplicationVersion = _appInfo.Assembly.FullName;
-			_skinInfo.InterfaceVersion = Assembly.GetExecutingAssembly().FullName;
-			_skinInfo.Definition = _fhm.Definition.Name;
-			SetSkinInfoMode();
-			// The skin is stamped with the application's and this editor's assembly names and with
-			// the version the application declares for this mode. SetSkinInfoMode must run first
-			// because the lookup uses _skinInfo.Mode.
-			SkinVersion version = SkinVersionAttribute.GetVersion(_appInfo.Assembly, _skinInfo.Mode);
-			_skinInfo.MajorVersion = version.MajorVersion;
-			_skinInfo.MinorVersion = version.MinorVersion;
+				// The stored preview always comes from the first tab, not the selected one.
+				CreateScreenShot();
 
-			// The stored preview always comes from the first tab, not the selected one.
-			CreateScreenShot();
+				skins.Save(filename, _skinInfo);
 
-			skins.Save(filename, _skinInfo);
-
-			_skinFileName = filename;
-			_lastOpenedFile = filename;
-			_needSave = false;
-			SetFormTitle();
-
-			EndLongAction();
+				_skinFileName = filename;
+				_lastOpenedFile = filename;
+				_needSave = false;
+				SetFormTitle();
+			}
+			finally
+			{
+				EndLongAction();
+			}
 		}
 		
 		private void Paste()
@@ -502,8 +511,14 @@ namespace DaldeRix.SkinEditor
 					}
 				}
 				BeginLongAction();
-				_fhm.ExportToFolder(folder);
-				EndLongAction();
+				try
+				{
+					_fhm.ExportToFolder(folder);
+				}
+				finally
+				{
+					EndLongAction();
+				}
 				MessageBox.Show("Export to folder '" + folder.FullName + "' complite.", "SkinEditor");
 			}
 		}
@@ -514,8 +529,14 @@ namespace DaldeRix.SkinEditor
 			{
 				DirectoryInfo folder = Directory.CreateDirectory(folderBrowserDialog.SelectedPath);
 				BeginLongAction();
-				_fhm.ImportFromFolder(folder);
-				EndLongAction();
+				try
+				{
+					_fhm.ImportFromFolder(folder);
+				}
+				finally
+				{
+					EndLongAction();
+				}
 				MessageBox.Show("Import from folder '" + folder.FullName + "' complite.", "SkinEditor");
 			}
 		}
@@ -568,6 +589,7 @@ namespace DaldeRix.SkinEditor
 			}
 			textBox.Text = errors;
 			errorBox.ShowDialog();
+			errorBox.Dispose();
 		}
 
 		private void ShowFindComponent()
@@ -706,7 +728,10 @@ namespace DaldeRix.SkinEditor
 					// instance.
 					if(tab.Controls.Count > 0 && tab.Controls[0].Controls.Count >= 2)
 					{
+						Image old = tab.Controls[0].Controls[1].BackgroundImage;
 						tab.Controls[0].Controls[1].BackgroundImage = image;
+						if (old != null)
+							old.Dispose();
 					}
 				}
 
@@ -971,9 +996,9 @@ namespace DaldeRix.SkinEditor
 		private void propertyContextMenu_Opening(object sender, CancelEventArgs e)
 		{
 			// Resettability is judged against the parent grid item's value, the object that owns
-			// the property.
-			object component = propertyGrid.SelectedGridItem.Parent.Value;
-			resetPropertyToolStripMenuItem.Enabled = propertyGrid.SelectedGridItem.PropertyDescriptor.CanResetValue(component);
+			// the property. Nothing selected or a category row has nothing to reset.
+			GridItem item = propertyGrid.SelectedGridItem;
+			resetPropertyToolStripMenuItem.Enabled = item != null && item.PropertyDescriptor != null && item.PropertyDescriptor.CanResetValue(item.Parent.Value);
 		}
 
 		private void resetPropertyToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1171,8 +1196,9 @@ namespace DaldeRix.SkinEditor
 
 		private void refreshMenuItem_Click(object sender, EventArgs e)
 		{
-			FormHost formHost = (FormHost)tabControl.SelectedTab.Tag;
-			formHost.Refresh();
+			FormHost formHost = GetCurrentFormHost();
+			if (formHost != null)
+				formHost.Refresh();
 		}
 
 		private void loadTVScreenshotMenuItem_Click(object sender, EventArgs e)

@@ -67,6 +67,24 @@ namespace SkinEditor.Tests
 			return dialog;
 		}
 
+		/// <summary>
+		/// Answers the next modal window the action opens (a message box or a folder dialog).
+		/// </summary>
+		public void AnswerNext(DialogResult result)
+		{
+			Timer timer = new Timer { Interval = 50 };
+			timer.Tick += delegate
+			{
+				Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != Form && f.Modal);
+				if (dialog != null)
+				{
+					timer.Dispose();
+					dialog.DialogResult = result;
+				}
+			};
+			timer.Start();
+		}
+
 		public void NewSkin(bool osd)
 		{
 			Answer("_chooseFormDialog", new ChooseFormDialog(), d => ((RadioButton)d.Controls.Find(osd ? "osdRadioButton" : "guiRadioButton", false)[0]).Checked = true);
@@ -144,6 +162,11 @@ namespace SkinEditor.Tests
 				Assert.True(editor.Get<ToolStripMenuItem>("newFileMenuItem").Enabled);
 				Assert.False(editor.Get<ToolStripMenuItem>("saveFileMenuItem").Enabled);
 				Assert.Equal(0, editor.Tabs.TabCount);
+
+				// Refresh and the grid's menu with no skin open.
+				editor.Click("refreshMenuItem_Click");
+				editor.Call("propertyContextMenu_Opening", null, new System.ComponentModel.CancelEventArgs());
+				Assert.False(editor.Get<ToolStripMenuItem>("resetPropertyToolStripMenuItem").Enabled);
 			}
 		}
 
@@ -212,6 +235,21 @@ namespace SkinEditor.Tests
 				SkinInfo info = editor.Get<SkinInfo>("_skinInfo");
 				Assert.Equal("GUI", info.Mode);
 				Assert.Equal(256, info.ScreenShot.Width);
+
+				// A failed save ends its long action, so the window can close.
+				Assert.Throws<TargetInvocationException>(() => editor.Call("SaveSkin", Path.Combine(file, "x.xskin")));
+				Assert.True(editor.Get<bool>("_canClose"));
+
+				// A skin that fails to open takes the open one's tabs, so nothing is left to save.
+				editor.Select("settingsButton");
+				editor.EditInGrid("Text", "Changed");
+				string broken = TempFile(".xskin");
+				File.WriteAllText(broken, "not a skin");
+				editor.AnswerNext(DialogResult.No);
+				editor.Call("OpenSkin", broken);
+				Assert.Equal(0, editor.Tabs.TabCount);
+				Assert.False(editor.Get<ToolStripMenuItem>("saveFileMenuItem").Enabled);
+				Assert.False(editor.Dirty);
 			}
 		}
 
@@ -399,6 +437,11 @@ namespace SkinEditor.Tests
 				Assert.Equal(System.Drawing.SystemColors.ControlText, title.ForeColor);
 				editor.Click("undoEditMenuItem_Click");
 				Assert.Equal(System.Drawing.Color.White, title.ForeColor);
+
+				// A category row has nothing to reset.
+				editor.Grid.SelectedGridItem = editor.Grid.SelectedGridItem.Parent;
+				editor.Call("propertyContextMenu_Opening", null, new System.ComponentModel.CancelEventArgs());
+				Assert.False(editor.Get<ToolStripMenuItem>("resetPropertyToolStripMenuItem").Enabled);
 			}
 		}
 
@@ -439,6 +482,13 @@ namespace SkinEditor.Tests
 				Assert.True(editor.Dirty);
 				editor.Click("undoEditMenuItem_Click");
 				Assert.Equal("OK", editor.Control("okButton").Text);
+
+				// An import that fails on a broken file ends its long action.
+				File.WriteAllText(Path.Combine(folder.FullName, "MainWindow.xml"), "broken");
+				editor.Get<FolderBrowserDialog>("folderBrowserDialog").SelectedPath = folder.FullName;
+				editor.AnswerNext(DialogResult.OK);
+				Assert.Throws<TargetInvocationException>(() => editor.Click("importToolsMenuItem_Click"));
+				Assert.True(editor.Get<bool>("_canClose"));
 			}
 		}
 
@@ -488,6 +538,9 @@ namespace SkinEditor.Tests
 
 				Assert.False(root.CanCut || root.CanDelete || root.CanRename || root.CanRestore);
 				Assert.False(title.CanRename);
+				editor.Select("titleLabel");
+				editor.Tree.SelectedNode.BeginEdit();
+				Assert.False(editor.Tree.SelectedNode.IsEditing);
 				Assert.False(title.CanPaste(header));
 				Assert.False(header.CanPaste(header));
 				Assert.True(root.CanPaste(title));
