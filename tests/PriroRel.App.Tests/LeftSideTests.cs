@@ -104,6 +104,38 @@ namespace PriroRel.App.Tests
         }
 
         [Fact]
+        public void EpgList_ARowsContextMenuIsItsProgrammesMenu()
+        {
+            var menus = new AttachedMenus();
+            UIC.PlatformDepended.API.Menus._m = menus;
+            try
+            {
+                OpenGuide();
+                var list = EpgList();
+                AssertEvents(new[] { "Morning show", "Weather", "Sport" }, Rows(list));
+                List<string> items = null;
+                ProgramFixture.Ui(() => items = menus.Attached[((ViewCell)((ITemplatedItemsView<Cell>)list).TemplatedItems[1]).View]().List.Select(i => i.Text).ToList());
+                Assert.Equal(new[] { "Morning show", "Description", "Record" }, items);
+            }
+            finally
+            {
+                UIC.PlatformDepended.API.Menus._m = menus.Platform;
+            }
+        }
+
+        /// <summary>
+        /// The platform's menus, keeping the context menu that each view is given.
+        /// </summary>
+        class AttachedMenus : UIC.PlatformDepended.IMenus
+        {
+            public readonly UIC.PlatformDepended.IMenus Platform = UIC.PlatformDepended.API.Menus._m;
+            public readonly Dictionary<object, ContextMenuOpeningHandler> Attached = new Dictionary<object, ContextMenuOpeningHandler>();
+            public override void InitContextMenu(object v, ContextMenuOpeningHandler onOpening) { Attached[v] = onOpening; Platform.InitContextMenu(v, onOpening); }
+            public override void ShowContextMenu(UIC.MenuModels.UicMenuItemList list, UIC.AppWindows.AppWindow wnd, BaseEngine.GraphID id, object oview, UIC.ChannelList.ChannelListModel modelOrNull, double x, double y) { Platform.ShowContextMenu(list, wnd, id, oview, modelOrNull, x, y); }
+            public override void OnMainFormInit() { Platform.OnMainFormInit(); }
+        }
+
+        [Fact]
         public void EpgToolbar_SearchShowsTheMatchingEventsUntilItCloses()
         {
             OpenGuide();

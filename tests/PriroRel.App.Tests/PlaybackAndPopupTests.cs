@@ -289,6 +289,28 @@ namespace PriroRel.App.Tests
         }
 
         [Fact]
+        public void PictureMenu_ZoomsSliderInANarrowWindowEndsAtThePanelsEdge()
+        {
+            Play(1);
+            ShowOsd();
+            try
+            {
+                Tap(Visible<UIElements.TopButtonChannelOrPlaybackContextMenu>().Single());
+                Tap(Find("Zoom", Visible<PopupMyContextMenu>().Single()));
+                Assert.True(Poll(() => Visible<MyViews.Skia.ZoomCustomView>().Any()));
+                ProgramFixture.Ui(() => _P.Page.Layout(new Rectangle(0, 0, 320, 240)));
+                var slider = Visible<MyViews.Skia.ZoomCustomView>().Single();
+                // Without touch there is no 100% button beside it.
+                ProgramFixture.Ui(() => Assert.Equal(((View)slider.Parent).Width, slider.X + slider.WidthRequest, 3));
+            }
+            finally
+            {
+                Key(MyKeycode.BACK);
+                ProgramFixture.Ui(() => _P.Page.Layout(new Rectangle(0, 0, 1280, 720)));
+            }
+        }
+
+        [Fact]
         public void ContextMenu_ASubMenuOpensBesideAndAChoiceClosesTheChainAndATapBesideCloses()
         {
             string chosen = null;

@@ -8,6 +8,7 @@ using CPC.PlatformDepended;
 using PriroRel.MyViews;
 using PriroRel.OSD;
 using PriroRel.PlatformDependedCode;
+using UIC;
 using UIC.Actions;
 using UIC.AppWindows;
 using UIC.Helpers;
@@ -311,6 +312,39 @@ namespace PriroRel.Views.Tests
             Key(MyKeycode.OK);
             CurrentChannelStore.CurrentChannelChanged -= count;
             Assert.Equal(1, played);
+
+            // Back on a channel that plays, its next programmes show again.
+            Key(MyKeycode.RIGHT);
+            Assert.Contains(Texts(), t => t.EndsWith(" Weather"));
+        }
+
+        [Fact]
+        public void GuideInfo_OnAnUprightPhoneTheNextProgrammesGoUnderWhenNarrowAndTheWindowTurns()
+        {
+            var format = DisplayState.DisplayFormat2;
+            DisplayState.DisplayFormat2 = EDisplayFormat.Handphone;
+            try
+            {
+                Play(1);
+                Ui(() => _Osd.Show(EOSDMode.GuideInfo));
+                var panel = (Grid)_Bottom.Content;
+                // Wide, the next programmes stand beside; the window turns upright, and narrow
+                // they go under the panel and wider back beside; then the window turns back.
+                Ui(() => _Window.OnResize(1000, 600));
+                Ui(() => panel.Layout(new Rectangle(0, 0, 1000, 150)));
+                Ui(() => _Window.OnResize(600, 1000));
+                Ui(() => panel.Layout(new Rectangle(0, 0, 600, 150)));
+                Ui(() => panel.Layout(new Rectangle(0, 0, 450, 150)));
+                Ui(() => panel.Layout(new Rectangle(0, 0, 600, 150)));
+                Ui(() => _Window.OnResize(1000, 600));
+                Ui(() => panel.Layout(new Rectangle(0, 0, 1000, 150)));
+                Assert.Equal(4, panel.RowDefinitions.Count);
+                Assert.Contains(Texts(), t => t.EndsWith(" Weather"));
+            }
+            finally
+            {
+                DisplayState.DisplayFormat2 = format;
+            }
         }
 
         [Fact]

@@ -270,11 +270,13 @@ namespace PriroRel.MyViews
                     using (SKPath pathForLines = new SKPath())
                     {
 
-                        // Indices found before the lock are used inside it; the lock guards the
-                        // event list while boundaries are read.
+                        // The indices are found again inside the lock, which guards the event list
+                        // while boundaries are read, as the list may have changed since.
                         lock (epgEvents.csEvents) // требуется для быстрого для получения списка событий 
                         {
-                            for (int i = index_begin; i <= index_end; i++)
+                            index_begin = epgEvents.unsafeFindEventForTime(times.UtcBeginTime);
+                            index_end = epgEvents.unsafeFindEventForTime(times.UtcEndTime);
+                            for (int i = index_begin; index_begin >= 0 && i <= index_end; i++)
                             {
                                 DateTime dtStart = epgEvents.Events[i].UtcTimeAsDT;
                                 DateTime dtEnd = epgEvents.Events[i].UtcEndTimeAsDT;

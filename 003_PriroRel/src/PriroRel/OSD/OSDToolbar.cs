@@ -292,6 +292,8 @@ namespace PriroRel.OSD
                     _TopPanelVolumeView.OnDestroy();
                 if (_TopPanelClockView != null)
                     _TopPanelClockView.OnDestroy();
+                if (_TopPanelBatteryLevelView != null)
+                    _TopPanelBatteryLevelView.OnDestroy();
             }
         }
     }

@@ -97,12 +97,13 @@ namespace PriroRel.OSD
             if (_ZoomView == null)
                 return;
             var maxW = Dimentions.ToolBarVolumeMaxWidth;
-            // Button width is measured once, on the first size change; zero marks it as not yet
-            // measured.
+            // Button width is measured once, on the first size change after the button is laid
+            // out (its width is -1 before, and stays so without touch, where it is not shown);
+            // zero marks it as not yet measured.
             if (_ButtonWidthAndSpace == 0)
             {
                 _Div = Dimentions.ToolBarButtonDiv;
-                _ButtonWidthAndSpace = _Zoom100Button == null ? 0 : _Zoom100Button.Width + _Zoom100Button.Margin.HorizontalThickness;
+                _ButtonWidthAndSpace = _Zoom100Button == null || _Zoom100Button.Width < 0 ? 0 : _Zoom100Button.Width + _Zoom100Button.Margin.HorizontalThickness;
             }
             var w = _MainLayout.Width - _ZoomView.X - _ButtonWidthAndSpace - _MainLayout.Padding.Right;
             if (w > maxW)

@@ -262,6 +262,7 @@ namespace PriroRel.UIEpg
         public override void UpdateShowDescription(bool isNeedDescription)
         {
             EpgEventItemCell.g_bNeedDescription = isNeedDescription;
+            _ListView.HasUnevenRows = isNeedDescription;
 
             if (! _bNoEventsMode)
             {
@@ -337,11 +338,11 @@ namespace PriroRel.UIEpg
                             
                             foreach (EPG.Data.EpgEvent ev in evListEpg.Events)
                             {
-                                // Later events are grouped by their local start day; a change of
-                                // day opens a new group.
+                                // Later events are grouped by their local start day; a later day
+                                // opens a new group.
                                 DateTime evDay = ev.UtcTimeAsDT.ToLocalTime().Date;
 
-                                if (evDay != startMark)
+                                if (evDay > startMark)
                                 {
                                     startMark = evDay;
                                     if (USE_GROUPS)

@@ -243,8 +243,12 @@ namespace PriroRel.MyViews.Skia
                     Color = _SecondColor
                 })
                 using (SKPath scalePath = new SKPath())
+                lock (ev.Events)
                 {
-                    for (int i = currentEventIndex; i <= currentLastEventIndex; i++)
+                    // Found again under the list's lock: the guide may have changed since.
+                    currentEventIndex = ev.FindEventForTime(times.UtcBeginTime);
+                    currentLastEventIndex = ev.FindEventForTime(times.UtcEndTime);
+                    for (int i = currentEventIndex; currentEventIndex >= 0 && i <= currentLastEventIndex; i++)
                     {
                         float ts = _Model.TimeToIntMarker(ev[i].UtcTimeAsDT, w);
                         float te = _Model.TimeToIntMarker(ev[i].UtcEndTimeAsDT, w);

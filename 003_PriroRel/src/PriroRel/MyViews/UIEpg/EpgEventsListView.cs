@@ -246,6 +246,7 @@ namespace PriroRel.MyViews.UIEpg
                 AfterConstructor(_MainLayout, focusThis);
                 View = _MainLayout;
                 _MainLayout.SizeChanged += MainLayout_SizeChanged;
+                InitContextMenu();
             }
             void InitContextMenu()
             {

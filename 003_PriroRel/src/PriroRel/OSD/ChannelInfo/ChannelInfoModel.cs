@@ -152,7 +152,7 @@ namespace PriroRel.OSD.ChannelInfo
             _ProgTVViews._TryAgainButton.IsVisible = errorState;
             _ProgTVViews._CurrentEpgDescription.bForceHide = errorState || OwnerAppWindow.DisplayState.bForceAllScreenOnSmallScreen;
             _ProgTVViews._CurrentEpgCaption.bForceHide = errorState;
-            _ProgTVViews.Zones.bRightPanelVisible = errorState && _EpgFields.bNeedNextEpgFrame;
+            _ProgTVViews.Zones.bRightPanelVisible = !errorState && _EpgFields.bNeedNextEpgFrame;
         }
 
         void ShowTimeshiftClick()

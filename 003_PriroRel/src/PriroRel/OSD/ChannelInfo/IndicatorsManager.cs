@@ -48,13 +48,14 @@ namespace PriroRel.OSD.ChannelInfo
         }
 
         /// <summary>
-        /// Size mode changes resize all buttons and spacers; visibility is then recalculated for
-        /// the new width every time.
+        /// Size mode or spacer changes resize all buttons and spacers; visibility is then
+        /// recalculated for the new width every time.
         /// </summary>
         public void OnResize(double zoneWidth, bool smallButtons)
         {
+            bool needDiv = _bNeedDiv;
             UpdateNeedDiv();
-            if (_SmallButtonsMode != smallButtons)
+            if (_SmallButtonsMode != smallButtons || needDiv != _bNeedDiv)
             {
                 _SmallButtonsMode = smallButtons;
                 foreach (IBaseForButtonAndDiv be in _AllButtons)

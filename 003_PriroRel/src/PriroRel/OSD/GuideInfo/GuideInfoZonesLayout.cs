@@ -196,9 +196,10 @@ namespace PriroRel.OSD.GuideInfo {
                 }
                 else
                 {
-                    // Removes row 4 whether or not it is the row added above; UpdateForRightPanels
-                    // may also add or remove that same row.
-                    _Grid.RowDefinitions.RemoveAt(BOTTOM_RIGHT_PABEL_ROW);
+                    // Row 4 is shared with UpdateForRightPanels, which may have removed it already;
+                    // it stays while the right panel is placed in it.
+                    if (_Grid.RowDefinitions.Count > BOTTOM_RIGHT_PABEL_ROW + (RightPanelZone.Parent != null && !_bRightPanelVisible ? 1 : 0))
+                        _Grid.RowDefinitions.RemoveAt(BOTTOM_RIGHT_PABEL_ROW);
                     if (bNeedIndicatorsInOsd)
                     {
                         Grid.SetRow(IndicatorsZone2, 0);
