@@ -279,6 +279,116 @@ namespace PriroRel.App.Tests
                 Assert.Equal("Info and about", texts[0]);
                 Assert.Contains("Channels: 4", texts);
             });
+
+            // A left side page shown on the right takes the parameters it is given.
+            ProgramFixture.Ui(() => Right.LeftSideShowOnRight(UIC.LeftSide.ELeftSideMode.PopupMessageBox, new DlgPanelInitParams { Caption = "Note", DialogText = "Saved" }));
+            ProgramFixture.Ui(() => Assert.Equal(new[] { "Note", "Saved" }, Texts(RightView).Take(2)));
+            SwitchTo(ERightSideMode.TvPanel);
+        }
+
+        class SpectrumEngine : IBaseEngine
+        {
+            public bool Engine_IsEqualizerPossible(out bool spectrumPossible) { spectrumPossible = true; return true; }
+            public BaseUIPlayerImplementation GetPlayer() { return null; }
+        }
+
+        [Fact]
+        public void TvEqualizer_RightFromTheCaptionGoesToTheSpectrumButton_ElseToTheBands()
+        {
+            Play(1);
+            SwitchTo(ERightSideMode.TvPanel);
+            IBaseEngine engine = Main.Engines.Current;
+            try
+            {
+                ProgramFixture.Ui(() => _P.Window.IUIMainApi_SendSimpleCommand(UIC.AppWindows.EUICSimpleCommands.ShowEqualizerPanel));
+                FocusableCaptionLabel caption = null;
+                View spectrumButton = null;
+                Func<bool> shown = () => (caption = Visible<FocusableCaptionLabel>(_P.Page).SingleOrDefault(l => (l.Text ?? "").StartsWith("EQ: "))) != null
+                    && Visible<EqBandView>(_P.Page).Any() && (spectrumButton = ((StackLayout)caption.Parent).Children.Last()) != null;
+                Action right = () =>
+                {
+                    _P.Window.FocusManager.DoRequestFocus(caption);
+                    _P.Window.DispatchKeyEvent(new UICKeyEventArgs(MyKeycode.DPAD_RIGHT, true));
+                    _P.Window.DispatchKeyEvent(new UICKeyEventArgs(MyKeycode.DPAD_RIGHT, false));
+                };
+                // The player reports no spectrum: no button, Right goes to the last band.
+                WaitFor(() => shown() && !spectrumButton.IsVisible);
+                ProgramFixture.Ui(() =>
+                {
+                    right();
+                    Assert.Equal(ProgSharedRes.MyColors.FocusedColor, Visible<EqBandView>(_P.Page).Last().BackgroundColor);
+                });
+
+                // An engine with a spectrum: Right goes to its button, not on to the bands.
+                Main.Engines.Current = new SpectrumEngine();
+                WaitFor(() => shown() && spectrumButton.IsVisible);
+                ProgramFixture.Ui(() =>
+                {
+                    bool bandFocused = false;
+                    Visible<EqBandView>(_P.Page).Last().FocusChangeRequested += (s, e) => bandFocused = true;
+                    right();
+                    Assert.Equal(ProgSharedRes.MyColors.FocusedColor, spectrumButton.BackgroundColor);
+                    Assert.False(bandFocused);
+                });
+            }
+            finally
+            {
+                Main.Engines.Current = engine;
+                ProgramFixture.Ui(() => _P.Window.OSD.IOSDPanelOwner_Close());
+            }
+        }
+
+        [Fact]
+        public void RadioEqualizer_InALowWindowKeepsItsButtonsRowInside()
+        {
+            Play(2);
+            try
+            {
+                ProgramFixture.Ui(() => _P.Page.Layout(new Rectangle(0, 0, 1280, 420)));
+                SwitchTo(ERightSideMode.TvPanel);
+                SwitchTo(ERightSideMode.RadioPanel);
+                WaitFor(() => Visible<EqBandView>(RightView).Any() && Visible<FocusableCaptionLabel>(RightView).Single().Height > 0);
+                ProgramFixture.Ui(() =>
+                {
+                    var buttons = (View)Visible<FocusableCaptionLabel>(RightView).Single().Parent;
+                    var grid = (Grid)buttons.Parent;
+                    Assert.True(buttons.Bounds.Bottom <= grid.Height - grid.Padding.Bottom, buttons.Bounds + " in " + grid.Bounds);
+                });
+            }
+            finally
+            {
+                ProgramFixture.Ui(() => _P.Page.Layout(new Rectangle(0, 0, 1280, 720)));
+                SwitchTo(ERightSideMode.TvPanel);
+            }
+        }
+
+        [Fact]
+        public void TvPanel_AStreamingEngineMadeTwiceShowsOneChromecastLabel()
+        {
+            SwitchTo(ERightSideMode.TvPanel);
+            // The engine's event, as an engine that plays to a Chromecast raises it.
+            var created = (Action<bool, EPlaybackEngineType>)typeof(Main).GetField("OnCreatePlaybackEngine", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            Func<int> labels = () => Texts(RightView).Count(t => t == "Chromecast");
+            ProgramFixture.Ui(() => { created(true, EPlaybackEngineType.PureStreaming); created(true, EPlaybackEngineType.PureStreaming); });
+            ProgramFixture.Ui(() => Assert.Equal(1, labels()));
+            ProgramFixture.Ui(() => created(true, EPlaybackEngineType.LibVlcPlayer));
+            ProgramFixture.Ui(() => Assert.Equal(0, labels()));
+        }
+
+        [Fact]
+        public void TimeshiftSwipe_MovesByTheDragFromWhereItBegan()
+        {
+            var begin = new DateTime(2026, 12, 13, 20, 0, 0, DateTimeKind.Utc);
+            ProgramFixture.Ui(() =>
+            {
+                var window = UIC.OSD.Timeshift.TimeShiftTimeWindow._m;
+                // 100 minutes buffered, playing at minute 50; a drag of a tenth of the screen's width.
+                window.SetTimes(begin, begin.AddMinutes(100), begin.AddMinutes(50), 1);
+                var swipe = new RightSideForms.SwipeActions.TimeshiftSwipe(400, 0, false);
+                swipe.OnMove(400 + (float)_P.Window.DisplayState.ScreenWidthDip / 10, 0);
+                Assert.Equal(begin.AddMinutes(60), window.GetTimes().UtcCurrentTime, TimeSpan.FromSeconds(1));
+                swipe.OnCancel();
+            });
         }
 
         [Fact]

@@ -184,11 +184,11 @@ namespace PriroRel.RightSideForms
             _TopOsdPanel.MySetBackgroundColor(ProgSharedRes.MyColors.RadioTopPanel);
         }
         /// <summary>
-        /// Sets the top panel color, not the bottom one, with the buttons color.
+        /// Sets the bottom panel color with the buttons color.
         /// </summary>
         public override void OSDManagerOwner_SetBottomTranserency(bool tr)
         {
-            _TopOsdPanel.MySetBackgroundColor(ProgSharedRes.MyColors.RadioButtonsPanel);
+            _BottomOsdPanel.MySetBackgroundColor(ProgSharedRes.MyColors.RadioButtonsPanel);
         }
         #endregion IOSDManagerOwner
     }

@@ -23,6 +23,7 @@ namespace PriroRel.RightSideForms
 		private FocusableGrid _MainLayout = new FocusableGrid(false);
 		private FtvAppWindows.FtvTopMainMenu.WindowHeaderButtons _WindowHeaderButtons;
 		private View _LastModelView;
+		private View _LastPanelButtons;
 
 		public RightOptionsPanelForms(AppWindow wnd, ELeftSideMode panelMode, DlgPanelInitParams mpip) : base(wnd)
 		{
@@ -43,6 +44,7 @@ namespace PriroRel.RightSideForms
 			// Shares cell (0,0) with the caption, so a drag on the caption strip moves the window.
 			FrameworkConverter.GridAdd(_MainLayout, new NativeTouchReceiverMoveWnd(wnd), 0, 0);
 			AddWindowHeaderButtons();
+			_MainLayout.SizeChanged += _MainLayout_SizeChanged;
 			Loc.OnLocalizationChanged += Loc_OnLocalizationChanged;
 
 			OwnerAppWindow.OnSkinChange += OnSkinChanged;
@@ -84,17 +86,20 @@ namespace PriroRel.RightSideForms
 		}
 
 		/// <summary>
-		/// Replaces the menu view in row 1. Each call that returns panel buttons adds another auto
-		/// row, so repeated resets keep growing RowDefinitions.
+		/// Replaces the menu view in row 1, and the panel buttons in the auto row 2, which is added
+		/// once.
 		/// </summary>
 		private void SetModelView(MyBundle state)
 		{
 			// Drop the previous view first so two menu views never overlap in row 1.
 			if (_LastModelView != null)
 				_MainLayout.Children.Remove(_LastModelView);
+			if (_LastPanelButtons != null)
+				_MainLayout.Children.Remove(_LastPanelButtons);
 
 			View panelButtons = null;
 			_LastModelView = _UICLeftMenuFormsWrapper.CreateView(state, null, ref panelButtons);
+			_LastPanelButtons = panelButtons;
 
 			if (_LastModelView != null)
 				_LastModelView.VerticalOptions = LayoutOptions.FillAndExpand;
@@ -107,7 +112,8 @@ namespace PriroRel.RightSideForms
 			Grid.SetColumnSpan(_LastModelView, 2);
 			if(panelButtons != null)
 			{
-				_MainLayout.RowDefinitions.Add(new RowDefinition() { Height = GridLength.Auto });
+				if (_MainLayout.RowDefinitions.Count < 3)
+					_MainLayout.RowDefinitions.Add(new RowDefinition() { Height = GridLength.Auto });
 				FrameworkConverter.GridAdd(_MainLayout, panelButtons, 0, 2);
 				Grid.SetColumnSpan(panelButtons, 2);
 			}
@@ -140,7 +146,7 @@ namespace PriroRel.RightSideForms
 			_UICLeftMenuFormsWrapper.Model.DoSelfOK(false);
 			_UICLeftMenuFormsWrapper.OnBeforeDestroy();
 			_UICLeftMenuFormsWrapper.OnDestroy();
-			_UICLeftMenuFormsWrapper = new UICLeftMenuFormsWrapper(new DlgPanelInitParams(), m, true, OwnerAppWindow);
+			_UICLeftMenuFormsWrapper = new UICLeftMenuFormsWrapper(p, m, true, OwnerAppWindow);
 			SetModelView(null);
 			// Set explicitly because CreateView, which fills the caption, is not run again here.
 			_Caption.Text = _UICLeftMenuFormsWrapper.Model.GetCaption();

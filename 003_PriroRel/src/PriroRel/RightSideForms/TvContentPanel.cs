@@ -64,10 +64,11 @@ namespace PriroRel.RightSideForms
 		private void Main_OnCreatePlaybackEngine(bool ok, CPC.Engines.EPlaybackEngineType playbackEngineType)
 		{
 			// Only the streaming engine types show the "Chromecast" label; any other type removes
-			// it. A second streaming call replaces the field, and the earlier label stays in the
-			// grid.
+			// it. A second streaming call replaces the label.
 			if (playbackEngineType == CPC.Engines.EPlaybackEngineType.PureStreaming || playbackEngineType == CPC.Engines.EPlaybackEngineType.TranscodingStreaming)
 			{
+				if (_ChromecastIDLabel != null)
+					_RootLayout.Children.Remove(_ChromecastIDLabel);
 				_ChromecastIDLabel = new MyViews.CaptionLabel()
 				{
 					Text = "Chromecast",

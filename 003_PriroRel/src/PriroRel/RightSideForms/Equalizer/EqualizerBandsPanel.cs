@@ -72,7 +72,7 @@ namespace PriroRel.RightSideForms.Equalizer
             if (eq != null)
             {
                 List<int> bands = eq.GetBandsFreq();
-                if (bands != null)
+                if (bands != null && bands.Count > 0)
                 {
                     for (short i = 0, count = (short)bands.Count; i < count; i++)
                     {
@@ -130,7 +130,7 @@ namespace PriroRel.RightSideForms.Equalizer
                 // requests focus again.
                 if (args.bIsDown)
                 {
-                    UiSounds.PlayLeft();
+                    UiSounds.PlayRight();
                     _Owner.IEqualizerIternalApi_FocusFromBands(true);
                 }
                 handled = true;
@@ -184,7 +184,7 @@ namespace PriroRel.RightSideForms.Equalizer
             if (v)
                 UpdateValues(own);
 
-            if (UIC.Managers.InputTypeManager.bRcPressent && _Bands.Count > 0)
+            if (v && UIC.Managers.InputTypeManager.bRcPressent && _Bands.Count > 0)
                 _Bands[0].Focus();
         }
 
@@ -213,7 +213,7 @@ namespace PriroRel.RightSideForms.Equalizer
         {
             if (_Bands.Count > 0)
             {
-                _Bands[_Bands.Count - 1].Focus();
+                (OwnerAppWindow as PriroRel.FtvAppWindows.AppWindowForms).FocusManager.DoRequestFocus(_Bands[_Bands.Count - 1]);
             }
         }
     }

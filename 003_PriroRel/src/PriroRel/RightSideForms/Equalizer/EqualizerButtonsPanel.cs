@@ -22,6 +22,7 @@ namespace PriroRel.RightSideForms.Equalizer
         EqualizerPanel _EqualizerPanel;
 
         internal bool IsAnyButtons { get { return _EqualizerButtonsLayout.Children.Count > 0; } }
+        internal double Height { get { return _EqualizerButtonsLayout.Height + _EqualizerButtonsLayout.Margin.VerticalThickness; } }
         internal bool IsTvMode { get { return _IsTvMode; } }
 
         bool _IsTvMode;
@@ -205,17 +206,17 @@ namespace PriroRel.RightSideForms.Equalizer
                 case UIC.Actions.MyKeycode.DPAD_RIGHT:
                     {
                         // Right goes to the timeshift button when it exists and is visible,
-                        // otherwise to the spectrum button.
+                        // otherwise to the spectrum button when visible, otherwise to the bands.
                         ImageButtonView view = _TimeshiftSwitcherImageButton;
                         if (view == null || view.IsVisible == false)
                             view = _SpectrumButton;
-                        if (view != null)
+                        if (view != null && view.IsVisible)
                         {
                             if (args.bIsDown)
                                 ((PriroRel.FtvAppWindows.AppWindowForms)_EqualizerPanel.OwnerAppWindow).FocusManager.DoRequestFocus(view);
                             handled = true;
                         }
-                        if (_EqualizerPanel.EqualizerBandsPanel != null)
+                        else if (_EqualizerPanel.EqualizerBandsPanel != null)
                         {
                             if (args.bIsDown)
                             {

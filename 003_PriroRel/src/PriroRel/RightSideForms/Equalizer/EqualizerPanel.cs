@@ -130,7 +130,8 @@ namespace PriroRel.RightSideForms.Equalizer
                 _Timer.Start();
 
             // OnDestroy unsubscribes this handler; without that the static event would keep this
-            // panel alive.
+            // panel alive. A second CreateView4 call subscribes it only once.
+            CPC.Engines.GraphStatus.OnPlaybackStatusChanged -= GraphStatus_OnPlaybackStatusChanged;
             CPC.Engines.GraphStatus.OnPlaybackStatusChanged += new CPC.Engines.GraphStatus.PlaybackStatusChangedHandler(GraphStatus_OnPlaybackStatusChanged);
 
             return view;

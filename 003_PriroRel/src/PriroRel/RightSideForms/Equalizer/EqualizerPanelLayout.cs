@@ -180,14 +180,15 @@ namespace PriroRel.RightSideForms.Equalizer
         }
 
         /// <summary>
-        /// The bands height follows the grid's own height, kept within 0 to 300. Before the grid is
-        /// measured its height is negative, so this gives 0; a height of 450 gives 300.
+        /// The bands height follows the grid's own height less its padding, row spacing and
+        /// buttons row, kept within 0 to 300. Before the grid is measured its height is negative,
+        /// so this gives 0; 450 left for the bands gives 300.
         /// </summary>
         protected override void SetPanelHeightParams()
         {
             if(_EqualizerBandsPanel!=null)
             {
-                var screenHeight = _RootLayout.Height;
+                var screenHeight = _RootLayout.Height - _RootLayout.Padding.VerticalThickness - 2 * _RootLayout.RowSpacing - _EqualizerButtonsPanel.Height;
                 if (screenHeight < 0)
                     screenHeight = 0;
                 if(screenHeight>300)
