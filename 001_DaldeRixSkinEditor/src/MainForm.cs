@@ -369,10 +369,11 @@ namespace DaldeRix.SkinEditor
 			finally
 			{
 				// Runs on success and failure alike, so a failed load also leaves the tabs, tree
-				// and grid empty.
-				propertyGrid.SelectedObject = null;
+				// and grid empty. The grid is cleared after the tabs, whose removal selects the next
+				// tab's component.
 				tabControl.TabPages.Clear();
 				treeView.Nodes.Clear();
+				propertyGrid.SelectedObject = null;
 				SetEnables();
 			}
 

@@ -240,9 +240,10 @@ namespace SkinEditor.Tests
 				Assert.Throws<TargetInvocationException>(() => editor.Call("SaveSkin", Path.Combine(file, "x.xskin")));
 				Assert.True(editor.Get<bool>("_canClose"));
 
-				// A skin that fails to open takes the open one's tabs, so nothing is left to save.
+				// A skin that fails to open takes the open one's tabs, so nothing is left to save or to edit.
 				editor.Select("settingsButton");
 				editor.EditInGrid("Text", "Changed");
+				editor.Select("MainWindow");
 				string broken = TempFile(".xskin");
 				File.WriteAllText(broken, "not a skin");
 				editor.AnswerNext(DialogResult.No);
@@ -250,6 +251,7 @@ namespace SkinEditor.Tests
 				Assert.Equal(0, editor.Tabs.TabCount);
 				Assert.False(editor.Get<ToolStripMenuItem>("saveFileMenuItem").Enabled);
 				Assert.False(editor.Dirty);
+				Assert.Null(editor.Grid.SelectedObject);
 			}
 		}
 
