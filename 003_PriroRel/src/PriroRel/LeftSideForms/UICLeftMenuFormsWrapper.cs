@@ -414,16 +414,10 @@ namespace PriroRel.LeftSideForms
 
 		public void OnDestroy()
 		{
-			// Handles teardown without a preceding OnBeforeDestroy, so BeforeDestroy on the model
-			// runs exactly once.
+			// Handles teardown without a preceding OnBeforeDestroy, so its work (BeforeDestroy on the
+			// model among it) runs exactly once.
 			if (!_bBeforeDestroy)
-			{
-				if (_Model != null)
-					_Model.BeforeDestroy();
-				_bBeforeDestroy = true;
-				(_Parent.IGroup_GetParent() as View).SizeChanged -= _Parent_SizeChanged;
-				DisplayState.SetKeepScreenOn(this, false);
-			}
+				OnBeforeDestroy();
 
 			if (_MenuListKeyImp != null)
 			{
