@@ -1317,7 +1317,6 @@ namespace DaldeRix.SkinEditor
 
 			ComponentHost parent = GetSelectedTreeComponent();
 			FormHost parentFormHost = _fhm.GetFormHost(parent);
-			Control control = (Control)(parent.Component);
 			Point location = new Point(0, 0);
 			// New components are placed at the parent's origin with a fixed 50 by 50 size.
 			Size size = new Size(50, 50);
