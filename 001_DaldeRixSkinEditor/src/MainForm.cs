@@ -445,19 +445,19 @@ namespace DaldeRix.SkinEditor
 		private void Paste()
 		{
 			ComponentHost seledtedTreeComponent = GetSelectedTreeComponent();
-			FormHost cutFormHost = _fhm.GetFormHost(seledtedTreeComponent);
+			FormHost selectedFormHost = _fhm.GetFormHost(seledtedTreeComponent);
 
 			// Names must be unique within a form host. A component cut from another host is
 			// refused if this host already has one with the same name. A component re-pasted
 			// within its own host is always allowed.
-			if (!cutFormHost.ContainsComponentHost(cutFormHost.CutComponent) &&
-				cutFormHost.GetComponentHost(cutFormHost.CutComponent.Name) != null)
+			if (!selectedFormHost.ContainsComponentHost(selectedFormHost.CutComponent) &&
+				selectedFormHost.GetComponentHost(selectedFormHost.CutComponent.Name) != null)
 			{
-				MessageBox.Show("Component '" + cutFormHost.CutComponent.Name + "' is already exist on '" + seledtedTreeComponent.Name + "'");
+				MessageBox.Show("Component '" + selectedFormHost.CutComponent.Name + "' is already exist on '" + seledtedTreeComponent.Name + "'");
 				return;
 			}
 
-			cutFormHost.PasteTo(seledtedTreeComponent);
+			selectedFormHost.PasteTo(seledtedTreeComponent);
 		}
 
 		private void Redo()
