@@ -445,19 +445,19 @@ namespace DaldeRix.SkinEditor
 		private void Paste()
 		{
 			ComponentHost seledtedTreeComponent = GetSelectedTreeComponent();
-			FormHost cutFormHost = _fhm.GetFormHost(seledtedTreeComponent);
+			FormHost selectedFormHost = _fhm.GetFormHost(seledtedTreeComponent);
 
 			// Names must be unique within a form host. A component cut from another host is
 			// refused if this host already has one with the same name. A component re-pasted
 			// within its own host is always allowed.
-			if (!cutFormHost.ContainsComponentHost(cutFormHost.CutComponent) &&
-				cutFormHost.GetComponentHost(cutFormHost.CutComponent.Name) != null)
+			if (!selectedFormHost.ContainsComponentHost(selectedFormHost.CutComponent) &&
+				selectedFormHost.GetComponentHost(selectedFormHost.CutComponent.Name) != null)
 			{
-				MessageBox.Show("Component '" + cutFormHost.CutComponent.Name + "' is already exist on '" + seledtedTreeComponent.Name + "'");
+				MessageBox.Show("Component '" + selectedFormHost.CutComponent.Name + "' is already exist on '" + seledtedTreeComponent.Name + "'");
 				return;
 			}
 
-			cutFormHost.PasteTo(seledtedTreeComponent);
+			selectedFormHost.PasteTo(seledtedTreeComponent);
 		}
 
 		private void Redo()
@@ -1317,7 +1317,6 @@ namespace DaldeRix.SkinEditor
 
 			ComponentHost parent = GetSelectedTreeComponent();
 			FormHost parentFormHost = _fhm.GetFormHost(parent);
-			Control control = (Control)(parent.Component);
 			Point location = new Point(0, 0);
 			// New components are placed at the parent's origin with a fixed 50 by 50 size.
 			Size size = new Size(50, 50);
