@@ -32,7 +32,7 @@ namespace UIC.ChannelList
         /// <summary>
         /// Columns of the list; with more than one the channels show as logos in a grid.
         /// </summary>
-        public int _СolumnMode = 1;
+        public int _ColumnMode = 1;
 
         readonly object _ViewObject;
         IChannelListView _View;

@@ -331,7 +331,7 @@ namespace PriroRel.WPF.Renderers.NativeChannelList
       if (p.Focusable)
         Focus();
       // The mode is stored in the static field before any item is built.
-      _CreatingMode = ChListLayoutCreatorParams2.SelectChannelItemLayoutMode(p, _Model._СolumnMode);
+      _CreatingMode = ChListLayoutCreatorParams2.SelectChannelItemLayoutMode(p, _Model._ColumnMode);
 
       // In many-columns mode items are created with the LogoOnly layout.
       var sampleMode = _CreatingMode == UIC.ChannelList.ChannelItemBaseModel.EMode.ManymColumns ? UIC.ChannelList.ChannelItemBaseModel.EMode.LogoOnly : _CreatingMode;
