@@ -23,6 +23,7 @@ namespace UIC.Helpers
         /// 0 for the first key-down of a press; counts up while the key repeats.
         /// </summary>
         public int RepeatCount0ForFirst;
+        /// <summary>
         /// Set on the key going up after it was held long.
         /// </summary>
         public bool bIsLongPress;

@@ -16,6 +16,7 @@ namespace CPC.Engines.Settings
         /// </summary>
         public static bool bStopEngineInBackground;
         public static bool IsPlaybackInBackGroundIsPossible = true;
+        /// <summary>
         /// The saved volume, 0..100, and mute.
         /// </summary>
         public static int Volume100 = 100;
