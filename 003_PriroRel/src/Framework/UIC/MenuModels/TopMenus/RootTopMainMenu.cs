@@ -44,8 +44,7 @@ namespace UIC.MenuModels.TopMenus
                 foreach (Channel ch in Main.Channels)
                     if (ch.m_bRadio == radio)
                     {
-                        Channel channel = ch;
-                        channels.Add(new UicMenuItem(ch.m_Number + " " + ch.m_Caption, () => Main.PlayChannel(channel)));
+                        channels.Add(new UicMenuItem(ch.m_Number + " " + ch.m_Caption, () => Main.PlayChannel(ch)));
                     }
                 return channels;
             };
