@@ -178,11 +178,9 @@ namespace PriroRel.LeftSideForms
 
 				if (vMenuPanel != null && _UiFragment != null)       //if already created
 				{
-					var ff = OwnerAppWindow as AppWindowForms;
-
 					// Focus is released from the grid before the old page is torn down, so the
 					// focus manager is not left pointing at removed views.
-					ff.FocusManager.OnRemovedFocusedView(_CustomElementsPlaceStackLayout);
+					(OwnerAppWindow as AppWindowForms).FocusManager.OnRemovedFocusedView(_CustomElementsPlaceStackLayout);
 
 					_UiFragment.ContainerOnDestroy();
 					_UiFragment.OnBeforeDestroy();

@@ -131,8 +131,6 @@ namespace PriroRel.LeftSideForms
 			if (_Model == null)
 				return;
 
-			var xx = _Model.GetViewObjectForListMode() as View;
-
 			if (_ListView == null)
 			{
 				_ListView = _Model.GetViewObjectForListMode() as View;

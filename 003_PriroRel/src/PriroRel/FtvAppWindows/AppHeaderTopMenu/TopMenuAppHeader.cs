@@ -242,9 +242,7 @@ namespace PriroRel.FtvAppWindows.AppHeaderTopMenu
 
         // The UI update is queued only on a real change, which avoids posting redundant work on
         // every mode switch.
-        bool aa = _AppHeadersButtons.IsVolumeVisible;
-        bool bb = needButtons;
-        if (aa != bb)
+        if (_AppHeadersButtons.IsVolumeVisible != needButtons)
         {
           Sync.UIRunAsync(() =>
           {
