@@ -18,10 +18,10 @@ namespace PriroRel.Code
         /// </summary>
         public void ApplySkinsToView(Xamarin.Forms.View v)
         {
-            var vv = v as PriroRel.MyViews.ISkinUpdate;
-            if (vv != null)
+            var skinUpdate = v as PriroRel.MyViews.ISkinUpdate;
+            if (skinUpdate != null)
             {
-                vv.ISkinUpdate_Update();
+                skinUpdate.ISkinUpdate_Update();
             }
             var l = v as Layout;
             if (l != null)

@@ -217,14 +217,14 @@ namespace PriroRel.LeftSideForms
 						}
 						else
 						{
-							var mmm = ERightSideMode.VideoEpg;
+							var captionMode = ERightSideMode.VideoEpg;
 							// In tuner mode the caption is built with the tuner right-side mode
 							// instead of the EPG one.
 							if(OwnerAppWindow.LeftSideManager.LeftSideMode == ELeftSideMode.Tuner)		//bug id 39967
 							{
-								mmm = ERightSideMode.Tuner;
+								captionMode = ERightSideMode.Tuner;
 							}
-							OwnerAppWindow.LeftMenuPanelCaptionModel = new LeftSideCaptionForms(plm.LeftTopCaptionLayout, OwnerAppWindow, false, false, mmm).Layout;
+							OwnerAppWindow.LeftMenuPanelCaptionModel = new LeftSideCaptionForms(plm.LeftTopCaptionLayout, OwnerAppWindow, false, false, captionMode).Layout;
 						}
 					}
 
@@ -248,9 +248,9 @@ namespace PriroRel.LeftSideForms
 					oldFragment.OnDestroy();              //dispose only old layout!
 				}
 
-				var lll = (((PanelsLayoutManagerForms)(OwnerAppWindow.PanelsLayout)))._LeftPanel;
-				if (lll != null)
-					lll.IsVisible = panel != null;       
+				var leftPanel = (((PanelsLayoutManagerForms)(OwnerAppWindow.PanelsLayout)))._LeftPanel;
+				if (leftPanel != null)
+					leftPanel.IsVisible = panel != null;       
 			}
 		}
 

@@ -64,9 +64,9 @@ namespace PriroRel.LeftSideForms
 			}
 			else
 			{
-				var gg = new DefaultFrameworkGrid("UICLeftMenuWrapper.g");
-				gg.VerticalOptions = LayoutOptions.FillAndExpand;
-				_Parent = new MyGridGroupVert(gg);
+				var grid = new DefaultFrameworkGrid("UICLeftMenuWrapper.g");
+				grid.VerticalOptions = LayoutOptions.FillAndExpand;
+				_Parent = new MyGridGroupVert(grid);
 			}
 
 			var cp = new DlgPanelsFactory.CreateParams(_Mode, _Params, state, new UIElementModelsViewCreator(_Parent, this, this),   _ButtonsPanel.OwnerAppWindow,  bRightOptionsMode, _InitFocusedIndex);

@@ -335,14 +335,14 @@ namespace PriroRel.MainForm
 		}
 
 		internal GradientStackLayout2 _RightDescriptionLayout;
-		public void SetRightDescriptionView(Layout vv)
+		public void SetRightDescriptionView(Layout view)
 		{
 
 			// The description frame is created lazily on the first non-null view and removed and
 			// dropped when null is passed, so a null call with no frame does nothing.
 			if (_RightDescriptionLayout == null)
 			{
-				if (vv == null)
+				if (view == null)
 					return;
 
 				_RightDescriptionLayout = new GradientStackLayout2(true, true);
@@ -356,7 +356,7 @@ namespace PriroRel.MainForm
 			}
 			else
 			{
-				if (vv == null)
+				if (view == null)
 				{
 					_LeftSideAndOsdLayoutManager.RemoveRightChListDescriptionFrame(_RightDescriptionLayout.Root2);
 					_RightDescriptionLayout = null;
@@ -364,7 +364,7 @@ namespace PriroRel.MainForm
 				}
 			}
 
-			_RightDescriptionLayout.Content = vv;
+			_RightDescriptionLayout.Content = view;
 		}
 
 		public override void OnBeginResize(bool fromTouch)
