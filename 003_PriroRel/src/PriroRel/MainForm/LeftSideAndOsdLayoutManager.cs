@@ -333,18 +333,18 @@ namespace PriroRel.MainForm
 
 
 
-                        // True when the menu place is empty, despite the name; then the menu width
-                        // is zero and both panels keep all insets.
-                        bool bMenuIsVisible = PanelsLayout._LeftPanelMenuPlace.Children.Count == 0;
+                        // True when the menu place is empty; then the menu width is zero and both
+                        // panels keep all insets.
+                        bool bMenuPlaceEmpty = PanelsLayout._LeftPanelMenuPlace.Children.Count == 0;
                         
                         // Falls back to the screen width while the root layout has not been
                         // measured yet, e.g. 1280 × 0.3 = 384.
-                        var wm = bMenuIsVisible ? 0 : (PanelsLayout.MainRootLayout.Width <= 0 ? OwnerAppWindow.DisplayState.ScreenWidthDip : PanelsLayout.MainRootLayout.Width) * f;
+                        var wm = bMenuPlaceEmpty ? 0 : (PanelsLayout.MainRootLayout.Width <= 0 ? OwnerAppWindow.DisplayState.ScreenWidthDip : PanelsLayout.MainRootLayout.Width) * f;
 
 
                         MenuPanel.WidthRequest = wm - divSize;
 
-                        if (bMenuIsVisible)
+                        if (bMenuPlaceEmpty)
                         {
                             if (request)
                             {
