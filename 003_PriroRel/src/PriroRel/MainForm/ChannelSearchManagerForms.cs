@@ -5,8 +5,8 @@ using UIC.UIManager;
 namespace PriroRel.MainForm
 {
     /// <summary>
-    /// Search manager for the Forms UI; binds the base search logic to the search text panel model
-    /// of the left menu caption, which must be a LeftPanelMenuCaptionForms.
+    /// Search manager for the Forms UI; binds the base search logic to the search text panel
+    /// controller of the left menu caption.
     /// </summary>
     class ChannelSearchManagerForms : ChannelSearchManager
     {
