@@ -178,11 +178,9 @@ namespace PriroRel.LeftSideForms
 
 				if (vMenuPanel != null && _UiFragment != null)       //if already created
 				{
-					var ff = OwnerAppWindow as AppWindowForms;
-
 					// Focus is released from the grid before the old page is torn down, so the
 					// focus manager is not left pointing at removed views.
-					ff.FocusManager.OnRemovedFocusedView(_CustomElementsPlaceStackLayout);
+					(OwnerAppWindow as AppWindowForms).FocusManager.OnRemovedFocusedView(_CustomElementsPlaceStackLayout);
 
 					_UiFragment.ContainerOnDestroy();
 					_UiFragment.OnBeforeDestroy();
@@ -219,14 +217,14 @@ namespace PriroRel.LeftSideForms
 						}
 						else
 						{
-							var mmm = ERightSideMode.VideoEpg;
+							var captionMode = ERightSideMode.VideoEpg;
 							// In tuner mode the caption is built with the tuner right-side mode
 							// instead of the EPG one.
 							if(OwnerAppWindow.LeftSideManager.LeftSideMode == ELeftSideMode.Tuner)		//bug id 39967
 							{
-								mmm = ERightSideMode.Tuner;
+								captionMode = ERightSideMode.Tuner;
 							}
-							OwnerAppWindow.LeftMenuPanelCaptionModel = new LeftSideCaptionForms(plm.LeftTopCaptionLayout, OwnerAppWindow, false, false, mmm).Layout;
+							OwnerAppWindow.LeftMenuPanelCaptionModel = new LeftSideCaptionForms(plm.LeftTopCaptionLayout, OwnerAppWindow, false, false, captionMode).Layout;
 						}
 					}
 
@@ -250,9 +248,9 @@ namespace PriroRel.LeftSideForms
 					oldFragment.OnDestroy();              //dispose only old layout!
 				}
 
-				var lll = (((PanelsLayoutManagerForms)(OwnerAppWindow.PanelsLayout)))._LeftPanel;
-				if (lll != null)
-					lll.IsVisible = panel != null;       
+				var leftPanel = (((PanelsLayoutManagerForms)(OwnerAppWindow.PanelsLayout)))._LeftPanel;
+				if (leftPanel != null)
+					leftPanel.IsVisible = panel != null;       
 			}
 		}
 
