@@ -192,14 +192,14 @@ namespace PriroRel.MyViews
         /// </summary>
         private SKRect CalcScaleRect(SKImageInfo info)
         {
-            int wid = info.Height;
+            int height = info.Height;
             int wdt = info.Width;
 
             // внутренние отступы для главного прямоугольника
-            _Model._VertPadding = wid / 4f;
+            _Model._VertPadding = height / 4f;
 
             return new SKRect(_Model._HorPadding, _Model._VertPadding, wdt - _Model._HorPadding - 1,
-                                            wid - _Model._VertPadding);
+                                            height - _Model._VertPadding);
             
         }
 

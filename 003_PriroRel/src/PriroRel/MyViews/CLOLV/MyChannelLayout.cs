@@ -243,21 +243,21 @@ namespace PriroRel.MyViews.CLOLV
 
                 for (int i = 0; i < 2; i++)
                 {
-                    // This local image shadows the _LogoView field. Each iteration creates a
-                    // separate attribute icon, and the channel logo is not touched.
-                    var _LogoView = new Xamarin.Forms.Image();
-                    _LogoView.WidthRequest = _LogoView.HeightRequest = Dimentions.ChannelAttrLogoSizeDip;
+                    // Each iteration creates a separate attribute icon, and the channel logo is
+                    // not touched.
+                    var attrLogoView = new Xamarin.Forms.Image();
+                    attrLogoView.WidthRequest = attrLogoView.HeightRequest = Dimentions.ChannelAttrLogoSizeDip;
                     var sBindingName = "AttrLogo" + (i + 1).ToString();
-                    _LogoView.SetBinding(Xamarin.Forms.Image.SourceProperty, new Binding(sBindingName));
+                    attrLogoView.SetBinding(Xamarin.Forms.Image.SourceProperty, new Binding(sBindingName));
 
-                    _AttrImagesFrameLayout.Children.Add(_LogoView);
+                    _AttrImagesFrameLayout.Children.Add(attrLogoView);
 
                 }
             }
 
             // Virtual and called from the constructor, so an override runs before the derived
             // class's own constructor body.
-            InitClockEvent();
+            InitClickEvent();
 
 
         }
@@ -267,7 +267,7 @@ namespace PriroRel.MyViews.CLOLV
             base.OnParentSet();
         }
 
-        protected virtual void InitClockEvent()
+        protected virtual void InitClickEvent()
         {
             var _FormsMyControlHelper = _TouchBackground._FormsMyControlHelper;
 
@@ -318,7 +318,7 @@ namespace PriroRel.MyViews.CLOLV
     /// </summary>
     class MyChannelLayoutForListView : MyChannelLayout
     {
-        protected override void InitClockEvent()
+        protected override void InitClickEvent()
         {
 
         }

@@ -42,7 +42,7 @@ namespace PriroRel.MyViews.Skia
 
         public ZoomCustomView()
         {
-            PaintSurface += MyForeElementControl_PaintSurface;
+            PaintSurface += ZoomCustomView_PaintSurface;
             MySkiaTouchHelper _mouseMouseHelper = new MySkiaTouchHelper(this, OnMyTouchProcess);
         }
 
@@ -52,7 +52,7 @@ namespace PriroRel.MyViews.Skia
             TouchChanging?.Invoke(v);
         }
 
-        private void MyForeElementControl_PaintSurface(object sender, SKPaintSurfaceEventArgs args)
+        private void ZoomCustomView_PaintSurface(object sender, SKPaintSurfaceEventArgs args)
         {
             SKImageInfo info = args.Info;
             SKSurface surface = args.Surface;
