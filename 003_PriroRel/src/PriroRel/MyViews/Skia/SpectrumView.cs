@@ -40,8 +40,8 @@ namespace PriroRel.MyViews.Skia
 
             SKSurface surface = args.Surface;
             SKCanvas canvas = surface.Canvas;
-            float a0 = 0;
-            float a1 = 0;
+            float horizontalMargin = 0;
+            float bottomMargin = 0;
             float w = (float)UIC.DisplayState.DipToPixels(Width) - 1;
             float h = (float)UIC.DisplayState.DipToPixels(Height) - 1;
             canvas.Clear();
@@ -50,7 +50,7 @@ namespace PriroRel.MyViews.Skia
                 Style = SKPaintStyle.Fill,
                 Color = _Color
             })
-            using (SKPath h1 = new SKPath())
+            using (SKPath path = new SKPath())
             {
                 try
                 {
@@ -59,11 +59,11 @@ namespace PriroRel.MyViews.Skia
                     double[] values = _SpectrValues;
                     if (values != null && values.Length != 0)
                     {
-                        float y = h - a1;
+                        float y = h - bottomMargin;
                         // Each slot is w / n wide and the bar fills 70% of it, centred. For
                         // example, w = 200 with 20 values gives a 10 px step, a 7 px bar and a 1.5
                         // px gap on each side.
-                        float step = (w - a0) / values.Length;
+                        float step = (w - horizontalMargin) / values.Length;
                         float vw = step * (float)0.7;
                         for (int i = _SpectrValues.Length - 1; i >= 0; --i)
                         {
@@ -71,17 +71,17 @@ namespace PriroRel.MyViews.Skia
                             float v = (float)values[i];
                             float x1 = x + vw;
                             if (v > 0)
-                                h1.AddRect(new SKRect(x, y - v, x1, y), SKPathDirection.Clockwise);
+                                path.AddRect(new SKRect(x, y - v, x1, y), SKPathDirection.Clockwise);
                             // Peaks at 1 px or less are not drawn, so decayed marks vanish instead
                             // of sitting on the baseline.
                             if (_MaximumLevels[i] > 1)
                             {
                                 float my = y - (float)_MaximumLevels[i];
-                                h1.AddRect(new SKRect(x, my - _MaxLevelBarHeight, x1, my), SKPathDirection.Clockwise);
+                                path.AddRect(new SKRect(x, my - _MaxLevelBarHeight, x1, my), SKPathDirection.Clockwise);
                             }
                         }
                     }
-                    canvas.DrawPath(h1, paint);
+                    canvas.DrawPath(path, paint);
                 }
                 catch
                 { }

@@ -46,9 +46,9 @@ namespace PriroRel.MyViews.Skia
 
             // The helper is kept only through its subscriptions to this view, so no field holds
             // it.
-            MySkiaTouchHelper _p = new MySkiaTouchHelper(this, OnMyTouchProcess);
+            MySkiaTouchHelper touch = new MySkiaTouchHelper(this, OnMyTouchProcess);
             // Hovering without a press only updates the tooltip; it never seeks.
-            _p.MovingWithoutPress += P_MovingWithoutPress;
+            touch.MovingWithoutPress += P_MovingWithoutPress;
         }
 
         public void InvalidateFromModel()

@@ -106,14 +106,14 @@ namespace PriroRel.MyViews.Skia
                         new SKPoint(p1x, p2y)
                    }, true);
 
-                using (SKPath p2 = new SKPath())
+                using (SKPath valuePath = new SKPath())
                 {
                     float v = (float)_CurrentValue;
                     // The value point lies on the hypotenuse: v = 0.5 puts it halfway along both x
                     // and y.
                     float px = (p2x - p1x) * v + p1x;
                     float py = (p2y - p1y) * (1 - v) + p1y;
-                    p2.AddPoly(new SKPoint[]
+                    valuePath.AddPoly(new SKPoint[]
                        {
                        new SKPoint(p1x, p2y),
                        new SKPoint(px, py),
@@ -141,12 +141,12 @@ namespace PriroRel.MyViews.Skia
                         // When muted, the value area takes the background colour, so only its
                         // frame still shows the level.
                         p.Color = isDisabledColor ? _BackInMuteColor : _ValueColor;
-                        canvas.DrawPath(p2, p);
+                        canvas.DrawPath(valuePath, p);
                         //draw value frame
                         p.Style = SKPaintStyle.Stroke;
 
                         p.Color = frameColor;
-                        canvas.DrawPath(p2, p);
+                        canvas.DrawPath(valuePath, p);
                     }
                 }
             }
