@@ -35,8 +35,7 @@ namespace PriroRel.ChannelsRelations
                 foreach (Channel ch in Main.Channels.Where(c => c != _Channel && c.m_bRadio == _Channel.m_bRadio).OrderBy(c => c.m_Number))
                 {
                     var row = new DescriptionLabel { Text = ChannelInfoFunctions.PrepareChannelCaption(ch) };
-                    Channel related = ch;
-                    row.GestureRecognizers.Add(new TapGestureRecognizer { Command = new Command(() => Main.PlayChannel(related)) });
+                    row.GestureRecognizers.Add(new TapGestureRecognizer { Command = new Command(() => Main.PlayChannel(ch)) });
                     _List.Children.Add(row);
                 }
             root.Children.Add(new ScrollView { Content = _List, VerticalOptions = LayoutOptions.FillAndExpand });

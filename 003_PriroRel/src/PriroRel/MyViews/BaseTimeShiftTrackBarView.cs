@@ -173,8 +173,7 @@ namespace PriroRel.MyViews
                     // exists; otherwise just the empty frame is drawn.
                     if (times.UtcBeginTime != DateTime.MinValue)
                     {
-                        bool bEx = this.DrawScale(canvas, times);
-                        if (bEx)
+                        if (this.DrawScale(canvas, times))
                         {
                             // The cursor is drawn only when time-shift is present, because
                             // DrawScale returns true only then.

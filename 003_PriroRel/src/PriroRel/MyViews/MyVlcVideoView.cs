@@ -140,8 +140,6 @@ namespace PriroRel.MyViews
                 var parentHeight = parentView.Height;
 
 
-                var displayState = UIC.AppWindows.AppWindowsManager.ProgDVBWindow.DisplayState;
-
                 // Pixel rectangle is turned into margins in DIPs. Example, with 1 px per DIP and a
                 // parent of 1920x1080, a 1280x720 rectangle at (320,180) with no shift gives left
                 // 320, top 180, right 1920-1600=320 and bottom 1080-900=180.

@@ -179,12 +179,11 @@ namespace PriroRel.MyViews.Skia
             // 10 px padding and a bar from 10 to 30.
             _Model._VertPadding = height / 4f;
 
-            SKRect rect = new SKRect(
+            return new SKRect(
                 _Model._HorPadding,
                 _Model._VertPadding,
                 width - _Model._HorPadding - 1,
                 height - _Model._VertPadding);
-            return rect;
 
 
 

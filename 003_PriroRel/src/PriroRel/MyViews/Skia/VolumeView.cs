@@ -26,7 +26,7 @@ namespace PriroRel.MyViews.Skia
         public VolumeView()
         {
             PaintSurface += VolumeView_PaintSurface;
-            var g = new MySkiaTouchHelper(this, OnTouch);
+            new MySkiaTouchHelper(this, OnTouch);
         }
 
         /// <summary>

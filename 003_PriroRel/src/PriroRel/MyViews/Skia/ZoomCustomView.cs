@@ -43,7 +43,7 @@ namespace PriroRel.MyViews.Skia
         public ZoomCustomView()
         {
             PaintSurface += ZoomCustomView_PaintSurface;
-            MySkiaTouchHelper _mouseMouseHelper = new MySkiaTouchHelper(this, OnMyTouchProcess);
+            new MySkiaTouchHelper(this, OnMyTouchProcess);
         }
 
         private void OnMyTouchProcess(float v, SKTouchAction ev)
