@@ -145,7 +145,7 @@ namespace PriroRel.MyViews.Skia
         /// </summary>
         private bool UpdateMamimumValues()
         {
-            double px = (double)Height / 30;
+            double px = Height / 30;
             bool isNeedReinvalidte = false;
             for (int i = 0; i < _MaximumLevels.Length; i++)
             {
