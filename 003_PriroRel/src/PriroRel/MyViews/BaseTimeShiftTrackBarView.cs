@@ -173,8 +173,7 @@ namespace PriroRel.MyViews
                     // exists; otherwise just the empty frame is drawn.
                     if (times.UtcBeginTime != DateTime.MinValue)
                     {
-                        bool bEx = this.DrawScale(canvas, times);
-                        if (bEx)
+                        if (this.DrawScale(canvas, times))
                         {
                             // The cursor is drawn only when time-shift is present, because
                             // DrawScale returns true only then.
@@ -192,14 +191,14 @@ namespace PriroRel.MyViews
         /// </summary>
         private SKRect CalcScaleRect(SKImageInfo info)
         {
-            int wid = info.Height;
+            int height = info.Height;
             int wdt = info.Width;
 
             // внутренние отступы для главного прямоугольника
-            _Model._VertPadding = wid / 4f;
+            _Model._VertPadding = height / 4f;
 
             return new SKRect(_Model._HorPadding, _Model._VertPadding, wdt - _Model._HorPadding - 1,
-                                            wid - _Model._VertPadding);
+                                            height - _Model._VertPadding);
             
         }
 

@@ -46,9 +46,9 @@ namespace PriroRel.MyViews.Skia
 
             // The helper is kept only through its subscriptions to this view, so no field holds
             // it.
-            MySkiaTouchHelper _p = new MySkiaTouchHelper(this, OnMyTouchProcess);
+            MySkiaTouchHelper touch = new MySkiaTouchHelper(this, OnMyTouchProcess);
             // Hovering without a press only updates the tooltip; it never seeks.
-            _p.MovingWithoutPress += P_MovingWithoutPress;
+            touch.MovingWithoutPress += P_MovingWithoutPress;
         }
 
         public void InvalidateFromModel()
@@ -179,12 +179,11 @@ namespace PriroRel.MyViews.Skia
             // 10 px padding and a bar from 10 to 30.
             _Model._VertPadding = height / 4f;
 
-            SKRect rect = new SKRect(
+            return new SKRect(
                 _Model._HorPadding,
                 _Model._VertPadding,
                 width - _Model._HorPadding - 1,
                 height - _Model._VertPadding);
-            return rect;
 
 
 

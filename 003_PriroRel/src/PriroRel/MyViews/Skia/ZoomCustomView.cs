@@ -42,8 +42,8 @@ namespace PriroRel.MyViews.Skia
 
         public ZoomCustomView()
         {
-            PaintSurface += MyForeElementControl_PaintSurface;
-            MySkiaTouchHelper _mouseMouseHelper = new MySkiaTouchHelper(this, OnMyTouchProcess);
+            PaintSurface += ZoomCustomView_PaintSurface;
+            new MySkiaTouchHelper(this, OnMyTouchProcess);
         }
 
         private void OnMyTouchProcess(float v, SKTouchAction ev)
@@ -52,7 +52,7 @@ namespace PriroRel.MyViews.Skia
             TouchChanging?.Invoke(v);
         }
 
-        private void MyForeElementControl_PaintSurface(object sender, SKPaintSurfaceEventArgs args)
+        private void ZoomCustomView_PaintSurface(object sender, SKPaintSurfaceEventArgs args)
         {
             SKImageInfo info = args.Info;
             SKSurface surface = args.Surface;
