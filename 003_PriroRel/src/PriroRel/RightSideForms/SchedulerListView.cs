@@ -66,13 +66,13 @@ namespace PriroRel.RightSideForms
                     // the channel and provider text.
                     if (_Item.m_LastExecuteResult < 0)
                         s = " - " + g.GetString("Task execution error");
-                    string sss = ch == null ? g.GetString("Unknown") : ch.m_Caption;
+                    string caption = ch == null ? g.GetString("Unknown") : ch.m_Caption;
                     Providers.Provider p = Providers.ProvidersManager._m.FindProviderForDeviceID(_Item.m_ChannelID.m_DevID);
                     if (p != null)
                     {
-                        sss += String.Format(" [{0}]", p.GetCaption());
+                        caption += String.Format(" [{0}]", p.GetCaption());
                     }
-                    return sss + s;
+                    return caption + s;
                 }
             }
 
@@ -101,12 +101,12 @@ namespace PriroRel.RightSideForms
             public SchedulerItemCell()
             {
                 FocusableStackLayout layout = new FocusableStackLayout(true) { Orientation = StackOrientation.Horizontal };
-                CaptionLabel countLabel = new CaptionLabel();
+                CaptionLabel timeLabel = new CaptionLabel();
 
-                countLabel.MinimumWidthRequest = Dimentions.TextBoxShortWidth;
-                countLabel.Margin = new Thickness(Dimentions.LeftRightBorder, 0, Dimentions.LeftRightBorder, 0);
+                timeLabel.MinimumWidthRequest = Dimentions.TextBoxShortWidth;
+                timeLabel.Margin = new Thickness(Dimentions.LeftRightBorder, 0, Dimentions.LeftRightBorder, 0);
 
-                layout.Children.Add(countLabel);
+                layout.Children.Add(timeLabel);
 
                 CaptionLabel durationLabel = new CaptionLabel();
                 durationLabel.MinimumWidthRequest = Dimentions.TextBoxShortWidth;
@@ -123,7 +123,7 @@ namespace PriroRel.RightSideForms
 
                 // Binding paths use nameof so a renamed model property breaks the build instead of
                 // silently blanking the label.
-                countLabel.SetBinding(Label.TextProperty, new Binding(nameof(SchedulerItemModel.Time)));
+                timeLabel.SetBinding(Label.TextProperty, new Binding(nameof(SchedulerItemModel.Time)));
                 durationLabel.SetBinding(Label.TextProperty, new Binding(nameof(SchedulerItemModel.Duration)));
                 captionLabel.SetBinding(Label.TextProperty, new Binding(nameof(SchedulerItemModel.Caption)));
 
@@ -214,9 +214,9 @@ namespace PriroRel.RightSideForms
                     EpgEventDayModel dayEpg = new EpgEventDayModel(current_day);
                     grouped.Add(dayEpg);
 
-                    foreach (var epgEvent in sc)
+                    foreach (var task in sc)
                     {
-                        DateTime newday = epgEvent.m_UtcStartTime.ToLocalTime().Date;
+                        DateTime newday = task.m_UtcStartTime.ToLocalTime().Date;
                         if (newday != current_day)
                         {
                             current_day = newday;
@@ -224,7 +224,7 @@ namespace PriroRel.RightSideForms
                             grouped.Add(dayEpg);
                         }
 
-                        SchedulerItemModel itemModel = new SchedulerItemModel(_ListView.ListStateAndBackground, _ListView, epgEvent);
+                        SchedulerItemModel itemModel = new SchedulerItemModel(_ListView.ListStateAndBackground, _ListView, task);
                         dayEpg.Add(itemModel);
                         items.Add(itemModel);
                     }

@@ -214,12 +214,12 @@ namespace PriroRel.RightSideForms
 						{
 							// Any view left from an earlier hint is taken off the layout at once,
 							// without fading, before the new one is added.
-							var last1 = _RcNumberToolTipPanel.PopLastView();
+							var lastView = _RcNumberToolTipPanel.PopLastView();
 							if (_RcNumberToolTipPanel.Container != null)
 								lock (_RcNumberToolTipPanel.Container)
 									_RcNumberToolTipPanel.Container.OnDestroy();
-							if (last1 != null)
-								_RootLayout.Children.Remove(last1);
+							if (lastView != null)
+								_RootLayout.Children.Remove(lastView);
 						}
 
 						_RcNumberToolTipPanel = new RcNumberToolTipPanel();

@@ -65,12 +65,11 @@ namespace PriroRel.RightSideForms
 
 			double bottom = PIP_BottomPadding * displayState.ScreenHeightDip;
 
-			// left2 and right2 are the top and bottom margins; together with the height they add
-			// up to the screen height.
-			double left2 = displayState.ScreenHeightDip - bottom - ((heightInDip + PIP_Spacing) * index) - vImp;
-			double right2 = displayState.ScreenHeightDip - left2 - heightInDip;
+			// The top and bottom margins together with the height add up to the screen height.
+			double topMargin = displayState.ScreenHeightDip - bottom - ((heightInDip + PIP_Spacing) * index) - vImp;
+			double bottomMargin = displayState.ScreenHeightDip - topMargin - heightInDip;
 
-			vpanel.Margin = new Thickness(displayState.ScreenWidthDip - widthInDip - PIP_RightPadding, left2, PIP_RightPadding, right2);
+			vpanel.Margin = new Thickness(displayState.ScreenWidthDip - widthInDip - PIP_RightPadding, topMargin, PIP_RightPadding, bottomMargin);
 
 			// These reduced sizes are not used afterwards.
 			vpHeightInDip = vpHeightInDip - vpanel.Margin.VerticalThickness;

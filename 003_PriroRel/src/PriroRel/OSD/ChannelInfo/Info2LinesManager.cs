@@ -34,16 +34,16 @@ namespace PriroRel.OSD.ChannelInfo
 
         public bool UpdateLinesMode(ChannelInfoModelState.EChannelInfoSizeMode sizeMode, bool epg, bool isRadio, bool isFile)
         {
-            bool b1Line = (sizeMode == ChannelInfoModelState.EChannelInfoSizeMode.RadioRight || sizeMode == ChannelInfoModelState.EChannelInfoSizeMode.RadioTop2 ||
+            bool bTwoLines = (sizeMode == ChannelInfoModelState.EChannelInfoSizeMode.RadioRight || sizeMode == ChannelInfoModelState.EChannelInfoSizeMode.RadioTop2 ||
                             !epg && sizeMode == ChannelInfoModelState.EChannelInfoSizeMode.Normal);
             if (_Owner.bVideoChInfoAndTransponderInfoForMoreThenSmallSize)
-                b1Line = true;
+                bTwoLines = true;
             if (isFile)
-                b1Line = false;
+                bTwoLines = false;
 
-            // The flag named b1Line selects TwoLines when true; radio layouts, Normal size without
-            // EPG and the video-info flag take two lines, while file playback always takes one.
-            E2LinesMode LinesMode = b1Line ? E2LinesMode.TwoLines : E2LinesMode.OneLine;
+            // Radio layouts, Normal size without EPG and the video-info flag take two lines, while
+            // file playback always takes one.
+            E2LinesMode LinesMode = bTwoLines ? E2LinesMode.TwoLines : E2LinesMode.OneLine;
             // Returns false when the mode is unchanged so callers can skip relayout; the first
             // call always differs because the field starts as Unknow.
             if (LinesMode == _2LinesMode)

@@ -240,19 +240,19 @@ namespace PriroRel.RightSideForms.Equalizer
             // preselected.
             int idx = -1;
 
-            List<string> hn = new List<string>();
+            List<string> names = new List<string>();
 
             foreach (var p in Presets)
             {
                 if (p.ID == CurrentPresset)
                 {
-                    idx = hn.Count;
+                    idx = names.Count;
                 }
-                hn.Add(p.Name);
+                names.Add(p.Name);
             }
 
             var menu = new PriroRel.PopupDialogs.PopupCustomListMenu(OwnerAppWindow);
-            menu.Show(hn, idx, g.GetString("Eq_Presets"), "Eq_Presets",
+            menu.Show(names, idx, g.GetString("Eq_Presets"), "Eq_Presets",
                 (int index) =>
                 {
                     // The menu index maps back through Presets because names and presets were
