@@ -35,8 +35,7 @@ namespace PriroRel.RightSideForms
 
 			// The panel puts itself in the layout slot and asks for focus from the constructor, so
 			// creating it shows it.
-			MyStackLayoutGroup group = new MyStackLayoutGroup(_MainLayout);			
-			_EpgListModel = new EpgListModel(OwnerAppWindow, group, EIntegrationMode.ChannelInfo, null);
+			_EpgListModel = new EpgListModel(OwnerAppWindow, new MyStackLayoutGroup(_MainLayout), EIntegrationMode.ChannelInfo, null);
 			
 			_EpgEventsListView = _EpgListModel.GetViewObject() as View;
 			_MainLayout.Children.Add(_EpgEventsListView);

@@ -104,7 +104,6 @@ namespace PriroRel.RightSideForms
 			if (_LastModelView != null)
 				_LastModelView.VerticalOptions = LayoutOptions.FillAndExpand;
 			
-			var sz = _MainLayout.Height;
 			// Called directly because adding the view does not raise SizeChanged on the grid.
 			_MainLayout_SizeChanged(null, null);
 			FrameworkConverter.GridAdd(_MainLayout, _LastModelView, 0, 1);

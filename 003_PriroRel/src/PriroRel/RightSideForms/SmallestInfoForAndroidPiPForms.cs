@@ -47,8 +47,7 @@ namespace PriroRel.RightSideForms
 			grd.VerticalOptions = LayoutOptions.FillAndExpand;
 			_Caption.FontSize = Dimentions.Font_Medium;
 			_Caption.MaxLines = 2;
-			var ci = CurrentChannelStore.UI_GetCurrent_Channel();
-			_Caption.Text = ChannelInfoFunctions.PrepareChannelCaption(ci);
+			_Caption.Text = ChannelInfoFunctions.PrepareChannelCaption(CurrentChannelStore.UI_GetCurrent_Channel());
 			FrameworkConverter.GridAdd(grd, _Caption, 0, 0);
 
 			_Description.FontSize = Dimentions.Font_Small;

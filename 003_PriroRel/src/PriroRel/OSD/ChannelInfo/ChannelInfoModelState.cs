@@ -63,8 +63,7 @@ namespace PriroRel.OSD.ChannelInfo
             if (wnd.DisplayState.IsPortrait) 
                 return false;
 
-            CPC.Customization.ECpcPlatform a = CPC.Customization.GlobalCPC.CpcPlatform;
-            switch (a)
+            switch (CPC.Customization.GlobalCPC.CpcPlatform)
             {
                 case CPC.Customization.ECpcPlatform.Windows:
                     return wnd.DisplayState.ScreenWidthDip > 700;

@@ -146,8 +146,7 @@ namespace PriroRel.OSD.ChannelInfo
             bErrorMode = errorState;
             if (errorState)
             {
-                string erStr = UIC.OSD.ChannelInfo.ChannelInfoFunctions.GetErrorHintStr();
-                SetErrorHintText(erStr);
+                SetErrorHintText(UIC.OSD.ChannelInfo.ChannelInfoFunctions.GetErrorHintStr());
                 return;
             }
 

@@ -200,7 +200,7 @@ namespace PriroRel.OSD.GuideInfo {
         /// </summary>
         public double GetRootLayoutWidth()     //<<required from Model 
         {
-            return (double)(_Zones.RootView.Width);
+            return _Zones.RootView.Width;
         }
 
 

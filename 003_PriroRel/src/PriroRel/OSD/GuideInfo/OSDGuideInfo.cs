@@ -49,9 +49,7 @@ namespace PriroRel.OSD.GuideInfo
                 // normal processing.
                 if (LeftSideMode.IsNone(OwnerAppWindow.IUIMainApi_GetMenuMode()))
                 {
-                    MyKeycode key = args.UpdatedKey;
-
-                    switch (key)
+                    switch (args.UpdatedKey)
                     {
                         case MyKeycode.VK_LEFT:
                         case MyKeycode.VK_RIGHT:

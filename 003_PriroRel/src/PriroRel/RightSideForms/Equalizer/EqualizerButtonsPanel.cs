@@ -177,8 +177,7 @@ namespace PriroRel.RightSideForms.Equalizer
         /// </summary>
         void EqualizerModeTextKeyPress(object sender, UIC.Helpers.UICKeyEventArgs args, ref bool handled)
         {
-            var kc = args.UpdatedKey;
-            switch (kc)
+            switch (args.UpdatedKey)
             {
                 case UIC.Actions.MyKeycode.DPAD_LEFT:
                     if (_EqualizarButton != null && _EqualizarButton.IsVisible)

@@ -84,28 +84,24 @@ namespace PriroRel.RightSideForms.Equalizer
 
             if (b._EqualizarButton != null)
             {
-                var h = b._EqualizarButton._FormsMyControlHelper;
-                h.Click += () =>
+                b._EqualizarButton._FormsMyControlHelper.Click += () =>
                 {
                     ShowEqualizer(true);
                 };
             }
             if (b._EqualizerModeText != null)
             {
-                var h = b._EqualizerModeText._FormsMyControlHelper;
-                h.Click += EqualizerPresset_Click;
+                b._EqualizerModeText._FormsMyControlHelper.Click += EqualizerPresset_Click;
             }
             if (b._TimeshiftSwitcherImageButton != null)
             {
-                var h = b._TimeshiftSwitcherImageButton._FormsMyControlHelper;
-                h.Click += PriroRel.OSD.ChannelInfoTimeShiftModel.ToggleTimeshiftVisible;
+                b._TimeshiftSwitcherImageButton._FormsMyControlHelper.Click += PriroRel.OSD.ChannelInfoTimeShiftModel.ToggleTimeshiftVisible;
             }
 
 
             if (b._SpectrumButton != null)
             {
-                var h = b._SpectrumButton._FormsMyControlHelper;
-                h.Click += SpectrumButtonClick;
+                b._SpectrumButton._FormsMyControlHelper.Click += SpectrumButtonClick;
             }
             // The timer is created once; a second CreateView4 call reuses it and adds no second
             // Elapsed handler.
@@ -251,8 +247,7 @@ namespace PriroRel.RightSideForms.Equalizer
                 names.Add(p.Name);
             }
 
-            var menu = new PriroRel.PopupDialogs.PopupCustomListMenu(OwnerAppWindow);
-            menu.Show(names, idx, g.GetString("Eq_Presets"), "Eq_Presets",
+            new PriroRel.PopupDialogs.PopupCustomListMenu(OwnerAppWindow).Show(names, idx, g.GetString("Eq_Presets"), "Eq_Presets",
                 (int index) =>
                 {
                     // The menu index maps back through Presets because names and presets were
@@ -592,8 +587,7 @@ namespace PriroRel.RightSideForms.Equalizer
                 _SetEqState_Enabled = enabled;
                 if (EqualizerButtonsPanel._EqualizarButton != null)
                 {
-                    var r = UIImagesManager.MyImageFromResource(enabled ? "equalizer" : "equalizer_off");
-                    EqualizerButtonsPanel._EqualizarButton.Source = r;
+                    EqualizerButtonsPanel._EqualizarButton.Source = UIImagesManager.MyImageFromResource(enabled ? "equalizer" : "equalizer_off");
                 }
 
             }

@@ -288,8 +288,7 @@ namespace PriroRel.RightSideForms.Equalizer
                     // example, with a factor of 0.5, a screen height of 800 and both panels
                     // enabled, the height is 0.5 * 800 * 2 / 2 = 400. With neither enabled, it is
                     // 0.
-                    double h =  (_EqMaxHeightKoof * OwnerAppWindow.DisplayState.ScreenHeightDip * rows / 2);
-                    _RootLayout.HeightRequest = h;
+                    _RootLayout.HeightRequest = _EqMaxHeightKoof * OwnerAppWindow.DisplayState.ScreenHeightDip * rows / 2;
                 }
 
                 // Top
