@@ -14,7 +14,7 @@ namespace PriroRel.PlatformDependedCode
 		{
 			// Auto is kept only for platforms not listed in the switch.
 			Dimentions.EHighResMode Hrm = Dimentions.EHighResMode.Auto;
-			double baseFont = (double)Device.GetNamedSize(NamedSize.Small, typeof(Label));
+			double baseFont = Device.GetNamedSize(NamedSize.Small, typeof(Label));
 
 			var displayState = AppWindowsManager.MainWindow != null ? AppWindowsManager.MainWindow.DisplayState : null;
 
@@ -25,19 +25,19 @@ namespace PriroRel.PlatformDependedCode
 			{
 				case ECpcPlatform.FormsUniversal:
 					if (UIC.DisplayState.DisplayFormat2 == UIC.EDisplayFormat.TV)
-					{ baseFont = (double)Device.GetNamedSize(NamedSize.Caption, typeof(Label)); }
+					{ baseFont = Device.GetNamedSize(NamedSize.Caption, typeof(Label)); }
 					else
-					{ baseFont = (double)Device.GetNamedSize(NamedSize.Header, typeof(Label)); }
+					{ baseFont = Device.GetNamedSize(NamedSize.Header, typeof(Label)); }
 					break;
 				case ECpcPlatform.Uwp:
 
-					baseFont = (double)Device.GetNamedSize(NamedSize.Caption, typeof(Label));
+					baseFont = Device.GetNamedSize(NamedSize.Caption, typeof(Label));
 					Hrm = Dimentions.EHighResMode.On;
 					break;
 				case ECpcPlatform.Win32:
 				case ECpcPlatform.Wpf:
 				case ECpcPlatform.WinForms:
-					baseFont = (double)Device.GetNamedSize(NamedSize.Caption, typeof(Label));
+					baseFont = Device.GetNamedSize(NamedSize.Caption, typeof(Label));
 					Hrm = Dimentions.EHighResMode.On;
 					break;
 				case ECpcPlatform.Android:
@@ -47,14 +47,14 @@ namespace PriroRel.PlatformDependedCode
 					Hrm = Dimentions.EHighResMode.On;
 					// Both branches use the Default size, so the format check has no effect here.
 					if (UIC.DisplayState.DisplayFormat2 == UIC.EDisplayFormat.Handphone)
-					{ baseFont = (double)Device.GetNamedSize(NamedSize.Default, typeof(Label)); }
+					{ baseFont = Device.GetNamedSize(NamedSize.Default, typeof(Label)); }
 					else
-					{ baseFont = (double)Device.GetNamedSize(NamedSize.Default, typeof(Label)); }
+					{ baseFont = Device.GetNamedSize(NamedSize.Default, typeof(Label)); }
 
 					break;
 				case ECpcPlatform.MacOs:
 					Hrm = Dimentions.EHighResMode.On;
-					baseFont = (double)Device.GetNamedSize(NamedSize.Default, typeof(Label));
+					baseFont = Device.GetNamedSize(NamedSize.Default, typeof(Label));
 					break;
 			}
 			if (CPC.UILog.IsLogEnabled)
@@ -62,9 +62,9 @@ namespace PriroRel.PlatformDependedCode
 				// The labels do not match the arguments: "small" shows Default and "def" shows
 				// Small.
 				CPC.UILog.Log(string.Format("Display font base {0} small {1} def {2} med {3}", baseFont,
-					(double)Device.GetNamedSize(NamedSize.Default, typeof(Label)),
-					(double)Device.GetNamedSize(NamedSize.Small, typeof(Label)),
-					(double)Device.GetNamedSize(NamedSize.Medium, typeof(Label))));
+					Device.GetNamedSize(NamedSize.Default, typeof(Label)),
+					Device.GetNamedSize(NamedSize.Small, typeof(Label)),
+					Device.GetNamedSize(NamedSize.Medium, typeof(Label))));
 			}
 
 			// FontSize options are percentages; 100 becomes a scale of 1.0. TV and Computer count

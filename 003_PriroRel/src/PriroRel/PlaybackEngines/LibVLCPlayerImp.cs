@@ -1003,7 +1003,7 @@ namespace PriroRel.PlaybackEngines
 
             if (p.VideoPanelWidthPx <= 0 || p.VideoPanelHeightPx <= 0) return 0;
 
-            float scale = (float)Math.Min(p.VideoPanelWidthPx / p.WidthPx, p.VideoPanelHeightPx / p.HeightPx);
+            float scale = Math.Min(p.VideoPanelWidthPx / p.WidthPx, p.VideoPanelHeightPx / p.HeightPx);
 
             return 0;
         }
