@@ -117,14 +117,14 @@ namespace AlneTia
 		{
 			// The default record folder is Videos\ProgTV unless an older non-empty Record folder
 			// inside the data folder is in use.
-			var ppp = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyVideos), SubFolderName);
+			var videosRecordFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyVideos), SubFolderName);
             if (InstallationIni.GetDataPathMode(CommonFunctions.GetMyRootPath()) == InstallationIni.EDataFolderMode.Portable)
             {
                 // In portable mode an existing Videos\ProgTV with content sets the check to 0, so
                 // the data-folder test below is skipped and Videos\ProgTV is used.
                 if (_OldFodlersCheck < 0)
                 {
-                    _OldFodlersCheck = IsOldRecordFolderExists(ppp) ? 0 : 1;
+                    _OldFodlersCheck = IsOldRecordFolderExists(videosRecordFolder) ? 0 : 1;
                 }
             }
             var app = CPC.PlatformDepended.FileSystem.GetDefaultAppDataFolder();
@@ -139,7 +139,7 @@ namespace AlneTia
             {
                 return testOldF;
             }
-            return ppp;
+            return videosRecordFolder;
 		}
 		public override string GetDefaultScreenshotFolder()
 		{

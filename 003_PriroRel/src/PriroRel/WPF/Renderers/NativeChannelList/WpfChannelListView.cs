@@ -307,8 +307,8 @@ namespace PriroRel.WPF.Renderers.NativeChannelList
       // refreshed.
       if (node == null)
       {
-        foreach(UIC.ChannelList.ChannelItemBaseModel zz in Items)
-          zz.UpdateAttrs();
+        foreach(UIC.ChannelList.ChannelItemBaseModel model in Items)
+          model.UpdateAttrs();
       }
       else
       {
