@@ -92,8 +92,7 @@ namespace PriroRel.PlatformDependedCode
 
 		protected void ProgTVFolderDialog(string inFolder, SelectFolderEventHandler SelectFileEvent)
 		{
-			var s = new PopupFolderSelectionDlg(AppWindowsManager.DefaultDialogWindow);
-			s.Show(inFolder, (fname, streamOrNull, fileCaption) =>
+			new PopupFolderSelectionDlg(AppWindowsManager.DefaultDialogWindow).Show(inFolder, (fname, streamOrNull, fileCaption) =>
 			{
 				SelectFileEvent?.Invoke(fname);
 			}, true);
@@ -105,8 +104,7 @@ namespace PriroRel.PlatformDependedCode
 
             if (!OsCreateFileDialog(folder, defFileName, SelectFileEvent))
             {
-                var s = new PopupFolderSelectionDlg(AppWindowsManager.DefaultDialogWindow);
-                s.Show(folder, (fname, streamOrNull, fileCaption) =>
+                new PopupFolderSelectionDlg(AppWindowsManager.DefaultDialogWindow).Show(folder, (fname, streamOrNull, fileCaption) =>
                 {
                     // The default name is joined to the chosen folder and made unique so an
                     // existing file is not overwritten.

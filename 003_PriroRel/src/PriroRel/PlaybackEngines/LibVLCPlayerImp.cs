@@ -473,8 +473,7 @@ namespace PriroRel.PlaybackEngines
                 {
                     // Strictly local paths are opened as files, and everything else as a network
                     // location.
-                    var t = MyUrl.IsLocalStrict(url) ? FromType.FromPath : FromType.FromLocation;
-                    Media media = new Media(_LibVLC, url, t);
+                    Media media = new Media(_LibVLC, url, MyUrl.IsLocalStrict(url) ? FromType.FromPath : FromType.FromLocation);
                     if (p.FileStartPosition != TimeSpan.Zero)
                     {
                         // VLC takes the start offset in whole seconds, so fractions of a second in
@@ -625,9 +624,7 @@ namespace PriroRel.PlaybackEngines
                             UpdateVideoResolution((int)x, (int)y);
                         }
                     }
-                    var ac = _MediaPlayer.Channel;
-
-                    switch (ac)
+                    switch (_MediaPlayer.Channel)
                     {
                         case AudioOutputChannel.Error:
                             break;
@@ -835,8 +832,7 @@ namespace PriroRel.PlaybackEngines
                         // This turns the relative seek into an absolute one. It reads
                         // Media.Duration without a null check, and an exception here is caught
                         // below, which makes the method return false.
-                        var cc = TimeSpan.FromMilliseconds(_MediaPlayer.Position * _MediaPlayer.Media.Duration);
-                        _MediaPlayer.SeekTo(cc + seconds);
+                        _MediaPlayer.SeekTo(TimeSpan.FromMilliseconds(_MediaPlayer.Position * _MediaPlayer.Media.Duration) + seconds);
                     }
                     else
                     {

@@ -344,8 +344,7 @@ namespace PriroRel.WPF.Renderers.NativeChannelList
       {
         // One item per node, in model order, so list indexes match model node indexes as
         // GetNode(n) expects.
-        WpfChannelItemModel nn = new WpfChannelItemModel(cp, _Model.GetNode(n));
-        list.Add(nn);
+        list.Add(new WpfChannelItemModel(cp, _Model.GetNode(n)));
       }
 
       noChannels = list.Count == 0;
