@@ -44,10 +44,10 @@ namespace PriroRel.WPF.Renderers.NativeEpg
       ItemTemplate = (DataTemplate)Application.Current.Resources["CellTemplate"];
       Style = (Style)Application.Current.Resources["ChannelListListViewTemplate"];
       var q = GroupStyle;
-      PreviewMouseDown += WpfChannelListView_MouseDown;
-      PreviewMouseUp += WpfChannelListView_PreviewMouseUp;
-      PreviewKeyDown += WpfChannelListView_PreviewKeyDown;
-      PreviewKeyUp += WpfChannelListView_PreviewKeyUp;
+      PreviewMouseDown += WpfEpgEventsListView_MouseDown;
+      PreviewMouseUp += WpfEpgEventsListView_PreviewMouseUp;
+      PreviewKeyDown += WpfEpgEventsListView_PreviewKeyDown;
+      PreviewKeyUp += WpfEpgEventsListView_PreviewKeyUp;
 
       this.SelectionMode = System.Windows.Controls.SelectionMode.Single;
       Focusable = true;
@@ -61,7 +61,7 @@ namespace PriroRel.WPF.Renderers.NativeEpg
 
     LongTouchDurationDetector _LongTouchDetector = new LongTouchDurationDetector();
     private LongKeyPressDetector3 _LongPressDetector = new LongKeyPressDetector3();
-    void WpfChannelListView_PreviewKeyUp(object sender, System.Windows.Input.KeyEventArgs e)
+    void WpfEpgEventsListView_PreviewKeyUp(object sender, System.Windows.Input.KeyEventArgs e)
     {
       var keyArgs = KeyConvertor.ToCPC(e);
       // Only OK keys are handled here; all other keys go on to the shared key handling.
@@ -82,7 +82,7 @@ namespace PriroRel.WPF.Renderers.NativeEpg
       else
         e.Handled = false;
     }
-    void WpfChannelListView_PreviewKeyDown(object sender, System.Windows.Input.KeyEventArgs e)
+    void WpfEpgEventsListView_PreviewKeyDown(object sender, System.Windows.Input.KeyEventArgs e)
     {
       var keyArgs = KeyConvertor.ToCPC(e);
       if (MyKeycodes.IsOKKey(keyArgs))
@@ -108,7 +108,7 @@ namespace PriroRel.WPF.Renderers.NativeEpg
       return -1;
     }
 
-    private void WpfChannelListView_PreviewMouseUp(object sender, MouseButtonEventArgs e)
+    private void WpfEpgEventsListView_PreviewMouseUp(object sender, MouseButtonEventArgs e)
     {
       if (e.ChangedButton == System.Windows.Input.MouseButton.Left)
       {
@@ -129,7 +129,7 @@ namespace PriroRel.WPF.Renderers.NativeEpg
       }
     }
 
-    private void WpfChannelListView_MouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+    private void WpfEpgEventsListView_MouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
     {
       if (e.ChangedButton == System.Windows.Input.MouseButton.Right)
       {
