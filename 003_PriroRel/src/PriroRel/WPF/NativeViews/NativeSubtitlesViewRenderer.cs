@@ -273,7 +273,7 @@ namespace PriroRel.WPF.NativeViews
                                 fontSize *= fsc;
 
                                 var FText2 = new FormattedText("WWWWW", System.Globalization.CultureInfo.CurrentCulture, System.Windows.FlowDirection.LeftToRight, new Typeface(App.g_UiWindow.FontFamily.Source), fontSize, System.Windows.Media.Brushes.White, DisplayState.Density);
-                                dw = dw = (FText2.Width * charsPerLine) / 5;
+                                dw = (FText2.Width * charsPerLine) / 5;
                             }
 
                             // The first line starts about three line heights plus a border above

@@ -126,7 +126,7 @@ namespace PriroRel.WPF.Renderers.NativeChannelList
           // Selection is set before the click is raised because the click reads the selected item
           // from ListStateAndBackground, which EnsureVisible updates.
           MarkFocusedIndexValue(index);
-          ScrollToPosition2(index, true, UIC.Helpers.EEnsureVisibleMode.Top); ;
+          ScrollToPosition2(index, true, UIC.Helpers.EEnsureVisibleMode.Top);
           // OnUp must follow the OnDown recorded on left mouse down; it decides between a long
           // touch and a plain touch.
           _Model.Click(_Model.ListStateAndBackground.SelectedItem, (_LongTouchDetector.OnUp()) ? UIC.UIElementModels.List.EClickSource.LongTouch : UIC.UIElementModels.List.EClickSource.TouchScreen);
@@ -142,7 +142,7 @@ namespace PriroRel.WPF.Renderers.NativeChannelList
         if (index >= 0)
         {
           MarkFocusedIndexValue(index);
-          ScrollToPosition2(index, true, UIC.Helpers.EEnsureVisibleMode.Top); ;
+          ScrollToPosition2(index, true, UIC.Helpers.EEnsureVisibleMode.Top);
           // Raises a right-button click only when popup menus are not possible; otherwise the
           // right button only selects.
           if (!PriroRel.Code.FtvPopupMenus.IsPossible)
